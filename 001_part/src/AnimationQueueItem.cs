@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class AnimationQueueItem
+{
+	public bool isLoop;
+	public string name;
+}

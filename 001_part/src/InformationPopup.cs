@@ -1,0 +1,9 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class InformationPopup : Popup
+{
+	public void setText(string t) { throw new System.NotImplementedException(); }
+}

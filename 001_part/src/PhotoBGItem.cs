@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PhotoBGItem : MonoBehaviour
+{
+	public Item item;
+	public UISprite spriteTick;
+	public event OnPhotoBGItemClicked photoBGItemClickHandler;
+	public delegate void OnPhotoBGItemClicked(GameObject photoBGItemObj);
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public interface PhotoshotPreviewPopupCallbackInterface
+{
+	void OnPhotoshotPreviewPopupDiscard();
+	void OnPhotoshotPreviewPopupSave();
+	void OnPhotoshotPreviewPopupShare();
+}

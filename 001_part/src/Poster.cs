@@ -1,0 +1,17 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Poster
+{
+	public Poster(int pPosterId, string pPeriod, int pProbability, string pRedirectScene, int pRewardId, string pPosterURL, int pPosterLocation, int pDlcId) { }
+	public int dlcId;
+	public string period;
+	public int posterId;
+	public int posterLocation;
+	public string posterURL;
+	public int probability;
+	public string redirectScene;
+	public int rewardId;
+}

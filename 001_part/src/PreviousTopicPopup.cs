@@ -1,0 +1,9 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PreviousTopicPopup : Popup
+{
+	public void setTopic(Topic t) { throw new System.NotImplementedException(); }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using Evsarix;
+using Evsarix.AppState;
+using Evsarix.AppVersionCheck;
+using Evsarix.BannerAd;
+using Evsarix.CrashReport;
+using Evsarix.PushNotification;
+using Evsarix.Takeover;
+using Evsarix.VirtualStore;
+
+namespace Evsarix.Facebook
+{
+	public interface IFacebookDialogCallback
+	{
+		void OnFacebookDialogCancel(Hashtable cargo);
+		void OnFacebookDialogDialogResponse(Hashtable response, Hashtable cargo);
+		void OnFacebookDialogFail(Exception exception, Hashtable cargo);
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using Evsarix.AppState;
+using Evsarix.AppVersionCheck;
+using Evsarix.BannerAd;
+using Evsarix.CrashReport;
+using Evsarix.Facebook;
+using Evsarix.PushNotification;
+using Evsarix.Takeover;
+using Evsarix.VirtualStore;
+
+namespace Evsarix
+{
+	public interface ITextMessageCallback
+	{
+		void OnTextMessageReceive(TextMessage textMessage);
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) { throw new System.NotImplementedException(); }
+        public static void LogError(object message, Object context) { throw new System.NotImplementedException(); }
+        public static void LogError(object message) { throw new System.NotImplementedException(); }
+        public static void LogException(Exception exception, Object context) { throw new System.NotImplementedException(); }
+        public static void LogException(Exception exception) { throw new System.NotImplementedException(); }
+        public static void LogWarning(object message) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public struct Quaternion
+    {
+        public static Quaternion identity { get; set; }
+        public static Quaternion Euler(Vector3 euler) { throw new System.NotImplementedException(); }
+    }
+}

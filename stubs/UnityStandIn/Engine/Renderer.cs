@@ -1,0 +1,15 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        public bool castShadows { get; set; }
+        public Material material { get; set; }
+        public Material[] materials { get; set; }
+        public bool receiveShadows { get; set; }
+        public Material[] sharedMaterials { get; set; }
+    }
+}

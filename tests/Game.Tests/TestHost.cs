@@ -1,0 +1,19 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Sets the stand-in engine up for a test: a fresh player loop and an empty persistentDataPath.
+public static class TestHost
+{
+	public static string Fresh()
+	{
+		PlayerLoop.Reset();
+		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		Application.persistentDataPath = dir;
+		return dir;
+	}
+}
