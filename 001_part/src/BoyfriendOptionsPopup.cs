@@ -5,7 +5,17 @@ using UnityEngine;
 
 public class BoyfriendOptionsPopup : Popup
 {
+	public Texture2D texture;
+	public Boyfriend boyfriend;
 	public Action boyfriendOptionClicked;
-	public void SetTexture(Texture2D t) { throw new System.NotImplementedException(); }
-	public void setBoyfriend(Boyfriend b) { throw new System.NotImplementedException(); }
+
+	public void SetTexture(Texture2D t)
+	{
+		texture = t;
+	}
+
+	public void setBoyfriend(Boyfriend b)
+	{
+		boyfriend = b;
+	}
 }

@@ -5,6 +5,18 @@ using UnityEngine;
 
 public class Character
 {
-	public Character(CharacterType pType, List<ItemSubcategory> pParts, string pDefaultAnimation) { }
-	public List<ItemSubcategory> getCharacterParts() { throw new System.NotImplementedException(); }
+	private List<ItemSubcategory> parts;
+
+	public Character(CharacterType pType, List<ItemSubcategory> pParts, string pDefaultAnimation)
+	{
+		parts = pParts;
+	}
+
+	/// <summary>
+	/// The parts in the order given, which is the order they are put on.
+	/// </summary>
+	public List<ItemSubcategory> getCharacterParts()
+	{
+		return parts;
+	}
 }

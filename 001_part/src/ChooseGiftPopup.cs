@@ -5,7 +5,22 @@ using UnityEngine;
 
 public class ChooseGiftPopup : Popup
 {
-	public void setReward(Reward r) { throw new System.NotImplementedException(); }
-	public void setRewards(List<Reward> r) { throw new System.NotImplementedException(); }
-	public void setType(int t) { throw new System.NotImplementedException(); }
+	public Reward reward;
+	public List<Reward> rewards;
+	public int type;
+
+	public void setReward(Reward r)
+	{
+		reward = r;
+	}
+
+	public void setRewards(List<Reward> r)
+	{
+		rewards = r;
+	}
+
+	public void setType(int t)
+	{
+		type = t;
+	}
 }

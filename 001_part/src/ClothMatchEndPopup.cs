@@ -5,5 +5,12 @@ using UnityEngine;
 
 public class ClothMatchEndPopup : Popup
 {
-	public void SetParameters(int pScore, int pCombo) { throw new System.NotImplementedException(); }
+	public int score;
+	public int combo;
+
+	public void SetParameters(int pScore, int pCombo)
+	{
+		score = pScore;
+		combo = pCombo;
+	}
 }

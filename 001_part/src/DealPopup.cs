@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class DealPopup : Popup
 {
-	public void setShop(Shop s) { throw new System.NotImplementedException(); }
+	public Shop shop;
+
+	public void setShop(Shop s)
+	{
+		shop = s;
+	}
 }

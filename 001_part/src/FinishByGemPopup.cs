@@ -5,6 +5,11 @@ using UnityEngine;
 
 public class FinishByGemPopup : Popup
 {
+	public Job job;
 	public Action finishByGemClicked;
-	public void setJob(Job j) { throw new System.NotImplementedException(); }
+
+	public void setJob(Job j)
+	{
+		job = j;
+	}
 }

@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class FlirtCompletePopup : Popup
 {
-	public void setBoyfriend(Boyfriend b) { throw new System.NotImplementedException(); }
+	public Boyfriend boyfriend;
+
+	public void setBoyfriend(Boyfriend b)
+	{
+		boyfriend = b;
+	}
 }

@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class FriendInformationPopup : Popup
 {
-	public void setFriend(Player p) { throw new System.NotImplementedException(); }
+	public Player friend;
+
+	public void setFriend(Player p)
+	{
+		friend = p;
+	}
 }

@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class InformationPopup : Popup
 {
-	public void setText(string t) { throw new System.NotImplementedException(); }
+	public string text;
+
+	public void setText(string t)
+	{
+		text = t;
+	}
 }

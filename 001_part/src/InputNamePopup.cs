@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class InputNamePopup : Popup
 {
-	public void SetCallback(InputNamePopupCallbackInterface c) { throw new System.NotImplementedException(); }
+	public InputNamePopupCallbackInterface callback;
+
+	public void SetCallback(InputNamePopupCallbackInterface c)
+	{
+		callback = c;
+	}
 }

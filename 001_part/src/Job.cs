@@ -5,7 +5,10 @@ using UnityEngine;
 
 public class Job : Activity
 {
-	public Job(int pJobId) { }
+	public Job(int pJobId)
+	{
+		activityId = pJobId;
+	}
 	public int expireTime;
 	public int levelRequired;
 	public string visibleForSkill;

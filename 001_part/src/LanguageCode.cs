@@ -5,9 +5,9 @@ using UnityEngine;
 
 public enum LanguageCode
 {
+	EN,
 	CN,
 	DE,
-	EN,
 	ES,
 	FR,
 	IT,

@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class LevelUpPopup : Popup
 {
-	public void setReward(Reward r) { throw new System.NotImplementedException(); }
+	public Reward reward;
+
+	public void setReward(Reward r)
+	{
+		reward = r;
+	}
 }

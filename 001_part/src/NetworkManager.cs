@@ -12,5 +12,7 @@ public class NetworkManager : MonoBehaviour
 	public enum State
 	{
 		Success,
+		Error,
+		Timeout,
 	}
 }

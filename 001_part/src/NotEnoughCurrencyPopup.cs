@@ -5,5 +5,12 @@ using UnityEngine;
 
 public class NotEnoughCurrencyPopup : Popup
 {
-	public void Set(string pCurrency, int pAmount) { throw new System.NotImplementedException(); }
+	public string currency;
+	public int amount;
+
+	public void Set(string pCurrency, int pAmount)
+	{
+		currency = pCurrency;
+		amount = pAmount;
+	}
 }

@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class PreviousTopicPopup : Popup
 {
-	public void setTopic(Topic t) { throw new System.NotImplementedException(); }
+	public Topic topic;
+
+	public void setTopic(Topic t)
+	{
+		topic = t;
+	}
 }

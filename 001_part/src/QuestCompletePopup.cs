@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class QuestCompletePopup : Popup
 {
-	public void setQuest(Quest q) { throw new System.NotImplementedException(); }
+	public Quest quest;
+
+	public void setQuest(Quest q)
+	{
+		quest = q;
+	}
 }

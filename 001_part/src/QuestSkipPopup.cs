@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class QuestSkipPopup : Popup
 {
-	public void SetQuest(Quest q) { throw new System.NotImplementedException(); }
+	public Quest quest;
+
+	public void SetQuest(Quest q)
+	{
+		quest = q;
+	}
 }

@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class ShopMorePopup : Popup
 {
-	public void SetShops(List<Shop> s) { throw new System.NotImplementedException(); }
+	public List<Shop> shops;
+
+	public void SetShops(List<Shop> s)
+	{
+		shops = s;
+	}
 }

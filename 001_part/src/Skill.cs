@@ -5,10 +5,30 @@ using UnityEngine;
 
 public class Skill
 {
-	public Skill(int s0, int s1, int s2, int s3, int s4) { }
-	public Skill(int[] pSkill) { }
-	public Skill(string pSkill) { }
-	public static int skillTypes;
+	public static int skillTypes = 5;
 	public int[] skill;
-	public static string GetSkillAsString(Skill s) { throw new System.NotImplementedException(); }
+
+	public Skill(params int[] pSkill)
+	{
+		skill = pSkill;
+	}
+
+	/// <summary>
+	/// Reads the text GetSkillAsString gives, e.g. "2,0,0,0,0".
+	/// </summary>
+	public Skill(string pSkill)
+	{
+		skill = new int[skillTypes];
+		string[] parts = pSkill.Split(',');
+		for (int i = 0; i < parts.Length; i++)
+			skill[i] = int.Parse(parts[i]);
+	}
+
+	/// <summary>
+	/// Joins the values with commas and no spaces, e.g. "2,0,0,0,0".
+	/// </summary>
+	public static string GetSkillAsString(Skill s)
+	{
+		return string.Join(",", s.skill);
+	}
 }

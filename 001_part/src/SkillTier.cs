@@ -5,7 +5,13 @@ using UnityEngine;
 
 public class SkillTier
 {
-	public SkillTier(int pSkillTierId, int pSkillType, int pSkillAmount, STARCOLOR pStarColor, int pStars, string pSkillTierString) { }
+	public SkillTier(int pSkillTierId, int pSkillType, int pSkillAmount, STARCOLOR pStarColor, int pStars, string pSkillTierString)
+	{
+		skillTierId = pSkillTierId;
+		skillType = pSkillType;
+		skillAmount = pSkillAmount;
+		skillTierString = pSkillTierString;
+	}
 	public int skillAmount;
 	public int skillTierId;
 	public string skillTierString;

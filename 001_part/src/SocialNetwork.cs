@@ -7,5 +7,8 @@ public class SocialNetwork
 {
 	public enum Type
 	{
+		FACEBOOK,
+		GOOGLEPLUS,
+		TWITTER,
 	}
 }

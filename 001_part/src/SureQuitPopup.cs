@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class SureQuitPopup : Popup
 {
-	public void SetTargetScene(Scenes s) { throw new System.NotImplementedException(); }
+	public Scenes targetScene;
+
+	public void SetTargetScene(Scenes s)
+	{
+		targetScene = s;
+	}
 }

@@ -5,5 +5,10 @@ using UnityEngine;
 
 public class SystemErrorPopup : Popup
 {
-	public void SetText(string t) { throw new System.NotImplementedException(); }
+	public string text;
+
+	public void SetText(string t)
+	{
+		text = t;
+	}
 }

@@ -14,5 +14,7 @@ namespace Evsarix.BannerAd
 {
 	public enum BannerPosition
 	{
+		TOP,
+		BOTTOM,
 	}
 }

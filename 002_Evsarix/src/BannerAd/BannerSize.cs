@@ -14,5 +14,8 @@ namespace Evsarix.BannerAd
 {
 	public enum BannerSize
 	{
+		SMALL,
+		MEDIUM,
+		LARGE,
 	}
 }

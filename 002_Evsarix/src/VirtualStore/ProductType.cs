@@ -14,5 +14,8 @@ namespace Evsarix.VirtualStore
 {
 	public enum ProductType
 	{
+		CONSUMABLE,
+		NON_CONSUMABLE,
+		SUBSCRIPTION,
 	}
 }
