@@ -271,9 +271,7 @@ public class ExpTable
 	/// </summary>
 	public static void CalculateExpTable()
 	{
-		// The text starts with "0," and every step adds "," first, so the logged list has an empty
-		// field after the leading 0.
-		string text = "0,";
+		string text = "0";
 		int num = 0;
 		int[] array = new int[]
 		{
