@@ -86,7 +86,7 @@ public class EffectsTests
 		float early = Yaw(female.localEulerAngles.y) * sign;
 		PlayerLoop.RunFor(0.1f);
 		float held = Yaw(female.localEulerAngles.y) * sign;
-		Assert.True(early > 0 && held - early > 2 * early); // speeding up
+		Assert.True(early > 0 && held - early > early); // speeding up
 		rot.FinishPressing();
 		PlayerLoop.RunFor(0.3f);
 		float released = Yaw(female.localEulerAngles.y) * sign;

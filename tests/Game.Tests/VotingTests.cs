@@ -52,10 +52,11 @@ public class VotingTests
 		{
 			b.tierNumbers[i] = Label("TierNumber" + i);
 			b.tierSprites[i] = new GameObject("Tier" + i);
-			b.tierSprites[i].AddComponent<UIImageButton>();
+			string grey = i == 2 ? "vote_bigGiftG" : "vote_smallGiftG";
+			b.tierSprites[i].AddComponent<UIImageButton>().normalSprite = grey;
 			GameObject bg = new GameObject("Background");
 			bg.transform.parent = b.tierSprites[i].transform;
-			bg.AddComponent<UISprite>();
+			bg.AddComponent<UISprite>().spriteName = grey;
 		}
 		b.votesNumber = Label("Votes");
 		b.rankNumber = Label("Rank");
