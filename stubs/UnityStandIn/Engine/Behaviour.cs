@@ -1,11 +1,12 @@
+// Stand-in for Unity's UnityEngine.Behaviour: a component that can be enabled or disabled.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Behaviour : Component
-    {
-        public bool enabled { get; set; }
-    }
+	public class Behaviour : Component
+	{
+		bool mEnabled = true;
+
+		public bool enabled { get { return mEnabled; } set { mEnabled = value; } }
+	}
 }

@@ -1,13 +1,17 @@
+// Stand-in for Unity's UnityEngine.Color.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public struct Color
-    {
-        public Color(float r, float g, float b, float a) { }
-        public float a;
-        public static Color white { get; set; }
-    }
+	public struct Color
+	{
+		public float r;
+		public float g;
+		public float b;
+		public float a;
+
+		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
+	}
 }

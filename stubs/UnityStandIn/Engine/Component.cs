@@ -1,18 +1,23 @@
+// Stand-in for Unity's UnityEngine.Component: the part of a GameObject, forwarding to it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Component : Object
-    {
-        public Animation animation { get; set; }
-        public GameObject gameObject { get; set; }
-        public Transform transform { get; set; }
-        public Component GetComponent(Type type) { throw new System.NotImplementedException(); }
-        public T GetComponent<T>() { throw new System.NotImplementedException(); }
-        public T GetComponentInChildren<T>() { throw new System.NotImplementedException(); }
-        public T[] GetComponentsInChildren<T>() { throw new System.NotImplementedException(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { throw new System.NotImplementedException(); }
-    }
+	public class Component : Object
+	{
+		internal GameObject go;
+
+		public Animation animation { get { return go.GetComponent<Animation>(); } }
+		public GameObject gameObject { get { return go; } }
+		public Transform transform { get { return go.transform; } }
+		public Component GetComponent(Type type) { return go.GetComponent(type); }
+		public T GetComponent<T>() { return go.GetComponent<T>(); }
+		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+		public void SendMessage(string methodName) { go.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
+	}
 }

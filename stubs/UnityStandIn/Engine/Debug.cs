@@ -1,16 +1,15 @@
+// Stand-in for Unity's UnityEngine.Debug: the log, printed to the console.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public static class Debug
-    {
-        public static void Log(object message) { throw new System.NotImplementedException(); }
-        public static void LogError(object message, Object context) { throw new System.NotImplementedException(); }
-        public static void LogError(object message) { throw new System.NotImplementedException(); }
-        public static void LogException(Exception exception, Object context) { throw new System.NotImplementedException(); }
-        public static void LogException(Exception exception) { throw new System.NotImplementedException(); }
-        public static void LogWarning(object message) { throw new System.NotImplementedException(); }
-    }
+	public static class Debug
+	{
+		public static void Log(object message) { Console.WriteLine(message); }
+		public static void LogError(object message, Object context) { LogError(message); }
+		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+		public static void LogException(Exception exception, Object context) { LogException(exception); }
+		public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
+		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+	}
 }

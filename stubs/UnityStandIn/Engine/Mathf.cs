@@ -1,16 +1,20 @@
+// Stand-in for Unity's UnityEngine.Mathf.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public static class Mathf
-    {
-        public static float Clamp(float value, float min, float max) { throw new System.NotImplementedException(); }
-        public static float InverseLerp(float from, float to, float value) { throw new System.NotImplementedException(); }
-        public static float Lerp(float from, float to, float t) { throw new System.NotImplementedException(); }
-        public static float Max(float a, float b) { throw new System.NotImplementedException(); }
-        public static float Min(float a, float b) { throw new System.NotImplementedException(); }
-        public static int Min(int a, int b) { throw new System.NotImplementedException(); }
-    }
+	public static class Mathf
+	{
+		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+
+		public static float InverseLerp(float from, float to, float value)
+		{
+			return from == to ? 0f : Clamp((value - from) / (to - from), 0f, 1f);
+		}
+
+		public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp(t, 0f, 1f); }
+		public static float Max(float a, float b) { return a > b ? a : b; }
+		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
+	}
 }

@@ -1,12 +1,22 @@
+// Stand-in for Unity's UnityEngine.MonoBehaviour: coroutines and invokes; the loop calls Awake/Start/Update.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class MonoBehaviour : Behaviour
-    {
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { throw new System.NotImplementedException(); }
-        public Coroutine StartCoroutine(IEnumerator routine) { throw new System.NotImplementedException(); }
-    }
+	public class MonoBehaviour : Behaviour
+	{
+		[NonSerialized] internal bool awoken, started;
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
+
+		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
+
+		public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
+
+		public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
+	}
 }

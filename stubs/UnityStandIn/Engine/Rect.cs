@@ -1,11 +1,15 @@
+// Stand-in for Unity's UnityEngine.Rect.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public struct Rect
-    {
-        public Rect(float left, float top, float width, float height) { }
-    }
+	public struct Rect
+	{
+		public float x;
+		public float y;
+		public float width;
+		public float height;
+
+		public Rect(float left, float top, float width, float height) { x = left; y = top; this.width = width; this.height = height; }
+	}
 }

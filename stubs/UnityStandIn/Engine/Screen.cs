@@ -1,12 +1,11 @@
+// Stand-in for Unity's UnityEngine.Screen: the screen size, settable by the host.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public static class Screen
-    {
-        public static int height { get; set; }
-        public static int width { get; set; }
-    }
+	public static class Screen
+	{
+		public static int height { get; set; } = 640;
+		public static int width { get; set; } = 960;
+	}
 }

@@ -1,10 +1,11 @@
+// Stand-in for Unity's UnityEngine.Texture: an image of a size (no pixels are kept).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Texture : Object
-    {
-    }
+	public class Texture : Object
+	{
+		public int width { get; internal set; }
+		public int height { get; internal set; }
+	}
 }

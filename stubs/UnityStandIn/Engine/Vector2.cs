@@ -1,13 +1,13 @@
+// Stand-in for Unity's UnityEngine.Vector2.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public struct Vector2
-    {
-        public Vector2(float x, float y) { }
-        public float x;
-        public float y;
-    }
+	public struct Vector2
+	{
+		public float x;
+		public float y;
+
+		public Vector2(float x, float y) { this.x = x; this.y = y; }
+	}
 }

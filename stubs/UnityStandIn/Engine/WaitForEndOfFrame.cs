@@ -1,10 +1,9 @@
+// Stand-in for Unity's UnityEngine.WaitForEndOfFrame: resumes a coroutine at the end of the frame.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
+	public sealed class WaitForEndOfFrame : YieldInstruction
+	{
+	}
 }

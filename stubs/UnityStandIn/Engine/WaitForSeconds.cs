@@ -1,11 +1,12 @@
+// Stand-in for Unity's UnityEngine.WaitForSeconds: resumes a coroutine once that much loop time has passed.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        public WaitForSeconds(float seconds) { }
-    }
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
 }

@@ -1,10 +1,9 @@
+// Stand-in for Unity's UnityEngine.YieldInstruction: what a coroutine yields to wait.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
+	public class YieldInstruction
+	{
+	}
 }
