@@ -1,11 +1,10 @@
+// Stand-in for Unity's UnityEngine.AndroidJavaClass: a device class whose static calls are recorded.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaClass : AndroidJavaObject
-    {
-        public AndroidJavaClass(string className) { }
-    }
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { Record("<init>", new object[0]); }
+	}
 }

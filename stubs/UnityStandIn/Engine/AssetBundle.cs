@@ -1,12 +1,19 @@
+// Stand-in for Unity's UnityEngine.AssetBundle: a downloaded prefab placeholder as its main asset.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AssetBundle : Object
-    {
-        public Object mainAsset { get; set; }
-        public void Unload(bool unloadAllLoadedObjects) { throw new System.NotImplementedException(); }
-    }
+	public class AssetBundle : Object
+	{
+		internal AssetBundle(Object mainAsset) { this.mainAsset = mainAsset; }
+
+		public Object mainAsset { get; private set; }
+
+		// With true the loaded asset is destroyed as well.
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			if (unloadAllLoadedObjects && (object)mainAsset != null) PlayerLoop.DestroyNow(mainAsset);
+			destroyed = true;
+		}
+	}
 }

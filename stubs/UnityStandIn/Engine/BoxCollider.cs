@@ -1,11 +1,10 @@
+// Stand-in for Unity's UnityEngine.BoxCollider: a box's size (no physics).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class BoxCollider : Component
-    {
-        public Vector3 size { get; set; }
-    }
+	public class BoxCollider : Component
+	{
+		public Vector3 size { get; set; }
+	}
 }

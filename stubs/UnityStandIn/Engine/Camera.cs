@@ -1,10 +1,9 @@
+// Stand-in for Unity's UnityEngine.Camera: a camera (nothing is rendered).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Camera : Behaviour
-    {
-    }
+	public class Camera : Behaviour
+	{
+	}
 }

@@ -1,10 +1,9 @@
+// Stand-in for Unity's UnityEngine.Mesh: a blank mesh placeholder.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Mesh : Object
-    {
-    }
+	public class Mesh : Object
+	{
+	}
 }

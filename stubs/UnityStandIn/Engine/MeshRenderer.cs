@@ -1,10 +1,9 @@
+// Stand-in for Unity's UnityEngine.MeshRenderer.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class MeshRenderer : Renderer
-    {
-    }
+	public class MeshRenderer : Renderer
+	{
+	}
 }

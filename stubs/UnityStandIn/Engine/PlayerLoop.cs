@@ -58,6 +58,9 @@ namespace UnityEngine
 			inFrame = inEndOfFrame = false;
 			Application.loadedLevel = 0;
 			Resources.Clear();
+			AndroidJavaObject.Clear();
+			Input.Clear();
+			AudioSource.Played.Clear();
 		}
 
 		static void Frame()
@@ -66,6 +69,7 @@ namespace UnityEngine
 			inFrame = true;
 			DeltaTime = FrameTime;
 			Time += FrameTime;
+			Input.BeginFrame();
 			try
 			{
 				for (int round = 0; round < 100; round++)

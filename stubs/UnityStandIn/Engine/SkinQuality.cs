@@ -1,11 +1,10 @@
+// Stand-in for Unity's UnityEngine.SkinQuality.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SkinQuality
-    {
-        Bone4,
-    }
+	public enum SkinQuality
+	{
+		Bone4 = 4,
+	}
 }

@@ -1,13 +1,12 @@
+// Stand-in for Unity's UnityEngine.SkinnedMeshRenderer: a renderer with bones and a mesh.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class SkinnedMeshRenderer : Renderer
-    {
-        public Transform[] bones { get; set; }
-        public SkinQuality quality { get; set; }
-        public Mesh sharedMesh { get; set; }
-    }
+	public class SkinnedMeshRenderer : Renderer
+	{
+		public Transform[] bones { get; set; }
+		public SkinQuality quality { get; set; }
+		public Mesh sharedMesh { get; set; }
+	}
 }

@@ -1,12 +1,11 @@
+// Stand-in for Unity's UnityEngine.TextureFormat.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TextureFormat
-    {
-        ARGB32,
-        RGB24,
-    }
+	public enum TextureFormat
+	{
+		RGB24 = 3,
+		ARGB32 = 5,
+	}
 }

@@ -1,12 +1,12 @@
+// Stand-in for Unity's UnityEngine.WrapMode.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode
-    {
-        Loop,
-        Once,
-    }
+	public enum WrapMode
+	{
+		Default = 0,
+		Once = 1,
+		Loop = 2,
+	}
 }
