@@ -9,8 +9,8 @@ namespace UnityEngine
 	{
 		List<string> names = new List<string>();
 		List<AnimationClip> clips = new List<AnimationClip>();
-		string playing;
-		float playEnd;
+		[NonSerialized] string playing;
+		[NonSerialized] float playEnd;
 
 		// Playing until the clip's length (one second when unknown) has passed, or until Stop when it loops.
 		public bool isPlaying { get { return playing != null && (wrapMode == WrapMode.Loop || PlayerLoop.Time < playEnd); } }

@@ -9,7 +9,7 @@ namespace UnityEngine
 		// Host side: the names of the clips played, in order.
 		public static readonly List<string> Played = new List<string>();
 
-		float playEnd = -1f;
+		[NonSerialized] float playEnd = -1f;
 
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }

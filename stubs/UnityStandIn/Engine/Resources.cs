@@ -50,6 +50,7 @@ namespace UnityEngine
 		}
 
 		// A prefab placeholder: a template tree, not in the scene, until Instantiate clones it.
+		// Fields are set by "Type.field" (field or property); "GameObject.activeSelf" sets activity.
 		internal static GameObject Prefab(string json)
 		{
 			using (JsonDocument doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
@@ -84,6 +85,7 @@ namespace UnityEngine
 				{
 					int dot = p.Name.LastIndexOf('.');
 					Type t = FindType(p.Name.Substring(0, dot));
+					if (t == typeof(GameObject) && p.Name.EndsWith(".activeSelf")) { go.SetActiveRaw(p.Value.GetBoolean()); continue; }
 					object target = t == typeof(GameObject) ? go : (object)go.GetComponent(t);
 					if (target == null) throw new InvalidDataException("prefab: no " + t.Name + " on " + go.name);
 					Set(target, p.Name.Substring(dot + 1), p.Value, root);
@@ -112,6 +114,8 @@ namespace UnityEngine
 		{
 			if (v.ValueKind == JsonValueKind.Null) return null;
 			if (t == typeof(Vector3)) return new Vector3(Num(v, 0), Num(v, 1), Num(v, 2));
+			if (t == typeof(Vector2)) return new Vector2(Num(v, 0), Num(v, 1));
+			if (t == typeof(Color)) return new Color(Num(v, 0), Num(v, 1), Num(v, 2), v.GetArrayLength() > 3 ? Num(v, 3) : 1f);
 			if (t == typeof(Material)) { Material m = new Material((Shader)null); m.name = v.GetString(); return m; }
 			if (v.ValueKind == JsonValueKind.String && v.GetString().StartsWith("#") && (typeof(Object).IsAssignableFrom(t) || t.IsInterface))
 				return Ref(v.GetString(), t, root);
