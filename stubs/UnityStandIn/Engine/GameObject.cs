@@ -110,9 +110,10 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
 		// Calls the method on every MonoBehaviour of this object that has it (with the value when
-		// the method takes one parameter).
+		// the method takes one parameter); inactive objects get no messages, as in Unity.
 		public void SendMessage(string methodName, object value)
 		{
+			if (!activeInHierarchy) return;
 			bool found = false;
 			foreach (Component c in components.ToArray())
 			{
