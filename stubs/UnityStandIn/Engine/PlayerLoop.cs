@@ -30,8 +30,8 @@ namespace UnityEngine
 			public float time, rate;
 		}
 
-		// One frame each: Awake/Start still due, Update, due invokes and coroutines, end-of-frame
-		// coroutines, then deferred destroys and a level load.
+		// One frame each: Time advances by FrameTime, then Awake/Start still due, Update, due
+		// invokes and coroutines, end-of-frame coroutines, deferred destroys and a level load.
 		public static void Step(int frames = 1)
 		{
 			for (int i = 0; i < frames; i++) Frame();
