@@ -25,6 +25,28 @@ public class UtilsTests
 		Assert.NotEqual(salt, MD5Hash.GetServerCheckSumWithString(page, data).Substring(32));
 	}
 
+	// The device's language name (any case) picks the code; anything else falls back to EN.
+	[Theory]
+	[InlineData("ch", LanguageCode.CN)]
+	[InlineData("zh-Hans", LanguageCode.CN)]
+	[InlineData("zh", LanguageCode.ZH)]
+	[InlineData("zh-hant", LanguageCode.ZH)]
+	[InlineData("JA", LanguageCode.JA)]
+	[InlineData("ko", LanguageCode.KO)]
+	[InlineData("it", LanguageCode.IT)]
+	[InlineData("fr", LanguageCode.FR)]
+	[InlineData("pt", LanguageCode.PT)]
+	[InlineData("de", LanguageCode.DE)]
+	[InlineData("es", LanguageCode.ES)]
+	[InlineData("ru", LanguageCode.EN)]
+	[InlineData("", LanguageCode.EN)]
+	public void DeviceLanguageMapsToLanguageCode(string device, LanguageCode code)
+	{
+		TestHost.Fresh();
+		AndroidJavaObject.Answers[UtilsHelper.UtilsBridgeClass + ".getDeviceLanguage"] = device;
+		Assert.Equal(code, UtilsHelper.GetDeviceLanguage());
+	}
+
 	// Width from the root's manualWidth, height from the ratio; no root gives (0, 0).
 	[Fact]
 	public void NGUIAspectRatioFromTheUIRoot()
