@@ -3,9 +3,50 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Loads scenes by their Scenes value (the build index), kept across scenes. While a scene loads,
+/// PopupManager holds new popups back and shows them once the new scene has started.
+/// </summary>
 public class SceneManager : MonoBehaviour
 {
-	public static SceneManager SharedManager { get; set; }
-	public bool IsLoading() { throw new System.NotImplementedException(); }
-	public void LoadScene(Scenes scene, bool flag) { throw new System.NotImplementedException(); }
+	static SceneManager instance;
+	bool loading;
+
+	public static SceneManager SharedManager
+	{
+		get { return instance; }
+	}
+
+	void Awake()
+	{
+		if (instance == null)
+		{
+			instance = this;
+			DontDestroyOnLoad(gameObject);
+		}
+		else
+		{
+			Destroy(gameObject);
+		}
+	}
+
+	public bool IsLoading()
+	{
+		return loading;
+	}
+
+	public void LoadScene(Scenes scene, bool flag)
+	{
+		loading = true;
+		StartCoroutine(Load(scene));
+	}
+
+	IEnumerator Load(Scenes scene)
+	{
+		Application.LoadLevel((int)scene);
+		// The new scene's objects start in the next frame.
+		yield return null;
+		loading = false;
+		PopupManager.RestorePendingPopup();
+	}
 }
