@@ -52,6 +52,7 @@ public class StartTests
 		Rewards.getReward(1).coins = 77;
 		Shops.shopsList.Add(new Shop(9, "Helper", new List<int> { 93, 900 }, "bgm", string.Empty, "9,10"));
 		Boyfriends.GetBoyfriend(1).flirtExp = 33;
+		Features.featuresList.Clear();
 		Features.featuresList.Add(new Feature(5, "Sale \"5\"", "shopsubcat", 1, 2, 30, "2020-1-1|2030-1-1", new List<int> { 93 }, new List<int> { 9 }, new List<int> { 9, 10 }, new List<string> { "gem1" }));
 		ItemConflicts.allConflictDBs.Add(new ItemConflictDB(93, 94, ItemConflicts.ConflictType.I2I, ItemConflicts.ConflictAction.NOTHING));
 		DLCConfigs.allDlcConfigs.Add(new DLCConfig { dlcId = 3, dlcVersion = "1.1", dlcLevel = 2, dlcContent = "{\"dlcId\":\"3\",\"dlcVersion\":\"1'1\",\"isAppUpdate\":\"1\",\"dlcItems\":{}}" });
@@ -66,7 +67,7 @@ public class StartTests
 		Assert.Equal("93,900|bgm|9,10", Items.itemListToString(shop.items) + "|" + shop.bgmFilename + "|" + shop.hideSubcats);
 		Assert.Equal(33, Boyfriends.GetBoyfriend(1).flirtExp);
 		Assert.Equal("37,26,42", Boyfriends.intListToString(Boyfriends.GetBoyfriend(1).rewardIds));
-		Feature f = Features.featuresList[0];
+		Feature f = Assert.Single(Features.featuresList);
 		Assert.Equal("Sale \"5\"|SHOPSUBCAT|30|9,10|gem1", string.Join("|", f.featureName, f.featureType, f.discount, Features.intListToString(f.subcategoryIds), f.iapPackageIds[0]));
 		Assert.NotNull(ItemConflicts.getConflictDB(93, 94, ItemConflicts.ConflictType.I2I));
 		Assert.Equal(ItemConflicts.initialConflictDBs.Count + 1, ItemConflicts.allConflictDBs.Count);
@@ -91,9 +92,9 @@ public class StartTests
 		Assert.Equal("20|4|60|10", string.Join("|", Main.Coins, Main.Gems, Main.Exp, Main.Energy));
 		Assert.Single(Main.owningItems.FindAll(i => i.itemId == 93));
 		Assert.Contains(Items.getItem(101), Main.owningItems);
-		// Acting stops at its next tiers (1 -> 3 -> 30), modelling at 5 then 10, singing at 15
-		// then 30; types 2 and 3 have no tiers.
-		Assert.Equal("8,8,0,0,30", Skill.GetSkillAsString(Main.getSkill()));
+		// Each claim stops at the next tier: acting 1 -> 3 -> 8 (< 30), modelling 0 -> 3 -> 5,
+		// singing 0 -> 15 -> 30; types 2 and 3 have no tiers.
+		Assert.Equal("8,5,0,0,30", Skill.GetSkillAsString(Main.getSkill()));
 		Rewards.Load();
 		Assert.Equal(0, Rewards.getReward(1).remainder);
 
