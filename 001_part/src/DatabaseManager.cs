@@ -34,12 +34,6 @@ public class DatabaseManager : MonoBehaviour
 		}
 	}
 
-	void OnDestroy()
-	{
-		if (db != null)
-			db.Close();
-	}
-
 	/// <summary>
 	/// Opens the database; when it holds no table yet, creates the schema and returns true (the
 	/// first run, which the caller seeds).
