@@ -1,9 +1,19 @@
-using System;
-using System.Collections;
+// Stand-in for MegaFiers' MegaMorph modifier: hands out one morph channel per name; no mesh is deformed.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class MegaMorph : MonoBehaviour
 {
-    public MegaMorphChan GetChannel(string name) { throw new System.NotImplementedException(); }
+    Dictionary<string, MegaMorphChan> channels = new Dictionary<string, MegaMorphChan>();
+
+    public MegaMorphChan GetChannel(string name)
+    {
+        MegaMorphChan chan;
+        if (!channels.TryGetValue(name, out chan))
+        {
+            chan = new MegaMorphChan();
+            channels[name] = chan;
+        }
+        return chan;
+    }
 }

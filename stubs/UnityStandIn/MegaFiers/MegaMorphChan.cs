@@ -1,9 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for MegaFiers' MegaMorphChan (one morph channel): keeps the target weight it is given in Target.
 public class MegaMorphChan
 {
-    public void SetTarget(float target, float spd) { throw new System.NotImplementedException(); }
+    public float Target { get; private set; }
+
+    public void SetTarget(float target, float spd)
+    {
+        Target = target;
+    }
 }

@@ -1,6 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's UIAnchor: keeps its camera; the screen is not laid out.
 using UnityEngine;
 
 public class UIAnchor : MonoBehaviour

@@ -1,8 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for NGUI 2's UIFilledSprite: a sprite that keeps its fill amount; nothing is rendered.
 public class UIFilledSprite : UISprite
 {
     public float fillAmount { get; set; }

@@ -1,8 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for NGUI's UILabel: keeps text and colour; nothing is rendered.
 public class UILabel : UIWidget
 {
     public string text { get; set; }

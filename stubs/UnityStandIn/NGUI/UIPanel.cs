@@ -1,6 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's UIPanel: the container of widgets; nothing is drawn.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour

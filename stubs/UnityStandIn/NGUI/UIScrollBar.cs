@@ -1,6 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI 2's UIScrollBar: keeps the scroll value; there is no input to drag it.
 using UnityEngine;
 
 public class UIScrollBar : MonoBehaviour

@@ -1,8 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for NGUI's UISprite: keeps the sprite name and colour; nothing is rendered.
 public class UISprite : UIWidget
 {
     public string spriteName { get; set; }

@@ -1,8 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+// Stand-in for NGUI's UITexture: a widget showing its material's texture; keeps the material; nothing is rendered.
 public class UITexture : UIWidget
 {
 }

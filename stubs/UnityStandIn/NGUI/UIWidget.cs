@@ -1,12 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's UIWidget: the base of the widgets; keeps colour, alpha and material; nothing is rendered.
 using UnityEngine;
 
 public abstract class UIWidget : MonoBehaviour
 {
-    public float alpha { get; set; }
-    public Color color { get; set; }
+    Color mColor = Color.white;
+
+    public Color color { get { return mColor; } set { mColor = value; } }
+
+    public float alpha
+    {
+        get { return mColor.a; }
+        set { mColor.a = value; }
+    }
+
     public virtual Material material { get; set; }
-    public virtual void MakePixelPerfect() { throw new System.NotImplementedException(); }
+
+    // Nothing is drawn, so there is no pixel size to match.
+    public virtual void MakePixelPerfect() { }
 }

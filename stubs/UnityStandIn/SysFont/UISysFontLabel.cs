@@ -1,6 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for SysFont's UISysFontLabel (a label drawn with the system's fonts): keeps its text; nothing is rendered.
 using UnityEngine;
 
 public class UISysFontLabel : MonoBehaviour
