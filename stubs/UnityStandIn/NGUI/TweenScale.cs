@@ -1,9 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for NGUI's TweenScale: tweens the transform's local scale from `from` to `to`.
 using UnityEngine;
 
 public class TweenScale : UITweener
 {
-    public Vector3 from;
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    protected override void Sample(float factor)
+    {
+        transform.localScale = Vector3.Lerp(from, to, factor);
+    }
 }
