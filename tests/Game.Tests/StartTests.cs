@@ -8,10 +8,10 @@ using Xunit;
 // The start, the database and the main player (issue 4).
 public class StartTests
 {
-	// Runs the start as scene 0 holds it, until the title scene is loaded.
-	static void StartGame()
+	// Runs the start as scene 0 holds it, until the title scene is loaded (other tests may use it).
+	internal static void StartGame()
 	{
-		AndroidJavaObject.Answers["evsarix.unity.androidbridge.utils.UtilsBridge.getDeviceLanguage"] = "en";
+		AndroidJavaObject.Answers[UtilsHelper.UtilsBridgeClass + ".getDeviceLanguage"] = "en";
 		new GameObject().AddComponent<InitDBScene>();
 		for (int i = 0; i < 10 && Application.loadedLevel != (int)Scenes.TITLE; i++)
 			PlayerLoop.Step();
