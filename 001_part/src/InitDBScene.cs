@@ -13,6 +13,7 @@ public class InitDBScene : MonoBehaviour
 	{
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
+		AddManager<DownloadManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
 
@@ -33,6 +34,7 @@ public class InitDBScene : MonoBehaviour
 		SkillTable.Load();
 		Features.Load();
 		Trainings.Load();
+		Posters.Load();
 
 		Globals.mainPlayer = Player.LoadMainPlayer();
 		if (Globals.mainPlayer == null)
