@@ -6,4 +6,10 @@ using UnityEngine;
 public class NewAppVersionPopup : Popup
 {
 	public Evsarix.AppVersionCheck.NewAppVersion newAppVersion;
+
+	// The update button.
+	public void OnUpdateClicked()
+	{
+		newAppVersion.GoToAppStore();
+	}
 }
