@@ -13,6 +13,7 @@ public class InitDBScene : MonoBehaviour
 	{
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
+		AddManager<InputManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
 

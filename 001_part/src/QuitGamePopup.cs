@@ -6,4 +6,11 @@ using UnityEngine;
 public class QuitGamePopup : Popup
 {
 	public Action crossClicked;
+
+	// The cross: closes the popup and lets the back key ask again.
+	public void OnCrossClicked()
+	{
+		crossClicked();
+		Hide();
+	}
 }

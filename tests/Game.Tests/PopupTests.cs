@@ -126,4 +126,36 @@ public class PopupTests : PopupManagerCallbackInterface
 		PopupManager.HideSmallLoadingFlower();
 		Assert.Null(PopupManager.smallLoadingFlower);
 	}
+
+	static void Back()
+	{
+		Input.PressKey(KeyCode.Escape);
+		PlayerLoop.Step();
+	}
+
+	[Fact]
+	public void BackKeyClosesThePopupElseGoesUpElseAsksToQuit()
+	{
+		Fresh(true);
+		PlayerLoop.Step();
+		PopupManager.ShowSettingsPopup(false);
+		Back();
+		Assert.Equal(0, PopupManager.PopupCount());
+		Assert.Equal((int)Scenes.TITLE, Application.loadedLevel);
+
+		Back(); // TITLE's parent is the start: ask
+		QuitGamePopup quit = Assert.IsType<QuitGamePopup>(Top);
+		quit.OnCrossClicked();
+		Assert.Equal(0, PopupManager.PopupCount());
+		Back();
+		Assert.True(PopupManager.HasPopup("QuitGamePopup"));
+		Top.Hide();
+		Back(); // not asked again without the cross
+		Assert.Equal(0, PopupManager.PopupCount());
+
+		SceneManager.SharedManager.LoadScene(Scenes.CLOSET, true);
+		PlayerLoop.Step();
+		Back();
+		Assert.Equal((int)Scenes.HOME, Application.loadedLevel);
+	}
 }
