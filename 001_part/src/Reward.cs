@@ -53,9 +53,9 @@ public class Reward
 			Globals.mainPlayer.GainEnergy(energy);
 			if (!itemIds.Equals(string.Empty))
 			{
-				// Items are read as "{id:x|id:y}"; only the part before each colon is used, and an
-				// item already owned is not added twice.
-				string[] array = itemIds.TrimStart('{').TrimEnd('}').Split('|');
+				// Items are read as "{id:x|id:y}" or as the comma-separated ids that rewards hold; only
+				// the part before each colon is used, and an item already owned is not added twice.
+				string[] array = itemIds.TrimStart('{').TrimEnd('}').Split('|', ',');
 				foreach (string text in array)
 				{
 					string[] array2 = text.Split(':');

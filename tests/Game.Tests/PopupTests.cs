@@ -158,4 +158,61 @@ public class PopupTests : PopupManagerCallbackInterface
 		Back();
 		Assert.Equal((int)Scenes.HOME, Application.loadedLevel);
 	}
+
+	[Fact]
+	public void AtmTermsNameTheCurrencies()
+	{
+		Fresh(false);
+		PopupManager.ShowATMTermsPopup(false);
+		PlayerLoop.Step();
+		Assert.Equal("*  Exchange coins for gems at the ATM.\r\n\r\n*  coins and gems are kept in your account.\r\n\r\n"
+			+ "*  An exchange cannot be undone.\r\n\r\n*  Rates may change at any time.", ((ATMTermsPopup)Top).descObj.GetComponent<UISysFontLabel>().Text);
+	}
+
+	// Titles come from tiers 1, 6, 11 and 16 of the page's type; a skill between two tiers
+	// fills the upper one's star in proportion.
+	[Fact]
+	public void AchievementPagesShowTitlesAndStarsFromTheSkill()
+	{
+		Fresh(true);
+		PlayerLoop.Step();
+		SkillTable.allSkillTiers.Clear(); // Load appends at each start in this process
+		SkillTable.Load();
+		Globals.mainPlayer.setSkill(new Skill(2, 810, 0, 0, 12150));
+		PopupManager.ShowAchievementListPopup(1, false);
+		AchievementListPopup a = (AchievementListPopup)Top;
+		PlayerLoop.Step(2);
+		Assert.Equal("job_title_tennis_1|Acting, bronze|Acting, diamond", a.icons[0].spriteName + "|" + a.texts[0].Text + "|" + a.texts[3].Text);
+		Assert.Equal(new[] { 1, 0.5f, 0, 0 }, a.stars.Take(4).Select(s => s.fillAmount));
+		Assert.True(!a.jobButtons[0].activeSelf && a.jobPointers[0].activeSelf && a.jobButtons[1].activeSelf);
+
+		a.GoToPage2();
+		Assert.Equal("job_title_dance_2|Modelling, silver", a.icons[1].spriteName + "|" + a.texts[1].Text);
+		Assert.Equal(new[] { 1, 0.5f, 0 }, a.stars.Skip(5).Take(3).Select(s => s.fillAmount));
+		a.GoToPage5();
+		Assert.Equal("job_title_singer_3|Singing, gold", a.icons[2].spriteName + "|" + a.texts[2].Text);
+		Assert.All(a.stars, s => Assert.Equal(1f, s.fillAmount));
+	}
+
+	[Fact]
+	public void RewardPopupStacksRowsAndCollectingClaims()
+	{
+		Fresh(true);
+		PlayerLoop.Step();
+		Player main = Globals.mainPlayer;
+		PopupManager.ShowRewardPopup(new Reward(999, 1, 30, 4, 0, 0, "252,475", new Skill(0, 0, 0, 0, 0)), "Well done", false);
+		RewardPopup p = (RewardPopup)Top;
+		Assert.Equal("Well done", p.descriptionLabel.text);
+		Transform rows = p.rows.transform;
+		// Spans 1, 1, 3, 3 of 55: total 440, from 220 - 27 down.
+		Assert.Equal(new[] { 193f, 138f, 83f, -82f }, Enumerable.Range(0, rows.childCount).Select(i => rows.GetChild(i).localPosition.y));
+		Assert.Equal("top_menu_gem", rows.GetChild(1).GetComponent<RewardRow>().iconGO.GetComponent<UISprite>().spriteName);
+		Assert.False(rows.GetChild(3).GetComponent<RewardRow>().amountGO.activeSelf);
+
+		p.OnCollectClicked();
+		Assert.Equal("30|4", main.Coins + "|" + main.Gems);
+		Assert.Contains(Items.getItem(252), main.owningItems);
+		Assert.Contains(Items.getItem(475), main.owningItems);
+		Assert.Equal(0, PopupManager.PopupCount());
+	}
 }
