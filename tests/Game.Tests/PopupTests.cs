@@ -165,6 +165,9 @@ public class PopupTests : PopupManagerCallbackInterface
 		Fresh(false);
 		PopupManager.ShowATMTermsPopup(false);
 		PlayerLoop.Step();
+		Assert.Equal(-648f, Top.transform.localPosition.y, 2); // sliding in: 0.19 of 800 eased
+		PlayerLoop.Step(9);
+		Assert.Equal(0f, Top.transform.localPosition.y);
 		Assert.Equal("*  Exchange coins for gems at the ATM.\r\n\r\n*  coins and gems are kept in your account.\r\n\r\n"
 			+ "*  An exchange cannot be undone.\r\n\r\n*  Rates may change at any time.", ((ATMTermsPopup)Top).descObj.GetComponent<UISysFontLabel>().Text);
 	}
