@@ -14,6 +14,7 @@ public class InitDBScene : MonoBehaviour
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
 		AddManager<DownloadManager>();
+		AddManager<InputManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
 
