@@ -133,7 +133,10 @@ public class DownloadManager : MonoBehaviour, DLCAskPopupCallbackInterface
 				Destroy(downloader);
 				progress = (100 * i + 100 * (j + 1) / urls.Count) / configs.Count;
 			}
-			if (ok) DLCConfigs.ExecuteDLC(c.dlcId);
+			if (!ok) break;
+			DLCConfigs.ExecuteDLC(c.dlcId);
+			// An app update whose script failed leaves the version as it was.
+			ok = Globals.currentDLCVersion == c.dlcId;
 		}
 		isDownloading = false;
 		if (ok)
