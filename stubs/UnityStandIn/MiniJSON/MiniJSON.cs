@@ -1,6 +1,5 @@
 // Stand-in for the MiniJSON decoder: reads JSON text with System.Text.Json into Hashtable (objects),
 // ArrayList (arrays), double (numbers), string, bool and null; text that is not JSON gives null.
-// An object's Keys and Values follow the text's order, as the game reads some replies by position.
 using System.Collections;
 using System.Text.Json;
 
@@ -26,7 +25,7 @@ public class MiniJSON
         switch (e.ValueKind)
         {
             case JsonValueKind.Object:
-                Hashtable table = new OrderedTable();
+                Hashtable table = new Hashtable();
                 foreach (JsonProperty p in e.EnumerateObject())
                     table[p.Name] = Convert(p.Value);
                 return table;
@@ -45,36 +44,6 @@ public class MiniJSON
                 return false;
             default:
                 return null;
-        }
-    }
-
-    class OrderedTable : Hashtable
-    {
-        readonly ArrayList order = new ArrayList();
-
-        public override object this[object key]
-        {
-            get { return base[key]; }
-            set { if (!ContainsKey(key)) order.Add(key); base[key] = value; }
-        }
-
-        public override void Remove(object key)
-        {
-            order.Remove(key);
-            base.Remove(key);
-        }
-
-        public override ICollection Keys { get { return new ArrayList(order); } }
-
-        public override ICollection Values
-        {
-            get
-            {
-                ArrayList values = new ArrayList();
-                foreach (object key in order)
-                    values.Add(base[key]);
-                return values;
-            }
         }
     }
 }
