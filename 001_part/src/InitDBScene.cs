@@ -13,6 +13,7 @@ public class InitDBScene : MonoBehaviour
 	{
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
+		AddManager<NetworkManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
 

@@ -1,0 +1,54 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// The game server stand-in, network calls, analytics and Google+ sign-in (issue 7).
+public class NetworkTests : IDisposable
+{
+	readonly string pages;
+	readonly GameServer server;
+
+	public NetworkTests()
+	{
+		pages = Path.Combine(TestHost.Fresh(), "server");
+		Directory.CreateDirectory(pages);
+		server = GameServer.Start(0, pages);
+		Globals.serverAPIURL = server.Url;
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+	}
+
+	void Page(string name, string json)
+	{
+		File.WriteAllText(Path.Combine(pages, name + ".json"), json);
+	}
+
+	static void Run(IEnumerator routine)
+	{
+		while (routine.MoveNext())
+			while (routine.Current is WWW && !((WWW)routine.Current).isDone)
+				Thread.Sleep(5);
+	}
+
+	[Fact]
+	public void ConnectURLPostsTheFieldsAndGivesTheAnswerOrAFailure()
+	{
+		StartTests.StartGame();
+		NetworkManager net = NetworkManager.SharedManager;
+		Page("Echo", "{\"ok\":1}");
+		Run(net.ConnectURL(server.Url + "Echo.php", new Dictionary<string, string> { { "name", "A b&c" } }));
+		Assert.Equal("{\"ok\":1}|Success", net.Response + "|" + net.NetworkState);
+		Assert.Equal(new[] { "POST /Echo.php", "  name = A b&c" }, server.Log.ToArray());
+
+		Run(net.ConnectURL(server.Url + "Missing.php", null));
+		Assert.Equal(NetworkManager.State.Error, net.NetworkState);
+		Assert.Equal("GET /Missing.php", server.Log[2]);
+	}
+}
