@@ -14,6 +14,7 @@ public class InitDBScene : MonoBehaviour
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
 		AddManager<NetworkManager>();
+		AddManager<EvsarixManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
 

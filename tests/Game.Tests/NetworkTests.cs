@@ -37,6 +37,16 @@ public class NetworkTests : IDisposable
 				Thread.Sleep(5);
 	}
 
+	static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 400 && !done(); i++)
+		{
+			PlayerLoop.Step();
+			Thread.Sleep(5);
+		}
+		Assert.True(done());
+	}
+
 	[Fact]
 	public void ConnectURLPostsTheFieldsAndGivesTheAnswerOrAFailure()
 	{
@@ -50,5 +60,24 @@ public class NetworkTests : IDisposable
 		Run(net.ConnectURL(server.Url + "Missing.php", null));
 		Assert.Equal(NetworkManager.State.Error, net.NetworkState);
 		Assert.Equal("GET /Missing.php", server.Log[2]);
+	}
+
+	[Fact]
+	public void AnalyticsEventReachesTheDeviceBridgeWithItsParameters()
+	{
+		StartTests.StartGame();
+		EvsarixManager.SharedManager.LogFlurryEventWithParams(EvsarixManager.FlurryEvent.DLC_State, new Hashtable { { "Success", "New_2" } });
+		AndroidJavaObject.JavaCall call = AndroidJavaObject.Calls.FindLast(c => c.ClassName == EvsarixManager.AnalyticsBridgeClass);
+		Assert.Equal(new object[] { "DLC_State", "{\"Success\":\"New_2\"}" }, call.Args);
+	}
+
+	[Fact]
+	public void PushTokenFromTheDeviceIsPostedWithItsLanguageAndChecksum()
+	{
+		StartTests.StartGame();
+		new EvsarixCallback().OnGooglePushRegister("tok-1");
+		Until(() => server.Log.Count == 5);
+		Assert.Equal(new[] { "POST /UploadPushToken.php", "  platform = android", "  token = tok-1", "  langCode = EN" }, server.Log.GetRange(0, 4));
+		Assert.Equal(64, server.Log[4].Length - "  checkSum = ".Length);
 	}
 }
