@@ -44,6 +44,8 @@ public class InitDBScene : MonoBehaviour
 		}
 		DLCConfigs.Load();
 		Friends.Load();
+		AddManager<GooglePlusManager>();
+		GooglePlusManager.SharedManager.SetCallback(new SocialNetwork());
 
 		ScenesMap.Build();
 		SceneManager.SharedManager.LoadScene(Scenes.TITLE, true);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -79,5 +80,52 @@ public class NetworkTests : IDisposable
 		Until(() => server.Log.Count == 5);
 		Assert.Equal(new[] { "POST /UploadPushToken.php", "  platform = android", "  token = tok-1", "  langCode = EN" }, server.Log.GetRange(0, 4));
 		Assert.Equal(64, server.Log[4].Length - "  checkSum = ".Length);
+	}
+
+	static void Send(string message, string json)
+	{
+		GameObject.Find("GooglePlusManager").SendMessage(message, json);
+	}
+
+	static string DeviceCalls(string bridge)
+	{
+		return string.Join(",", AndroidJavaObject.Calls.Where(c => c.ClassName == bridge && c.Method != "<init>").Select(c => c.Method + (c.Args.Length > 0 ? "(" + c.Args[0] + ")" : "")));
+	}
+
+	// The device signs in, the host answers isSignedIn from then on, then the profile comes.
+	static void SignInAs(string id)
+	{
+		Send("onGooglePlusSignIn", "{}");
+		AndroidJavaObject.Answers[GooglePlusManager.GooglePlusBridgeClass + ".isSignedIn"] = true;
+		Send("onGooglePlusGetProfile", "{\"id\":\"" + id + "\"}");
+	}
+
+	[Fact]
+	public void GooglePlusSignInWithNoSaveOnTheServerUploadsAndStoresTheIdThenGetsTheFriends()
+	{
+		StartTests.StartGame();
+		Page("SearchGameSave", "{\"status\":{\"response\":true},\"player\":null}");
+		Page("UpdatePlayerSocialFeature", "{\"status\":{\"response\":true}}");
+		GooglePlusManager.SharedManager.GetFriendsList();
+		SignInAs("gp7");
+		Until(() => server.Log.Count == 9);
+		Assert.Equal("isSignedIn,signIn,getProfile,isSignedIn,getFriends", DeviceCalls(GooglePlusManager.GooglePlusBridgeClass));
+		Assert.Equal(new[] { "POST /SearchGameSave.php", "  socialNetworkId = gp7", "  socialNetworkType = google" }, server.Log.GetRange(0, 3));
+		Assert.Equal(new[] { "POST /UpdatePlayerSocialFeature.php", "  gameId = " + Globals.mainPlayer.GameId, "  socialNetworkType = google", "  socialNetworkId = gp7" }, server.Log.GetRange(4, 4));
+		Assert.StartsWith("  checkSum = ", server.Log[3]);
+		Assert.Equal("gp7", Player.LoadMainPlayer().googlePlusElement.socialId);
+		Assert.Equal("logEventWithParams(Connect_SNS)", DeviceCalls(EvsarixManager.AnalyticsBridgeClass));
+	}
+
+	[Fact]
+	public void KnownGooglePlusIdSkipsTheServerAndSharesThePendingPhoto()
+	{
+		StartTests.StartGame();
+		Globals.mainPlayer.googlePlusElement.socialId = "gp7";
+		GooglePlusManager.SharedManager.ReloadUserId();
+		GooglePlusManager.SharedManager.SharePhoto("file:///shot.png");
+		SignInAs("gp7");
+		Assert.Equal("isSignedIn,signIn,getProfile,isSignedIn,sharePhotos(file:///shot.png)", DeviceCalls(GooglePlusManager.GooglePlusBridgeClass));
+		Assert.Empty(server.Log);
 	}
 }

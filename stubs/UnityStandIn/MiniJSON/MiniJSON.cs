@@ -25,7 +25,7 @@ public class MiniJSON
         switch (e.ValueKind)
         {
             case JsonValueKind.Object:
-                Hashtable table = new Hashtable();
+                Hashtable table = new JsonObject();
                 foreach (JsonProperty p in e.EnumerateObject())
                     table[p.Name] = Convert(p.Value);
                 return table;
@@ -46,4 +46,23 @@ public class MiniJSON
                 return null;
         }
     }
+}
+
+// A JSON object: a Hashtable whose Keys and Values keep the document's order, since the game reads
+// values by position (Mono's fixed string hashes gave it a fixed order; .NET's differ on each run).
+class JsonObject : Hashtable
+{
+    readonly ArrayList order = new ArrayList();
+
+    public override object this[object key] { set { if (!ContainsKey(key)) order.Add(key); base[key] = value; } }
+
+    public override void Add(object key, object value) { base.Add(key, value); order.Add(key); }
+
+    public override void Remove(object key) { base.Remove(key); order.Remove(key); }
+
+    public override void Clear() { base.Clear(); order.Clear(); }
+
+    public override ICollection Keys { get { return new ArrayList(order); } }
+
+    public override ICollection Values { get { ArrayList values = new ArrayList(); foreach (object key in order) values.Add(this[key]); return values; } }
 }
