@@ -14,6 +14,8 @@ public class InitDBScene : MonoBehaviour
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
 		AddManager<DownloadManager>();
+		AddManager<NetworkManager>();
+		AddManager<EvsarixManager>();
 		AddManager<InputManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
@@ -45,6 +47,8 @@ public class InitDBScene : MonoBehaviour
 		}
 		DLCConfigs.Load();
 		Friends.Load();
+		AddManager<GooglePlusManager>();
+		GooglePlusManager.SharedManager.SetCallback(new SocialNetwork());
 
 		ScenesMap.Build();
 		SceneManager.SharedManager.LoadScene(Scenes.TITLE, true);
