@@ -4,7 +4,7 @@ using Xunit;
 public class DLCConfigTests
 {
 	// One of each kind, as the server sends it (the shape DLCConfigs.Load decodes).
-	const string Json = """
+	internal const string Json = """
 		{"dlcId": 3, "dlcVersion": "1.1", "isAppUpdate": 0, "dlcItems": {
 		 "Items": {"1": {"itemId": 900, "itemName": "Star Hat", "visibility": "true", "subcategoryId": 23, "price": 100,
 		   "gems": 0, "requiredLevel": 2, "charisma": "3,5", "dlcId": 3, "meta": "hat_star",
