@@ -33,6 +33,7 @@ public class InitDBScene : MonoBehaviour
 		SkillTable.Load();
 		Features.Load();
 		Trainings.Load();
+		QuestFlags.Load();
 
 		Globals.mainPlayer = Player.LoadMainPlayer();
 		if (Globals.mainPlayer == null)

@@ -6,5 +6,5 @@ using UnityEngine;
 public class QuestFlag
 {
 	public int intValue;
-	public string strValue;
+	public string strValue = "False";
 }
