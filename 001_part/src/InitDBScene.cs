@@ -34,6 +34,7 @@ public class InitDBScene : MonoBehaviour
 		Features.Load();
 		Trainings.Load();
 		QuestFlags.Load();
+		Jobs.Load();
 
 		Globals.mainPlayer = Player.LoadMainPlayer();
 		if (Globals.mainPlayer == null)
@@ -74,5 +75,7 @@ public class InitDBScene : MonoBehaviour
 		ItemConflicts.Save();
 		for (int level = 1; level < ExpTable.initialExpTable.Length; level++)
 			DatabaseManager.SharedManager.Execute("INSERT INTO ExpTable (level, totalExp) VALUES (@p0, @p1)", level, ExpTable.initialExpTable[level]);
+		Jobs.jobsList = new List<Job>(Jobs.initialJobsList);
+		Jobs.Save();
 	}
 }
