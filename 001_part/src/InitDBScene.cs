@@ -35,6 +35,7 @@ public class InitDBScene : MonoBehaviour
 		Trainings.Load();
 		QuestFlags.Load();
 		Jobs.Load();
+		Quests.Load();
 
 		Globals.mainPlayer = Player.LoadMainPlayer();
 		if (Globals.mainPlayer == null)
@@ -77,5 +78,7 @@ public class InitDBScene : MonoBehaviour
 			DatabaseManager.SharedManager.Execute("INSERT INTO ExpTable (level, totalExp) VALUES (@p0, @p1)", level, ExpTable.initialExpTable[level]);
 		Jobs.jobsList = new List<Job>(Jobs.initialJobsList);
 		Jobs.Save();
+		Quests.questsList = new List<Quest>(Quests.initialQuestsList);
+		Quests.Save();
 	}
 }

@@ -48,5 +48,6 @@ public class SceneManager : MonoBehaviour
 		yield return null;
 		loading = false;
 		PopupManager.RestorePendingPopup();
+		Quests.CheckQuests();
 	}
 }

@@ -20,4 +20,122 @@ public class QuestTests
 		Assert.Equal(7, QuestFlags.GetFlag(40).intValue);
 		Assert.True(bool.Parse(QuestFlags.GetFlag(41).strValue));
 	}
+
+	static Player Main { get { return Globals.mainPlayer; } }
+
+	// The start, then the frame in which the title scene's quest check runs.
+	static void Start()
+	{
+		TestHost.Fresh();
+		StartTests.StartGame();
+		PlayerLoop.Step();
+	}
+
+	static void Go(Quest q, Scenes scene)
+	{
+		q.action.OnQuestGo();
+		PlayerLoop.Step();
+		Assert.Equal((int)scene, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void ClosetAndHomeQuestsFinishOnTheirFlagAndGoToTheirScene()
+	{
+		Start();
+		Quest closet = Quests.GetQuest(106), home = Quests.GetQuest(110);
+		Assert.Contains(closet, Quests.currentQuests);
+		Assert.DoesNotContain(home, Quests.currentQuests);
+		Assert.False(home.action.AppearRequirement());
+		Go(closet, Scenes.CLOSET);
+		closet.completedOnce = true;
+		Assert.True(home.action.AppearRequirement());
+		QuestFlags.SetFlag(9, true);
+		home.StartQuest();
+		Assert.False(home.action.FinishRequirement());
+		Go(home, Scenes.HOME);
+		QuestFlags.SetFlag(1, true);
+		QuestFlags.SetFlag(9, true);
+		Assert.True(closet.action.FinishRequirement() && home.action.FinishRequirement());
+	}
+
+	[Fact]
+	public void ShopQuestPicksABuyableSubcategoryAndFinishesOnOnePurchase()
+	{
+		Start();
+		Quest q = Quests.GetQuest(107);
+		Assert.Contains(q, Quests.currentQuests);
+		Shop shop = Shops.GetShopById(QuestFlags.GetFlag(13).intValue);
+		ItemSubcategory sub = ItemSubcategories.getSubcategory(QuestFlags.GetFlag(14).intValue);
+		Assert.Contains(shop.items, i => i.subCategoryId == sub.subcategoryid && i.requiredLevel <= Main.Level && !Main.owningItems.Contains(i));
+		Assert.Equal("Buy 1 " + sub.subcategoryDescription + " at " + shop.shopName, q.action.GetQuestDescription());
+		Assert.Equal("0/1", q.action.GetQuestProgress());
+		Go(q, Scenes.SHOP);
+		Assert.Same(shop, VisitShop.shop);
+		QuestFlags.SetFlag(15, 1);
+		Assert.True(q.action.FinishRequirement());
+
+		q.StopQuest();
+		Quests.currentQuests.Remove(q);
+		Quest other = new Quest(109, 9, "t", "d", true, false, false, false, false, false, "Quest1", string.Empty, 0, 0, 0, -1);
+		Quests.currentQuests.Add(other);
+		Quests.questsList.Add(other);
+		Assert.False(q.action.AppearRequirement());
+		Assert.Equal(0, QuestFlags.GetFlag(13).intValue);
+	}
+
+	[Fact]
+	public void JobQuestsPayPartOfTheJobRewardAndTheLongerOneWaitsForTheShortOne()
+	{
+		Start();
+		Quest once = Quests.GetQuest(125), thrice = Quests.GetQuest(126);
+		Assert.Contains(once, Quests.currentQuests);
+		Assert.NotNull(Jobs.getJob(QuestFlags.GetFlag(11).intValue));
+		QuestFlags.SetFlag(11, 3);
+		Assert.Equal("Work as Singing for 1 hours, 1 time", once.action.GetQuestDescription());
+		Reward r = once.action.GetQuestReward();
+		Assert.Equal("170|75", r.coins + "|" + r.exp);
+		QuestFlags.SetFlag(12, 1);
+		Assert.True(once.action.FinishRequirement());
+		Assert.False(thrice.action.FinishRequirement());
+		Assert.False(thrice.action.AppearRequirement());
+
+		once.completedOnce = true;
+		Quests.currentQuests.Remove(once);
+		Assert.True(thrice.action.AppearRequirement());
+		QuestFlags.SetFlag(11, 2);
+		Assert.Equal("Work as Modelling for 30 mins, 3 times", thrice.action.GetQuestDescription());
+		r = thrice.action.GetQuestReward();
+		Assert.Equal("180|75", r.coins + "|" + r.exp);
+		Assert.Equal("1/3", thrice.action.GetQuestProgress());
+		QuestFlags.SetFlag(12, 3);
+		Assert.True(thrice.action.FinishRequirement());
+	}
+
+	[Fact]
+	public void DownloadQuestRunsUntilContentIsInstalled()
+	{
+		Start();
+		Quest q = Quests.GetQuest(133);
+		Assert.Contains(q, Quests.currentQuests);
+		Assert.False(q.action.FinishRequirement());
+		Globals.currentDLCVersion = 2;
+		Assert.True(q.action.FinishRequirement());
+		Assert.False(q.action.AppearRequirement());
+		Globals.currentDLCVersion = 0;
+	}
+
+	[Fact]
+	public void ShopsAreFoundByIdAtRandomAndBySubcategoryWithoutHelperShops()
+	{
+		TestHost.Fresh();
+		StartTests.StartGame();
+		Assert.Equal("Secret Garden", Shops.GetShopById(3).shopName);
+		Assert.Null(Shops.GetShopById(9));
+		Assert.Contains(Shops.getRandomShop(), Shops.shopsList);
+		Shops.shopsList.Add(new Shop(9, "Helper", new List<int> { 197 }, "bgm", string.Empty, string.Empty));
+		List<ItemSubcategory> dresses = new List<ItemSubcategory> { ItemSubcategories.getSubcategory(Items.getItem(197).subCategoryId) };
+		Assert.Equal(new[] { 2, 3, 4 }, Shops.GetShopsWithSubcategories(dresses).Select(s => s.shopId));
+		Shops.shopsList.Clear();
+		Assert.Null(Shops.getRandomShop());
+	}
 }
