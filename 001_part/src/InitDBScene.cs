@@ -36,6 +36,9 @@ public class InitDBScene : MonoBehaviour
 		SkillTable.Load();
 		Features.Load();
 		Trainings.Load();
+		QuestFlags.Load();
+		Jobs.Load();
+		Quests.Load();
 
 		Globals.mainPlayer = Player.LoadMainPlayer();
 		if (Globals.mainPlayer == null)
@@ -78,5 +81,9 @@ public class InitDBScene : MonoBehaviour
 		ItemConflicts.Save();
 		for (int level = 1; level < ExpTable.initialExpTable.Length; level++)
 			DatabaseManager.SharedManager.Execute("INSERT INTO ExpTable (level, totalExp) VALUES (@p0, @p1)", level, ExpTable.initialExpTable[level]);
+		Jobs.jobsList = new List<Job>(Jobs.initialJobsList);
+		Jobs.Save();
+		Quests.questsList = new List<Quest>(Quests.initialQuestsList);
+		Quests.Save();
 	}
 }

@@ -94,7 +94,8 @@ public class PopupTests : PopupManagerCallbackInterface
 		GameObject host = new GameObject();
 		Dictionary<Type, object> values = new Dictionary<Type, object> {
 			{ typeof(int), 2 }, { typeof(bool), true }, { typeof(string), "text" },
-			{ typeof(Reward), Rewards.initialRewardsList[0] }, { typeof(List<Reward>), new List<Reward>() },
+			{ typeof(Reward), Rewards.initialRewardsList[0] }, { typeof(Quest), Quests.initialQuestsList[0] },
+			{ typeof(List<Reward>), new List<Reward>() },
 			{ typeof(InputManager), host.AddComponent<InputManager>() },
 			{ typeof(BoyfriendMinimapItem), host.AddComponent<BoyfriendMinimapItem>() },
 			{ typeof(JobScrollListItem), host.AddComponent<JobScrollListItem>() } };
