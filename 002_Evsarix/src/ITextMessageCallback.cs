@@ -12,6 +12,7 @@ using Evsarix.VirtualStore;
 
 namespace Evsarix
 {
+	[EvsarixInterface(UnityHandlerClass = "Evsarix.TextMessageUnityMessageHandler")]
 	public interface ITextMessageCallback
 	{
 		void OnTextMessageReceive(TextMessage textMessage);

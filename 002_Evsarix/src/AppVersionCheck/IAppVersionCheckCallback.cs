@@ -12,6 +12,7 @@ using Evsarix.VirtualStore;
 
 namespace Evsarix.AppVersionCheck
 {
+	[EvsarixInterface(UnityHandlerClass = "Evsarix.AppVersionCheck.AppVersionCheckUnityMessageHandler")]
 	public interface IAppVersionCheckCallback
 	{
 		void OnNewVersionAvailable(NewAppVersion newAppVersion);

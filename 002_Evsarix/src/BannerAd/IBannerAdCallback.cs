@@ -12,6 +12,7 @@ using Evsarix.VirtualStore;
 
 namespace Evsarix.BannerAd
 {
+	[EvsarixInterface(UnityHandlerClass = "Evsarix.BannerAd.BannerAdUnityMessageHandler")]
 	public interface IBannerAdCallback
 	{
 		void OnBannerAdDismiss(BannerAdEvent bannerAdEvent);

@@ -12,6 +12,7 @@ using Evsarix.VirtualStore;
 
 namespace Evsarix.CrashReport
 {
+	[EvsarixInterface(UnityHandlerClass = "Evsarix.CrashReport.CrashReportUnityMessageHandler")]
 	public interface ICrashReportCallback
 	{
 		void OnPreviousCrashDetect();

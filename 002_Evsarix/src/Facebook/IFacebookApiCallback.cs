@@ -12,6 +12,7 @@ using Evsarix.VirtualStore;
 
 namespace Evsarix.Facebook
 {
+	[EvsarixInterface(UnityHandlerClass = "Evsarix.Facebook.FacebookUnityMessageHandler")]
 	public interface IFacebookApiCallback
 	{
 		void OnFacebookApiFail(FacebookApiException exception, Hashtable cargo);

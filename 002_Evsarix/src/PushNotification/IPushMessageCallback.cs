@@ -12,6 +12,7 @@ using Evsarix.VirtualStore;
 
 namespace Evsarix.PushNotification
 {
+	[EvsarixInterface(UnityHandlerClass = "Evsarix.PushNotification.PushNotificationUnityMessageHandler")]
 	public interface IPushMessageCallback
 	{
 		void OnPushMessageReceive(PushMessage pushMessage);

@@ -12,6 +12,7 @@ using Evsarix.VirtualStore;
 
 namespace Evsarix.Takeover
 {
+	[EvsarixInterface(UnityHandlerClass = "Evsarix.Takeover.TakeoverUnityMessageHandler")]
 	public interface ITakeoverCallback
 	{
 		void OnTakeoveRequestEnd(TakeoverEvent takeoverEvent);

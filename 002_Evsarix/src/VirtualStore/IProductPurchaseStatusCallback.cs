@@ -12,6 +12,7 @@ using Evsarix.Takeover;
 
 namespace Evsarix.VirtualStore
 {
+	[EvsarixInterface(UnityHandlerClass = "Evsarix.VirtualStore.VirtualStoreUnityMessageHandler")]
 	public interface IProductPurchaseStatusCallback
 	{
 		void OnProductPurchaseCancel(ProductPackage productPackage);
