@@ -13,6 +13,7 @@ public class InitDBScene : MonoBehaviour
 	{
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
+		AddManager<SoundManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
 
@@ -42,6 +43,12 @@ public class InitDBScene : MonoBehaviour
 		}
 		DLCConfigs.Load();
 		Friends.Load();
+
+		// The player's character, kept across scenes; the scenes that show it generate it.
+		Globals.globalCharacter = (GameObject)Instantiate(Resources.Load("CharacterAssets/FEMALE"));
+		Globals.globalCharacter.name = "FEMALE";
+		Globals.globalCharacter.AddComponent<CharacterManager>();
+		DontDestroyOnLoad(Globals.globalCharacter);
 
 		ScenesMap.Build();
 		SceneManager.SharedManager.LoadScene(Scenes.TITLE, true);

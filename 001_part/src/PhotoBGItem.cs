@@ -9,4 +9,11 @@ public class PhotoBGItem : MonoBehaviour
 	public UISprite spriteTick;
 	public event OnPhotoBGItemClicked photoBGItemClickHandler;
 	public delegate void OnPhotoBGItemClicked(GameObject photoBGItemObj);
+
+	// NGUI sends OnClick when the item is tapped.
+	void OnClick()
+	{
+		if (photoBGItemClickHandler != null)
+			photoBGItemClickHandler(gameObject);
+	}
 }

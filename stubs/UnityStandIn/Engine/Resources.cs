@@ -50,7 +50,8 @@ namespace UnityEngine
 		}
 
 		// A prefab placeholder: a template tree, not in the scene, until Instantiate clones it.
-		// Fields are set by "Type.field" (field or property); "GameObject.activeSelf" sets activity.
+		// Fields are set by "Type.field" (field or property); "GameObject.activeSelf" sets activity;
+		// a name for a Material (with the default shader) or Mesh field makes a blank one of that name.
 		internal static GameObject Prefab(string json)
 		{
 			using (JsonDocument doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
@@ -116,7 +117,8 @@ namespace UnityEngine
 			if (t == typeof(Vector3)) return new Vector3(Num(v, 0), Num(v, 1), Num(v, 2));
 			if (t == typeof(Vector2)) return new Vector2(Num(v, 0), Num(v, 1));
 			if (t == typeof(Color)) return new Color(Num(v, 0), Num(v, 1), Num(v, 2), v.GetArrayLength() > 3 ? Num(v, 3) : 1f);
-			if (t == typeof(Material)) { Material m = new Material((Shader)null); m.name = v.GetString(); return m; }
+			if (t == typeof(Material)) { Material m = new Material(Shader.Find("Diffuse")); m.name = v.GetString(); return m; }
+			if (t == typeof(Mesh)) { Mesh m = new Mesh(); m.name = v.GetString(); return m; }
 			if (v.ValueKind == JsonValueKind.String && v.GetString().StartsWith("#") && (typeof(Object).IsAssignableFrom(t) || t.IsInterface))
 				return Ref(v.GetString(), t, root);
 			Type list = t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;

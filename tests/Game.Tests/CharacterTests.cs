@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The character, the hair colours and photo mode (issue 10).
+public class CharacterTests
+{
+	const string HeadPath = "Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Spine2/Bip001 Neck/Bip001 Head";
+
+	static Player Main { get { return Globals.mainPlayer; } }
+
+	static SkinnedMeshRenderer Part(GameObject girl, string name)
+	{
+		return girl.transform.Find(name).GetComponent<SkinnedMeshRenderer>();
+	}
+
+	static void Wear(params int[] ids)
+	{
+		foreach (int id in ids)
+			Main.wearItem(Items.getItem(id));
+	}
+
+	[Fact]
+	public void GenerationDressesThePartsColoursTheHeadAndPlaysThePose()
+	{
+		string dir = TestHost.Fresh();
+		StartTests.StartGame();
+		GameObject girl = Globals.globalCharacter;
+		CharacterManager cm = girl.GetComponent<CharacterManager>();
+		List<string> ends = new List<string>();
+		cm.onAnimEnd = ends.Add;
+		// Lips, brows, eye shape, rouge, lip colour, eye-shadow colour; hat 434 asks for its
+		// alternative while back hair 12 is worn; necklace 84 only exists as a downloaded bundle.
+		Wear(15, 21, 25, 30, 17, 27, 434, 84);
+		File.WriteAllText(Path.Combine(dir, "necklace_84.dlc"), "{ \"components\": [\"SkinnedMeshRenderer\"], \"fields\": { \"SkinnedMeshRenderer.sharedMesh\": \"necklace_84\", \"SkinnedMeshRenderer.sharedMaterials\": [\"n84\"], \"SkinnedMeshRenderer.bones\": [\"#Bip001 Neck\"] }, \"children\": { \"Bip001 Neck\": {} } }");
+		cm.GenerateCharacter(Main);
+		PlayerLoop.Step(40);
+
+		SkinnedMeshRenderer top = Part(girl, "TOP");
+		Assert.Equal("top_180", top.sharedMesh.name);
+		Assert.Equal("top_180 (Instance)", top.sharedMaterials[0].name);
+		Assert.Same(girl.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1"), Assert.Single(top.bones));
+		Assert.Equal("hat_434_b", Part(girl, "HAT").sharedMesh.name);
+		Assert.Equal("necklace_84", Part(girl, "NECKLACE").sharedMesh.name);
+		Assert.Null(Part(girl, "DRESS").sharedMesh);
+		Assert.Equal(new Color(60 / 255f, 40 / 255f, 20 / 255f, 1), Part(girl, "FRONTHAIR").sharedMaterials[0].color);
+		Assert.Equal(new Color(60 / 255f, 40 / 255f, 20 / 255f, 1), Part(girl, "BACKHAIR").sharedMaterials[0].color);
+
+		Transform head = girl.transform.Find(HeadPath);
+		Assert.Equal("eyeball_1", head.Find("DM_Leyeball/eyeballL").GetComponent<MeshRenderer>().sharedMaterials[0].mainTexture.name);
+		Assert.Equal("eyeball_1", head.Find("DM_Reyeball/eyeballR").GetComponent<MeshRenderer>().sharedMaterials[0].mainTexture.name);
+		Assert.Equal(new Color(1, 230 / 255f, 210 / 255f, 1), girl.transform.Find("body").GetComponent<SkinnedMeshRenderer>().sharedMaterials[0].color);
+		MegaMorph morph = head.Find("head").GetComponent<MegaMorph>();
+		Assert.Equal(new[] { 30f, 10f, 0f, 20f }, new[] { "01", "02", "03", "04" }.Select(n => morph.GetChannel("head_lip_" + n).Target), new FloatEq());
+		Assert.Equal(new[] { 20f, 10f, 30f }, new[] { "01", "02", "04" }.Select(n => morph.GetChannel("head_brow" + n).Target), new FloatEq());
+		Assert.Equal(new[] { 0.2f * 99.9f, 0.1f * 99.9f, 0.1f * 99.9f }, new[] { "head_eye01", "head_eye03", "head_eye02_0" }.Select(n => morph.GetChannel(n).Target), new FloatEq());
+		Material[] face = head.Find("head").GetComponent<MeshRenderer>().sharedMaterials;
+		Assert.Equal("skin_1", face[0].mainTexture.name);
+		Assert.Equal(new Color(1, 120 / 255f, 120 / 255f, 128 / 255f), face[1].color);
+		Assert.Equal(new Color(230 / 255f, 60 / 255f, 100 / 255f, 1), face[2].color);
+		Assert.Equal("eyeshadow_2", face[3].mainTexture.name);
+		Assert.Equal(new Color(90 / 255f, 140 / 255f, 200 / 255f, 128 / 255f), face[3].color);
+		Assert.Equal("eyelash_2", face[4].mainTexture.name);
+
+		// A changed item rebuilds only its part.
+		top.sharedMesh = null;
+		Wear(56);
+		cm.GenerateCharacter(Main);
+		PlayerLoop.Step(40);
+		Assert.Equal("fronthair_56", Part(girl, "FRONTHAIR").sharedMesh.name);
+		Assert.Null(top.sharedMesh);
+
+		// pose01 (two seconds) loops; each end is reported.
+		Assert.True(girl.animation.isPlaying);
+		Assert.NotNull(girl.animation.GetClip("pose01"));
+		ends.Clear();
+		PlayerLoop.RunFor(4.1f);
+		Assert.Equal(new[] { "pose01", "pose01" }, ends);
+	}
+
+	class FloatEq : IEqualityComparer<float>
+	{
+		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.001f; }
+		public int GetHashCode(float f) { return 0; }
+	}
+}
