@@ -80,6 +80,28 @@ public class CharacterTests
 		Assert.Equal(new[] { "pose01", "pose01" }, ends);
 	}
 
+	[Fact]
+	public void DefaultsTakeThePurchasedFacialItemsThenTheOutfitAndNameTheMissingSubcategories()
+	{
+		TestHost.Fresh();
+		StartTests.StartGame();
+		Main.owningItems.Add(Items.getItem(56));
+		// One facial item per subcategory in id order (the last purchased one is never drawn), then
+		// the fixed outfit with one of its two variants.
+		string s = CharacterManager.GenerateRandomDefaultWearingItemString();
+		Assert.StartsWith("28,12,9,19,24,6,29,14,1,16,26,201,215,186,188,339,374,381,414,", s);
+		Assert.True(s.EndsWith(",180,278,319") || s.EndsWith(",192,190,105"), s);
+		Assert.Equal(22, CharacterManager.GenerateRandomDefaultWearingItem().Count);
+
+		Assert.Empty(CharacterManager.CheckForMissingStandardSubcategory(Main.wearingItems));
+		List<Item> worn = Main.wearingItems.Where(i => i.itemId != 201 && i.itemId != 16).ToList();
+		Assert.Equal(new[] { 15, 19 }, CharacterManager.CheckForMissingStandardSubcategory(worn).Select(c => c.subcategoryid));
+		Assert.Equal(13, CharacterManager.CheckForMissingStandardSubcategory(new List<Item>()).Count);
+
+		Items.allItems.Clear();
+		Assert.StartsWith("201,", CharacterManager.GenerateRandomDefaultWearingItemString());
+	}
+
 	class FloatEq : IEqualityComparer<float>
 	{
 		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.001f; }
