@@ -102,6 +102,46 @@ public class CharacterTests
 		Assert.StartsWith("201,", CharacterManager.GenerateRandomDefaultWearingItemString());
 	}
 
+	[Fact]
+	public void ClothShopPlacesTheCharacterAndAHairColourClickRecoloursIt()
+	{
+		TestHost.Fresh();
+		StartTests.StartGame();
+		// The shop shows a character of its own, the one its hair colours find by name.
+		Globals.globalCharacter.SetActive(false);
+		GameObject reference = new GameObject("CharacterReference");
+		reference.transform.localPosition = new Vector3(1, 2, 3);
+		new GameObject("Scene").AddComponent<ClothShopScene>();
+		PlayerLoop.Step(40);
+		GameObject girl = GameObject.Find("FEMALE");
+		Assert.Equal(new Vector3(1, 2, 3), girl.transform.localPosition);
+		Assert.Equal("top_180", Part(girl, "TOP").sharedMesh.name);
+
+		Item extra = new Item(900, "Hair colour 900", true, 18, 0, 0, 0, 0, 0, 0, 0, -1, 0, "10_20_30_255", "", "");
+		Items.allItems.Add(extra);
+		Main.owningItems.AddRange(new[] { Items.getItem(2), Items.getItem(4), Items.getItem(5), extra });
+		HairColorScrollListManager list = new GameObject("HairColors").AddComponent<HairColorScrollListManager>();
+		list.SetSubcategory(ItemSubcategories.getSubcategory("HAIRCOLOR"));
+		PlayerLoop.Step();
+		Transform t = list.transform;
+		Assert.Equal(new[] { -96f, -35f, 26f, 87f, 148f }, Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).localPosition.x));
+		Assert.Equal(new Color(10 / 255f, 20 / 255f, 30 / 255f, 1), t.GetChild(4).GetComponent<HairColorItem>().foreground.color);
+		Assert.Null(t.GetChild(4).GetComponent<UIPanel>());
+
+		// Four swatches a step, between 0 and 96 - 148.
+		list.goRight();
+		PlayerLoop.RunFor(3);
+		Assert.Equal(-52f, t.localPosition.x);
+		list.goLeft();
+		PlayerLoop.RunFor(3);
+		Assert.Equal(0f, t.localPosition.x);
+
+		t.GetChild(1).GetComponent<HairColorItem>().ClickItem();
+		PlayerLoop.Step(40);
+		Assert.Same(Items.getItem(2), Main.wearingItemOfSubcategory(ItemSubcategories.getSubcategory("HAIRCOLOR")));
+		Assert.Equal(new Color(20 / 255f, 20 / 255f, 20 / 255f, 1), Part(girl, "FRONTHAIR").sharedMaterials[0].color);
+	}
+
 	class FloatEq : IEqualityComparer<float>
 	{
 		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.001f; }
