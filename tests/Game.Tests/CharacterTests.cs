@@ -142,6 +142,75 @@ public class CharacterTests
 		Assert.Equal(new Color(20 / 255f, 20 / 255f, 20 / 255f, 1), Part(girl, "FRONTHAIR").sharedMaterials[0].color);
 	}
 
+	// The photo scene's objects as the scene holds them, with its backdrop list.
+	static PhotoshotScrollListManager PhotoScene()
+	{
+		GameObject ui = new GameObject("UICamera");
+		ui.AddComponent<Camera>();
+		GameObject anchor = new GameObject("Anchor");
+		anchor.transform.parent = ui.transform;
+		GameObject bgAnchor = new GameObject("Anchor");
+		bgAnchor.transform.parent = new GameObject("BGCamera").transform;
+		bgAnchor.AddComponent<PositionTweener>().zDisplacement = 5;
+		new GameObject("BKCamera").AddComponent<PositionTweener>().zDisplacement = 5;
+		new GameObject("GirlParent");
+		new GameObject("CharacterReference");
+		new GameObject("CharacterReferenceBF");
+		GameObject panel = new GameObject("ScrollPanel");
+		panel.AddComponent<UIDraggablePanel>();
+		panel.AddComponent<UIGrid>();
+		PhotoshotScrollListManager list = new GameObject("ScrollList").AddComponent<PhotoshotScrollListManager>();
+		list.sceneBgObj = new GameObject("SceneBG");
+		list.sceneBgObj.AddComponent<UITexture>();
+		list.uiCameraAnchorObj = anchor;
+		list.scrollPanelT = panel;
+		return list;
+	}
+
+	[Fact]
+	public void BackdropsStageTheSceneAndSwapOnAClick()
+	{
+		TestHost.Fresh();
+		StartTests.StartGame();
+		Main.CurrentBoyfriendId = 1;
+		// Backdrop 1 needs content not yet downloaded, so backdrop 2 (two persons) is picked.
+		Items.getItem(31).dlcId = 1;
+		PhotoshotScrollListManager list = PhotoScene();
+		PlayerLoop.Step(5);
+		Transform panel = list.scrollPanelT.transform, anchor = list.uiCameraAnchorObj.transform;
+		PhotoBGItem one = panel.Find("Background 1").GetComponent<PhotoBGItem>(), two = panel.Find("Background 2").GetComponent<PhotoBGItem>();
+		Assert.True(two.spriteTick.enabled);
+		Assert.False(one.spriteTick.enabled);
+		Assert.Equal(new Vector3(0, 1, -12), GameObject.Find("BKCamera").transform.position);
+		Assert.Equal(new Vector3(-0.5f, 0, 0), GameObject.Find("GirlParent").transform.position);
+		GameObject bf = GameObject.Find("BOYFRIEND");
+		Assert.Equal(new Vector3(0.5f, 0, 0), bf.transform.position);
+		Assert.True(bf.animation.isPlaying);
+		Assert.Equal("photobg_2", list.sceneBgObj.GetComponent<UITexture>().material.mainTexture.name);
+		Assert.Same(GameObject.Find("UICamera").GetComponent<Camera>(), anchor.Find("photobg_2_foreground").GetComponentInChildren<UIAnchor>().uiCamera);
+
+		one.SendMessage("OnClick");
+		PlayerLoop.Step(5);
+		Assert.True(one.spriteTick.enabled);
+		Assert.False(two.spriteTick.enabled);
+		Assert.Null(GameObject.Find("BOYFRIEND"));
+		Assert.Equal(new Vector3(0, 1, -10), GameObject.Find("BKCamera").transform.position);
+		Assert.Equal(new Vector3(0, 0, 0), GameObject.Find("GirlParent").transform.position);
+		Assert.Equal("photobg_1", list.sceneBgObj.GetComponent<UITexture>().material.mainTexture.name);
+		Assert.Null(anchor.Find("photobg_2_foreground"));
+		Assert.NotNull(anchor.Find("photobg_1_foreground"));
+
+		PositionTweener bg = GameObject.Find("BGCamera/Anchor").GetComponent<PositionTweener>(), bk = GameObject.Find("BKCamera").GetComponent<PositionTweener>();
+		list.zoomIn();
+		PlayerLoop.Step(35);
+		Assert.True(list.isZooming());
+		Assert.Equal(new[] { 1f, 1f }, new[] { bg.proportion, bk.proportion }, new FloatEq());
+		list.zoomOut();
+		PlayerLoop.Step(35);
+		Assert.False(list.isZooming());
+		Assert.Equal(new[] { 0f, 0f }, new[] { bg.proportion, bk.proportion }, new FloatEq());
+	}
+
 	class FloatEq : IEqualityComparer<float>
 	{
 		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.001f; }
