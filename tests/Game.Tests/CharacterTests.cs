@@ -211,6 +211,40 @@ public class CharacterTests
 		Assert.Equal(new[] { 0f, 0f }, new[] { bg.proportion, bk.proportion }, new FloatEq());
 	}
 
+	[Fact]
+	public void ItemCaptureWritesAnIconPerNecklaceAndTheStressTestCounts()
+	{
+		string dir = TestHost.Fresh();
+		StartTests.StartGame();
+		string cwd = Directory.GetCurrentDirectory();
+		Directory.SetCurrentDirectory(dir);
+		try
+		{
+			new GameObject("whitedoll");
+			ZItemCapture capture = new GameObject("Capture").AddComponent<ZItemCapture>();
+			PlayerLoop.Step(60);
+			// Only the necklaces with a part prefab are shot, 512 x 512 each.
+			Assert.Equal(new[] { "101_icon.png", "381_icon.png" }, Directory.GetFiles(dir, "*_icon.png").Select(Path.GetFileName).OrderBy(f => f));
+			byte[] png = File.ReadAllBytes(Path.Combine(dir, "381_icon.png"));
+			Assert.Equal(512, png[18] << 8 | png[19]);
+			capture.gFileName = "single";
+			capture.StartCoroutine(capture.SingleCapture());
+			PlayerLoop.Step(2);
+			Assert.True(File.Exists(Path.Combine(dir, "single.png")));
+		}
+		finally
+		{
+			Directory.SetCurrentDirectory(cwd);
+		}
+
+		new GameObject("cCount").AddComponent<UILabel>();
+		GameObject stress = new GameObject("Stress");
+		stress.AddComponent<CharacterStressTest>();
+		stress.SendMessage("Generate");
+		stress.SendMessage("Generate");
+		Assert.Equal("Characters: 2", GameObject.Find("cCount").GetComponent<UILabel>().text);
+	}
+
 	class FloatEq : IEqualityComparer<float>
 	{
 		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.001f; }
