@@ -245,6 +245,46 @@ public class CharacterTests
 		Assert.Equal("Characters: 2", GameObject.Find("cCount").GetComponent<UILabel>().text);
 	}
 
+	[Fact]
+	public void PartsMissingEverywhereStayNoneItemsClearAndDownloadedTexturesApply()
+	{
+		string dir = TestHost.Fresh();
+		StartTests.StartGame();
+		GameObject girl = Globals.globalCharacter;
+		CharacterManager cm = girl.GetComponent<CharacterManager>();
+		cm.GenerateCharacter(Main);
+		PlayerLoop.Step(40);
+		// Necklace 204 has no prefab and no bundle; top 107 is the none item; the new shoe's
+		// texture is a downloaded PNG named without its spaces.
+		Item shoe = new Item(901, "Shoe 901", true, 14, 0, 0, 0, 0, 0, 0, 0, -1, 0, "shoes_105", "my shoe", "");
+		Items.allItems.Add(shoe);
+		File.WriteAllBytes(Path.Combine(dir, "myshoe.png"), new Texture2D(3, 1).EncodeToPNG());
+		Wear(204, 107);
+		Main.wearItem(shoe);
+		cm.GenerateCharacter(Main);
+		PlayerLoop.Step(40);
+		Assert.Equal("necklace_381", Part(girl, "NECKLACE").sharedMesh.name);
+		Assert.Null(Part(girl, "TOP").sharedMesh);
+		Assert.Empty(Part(girl, "TOP").sharedMaterials);
+		Assert.Equal("shoes_105", Part(girl, "SHOES").sharedMesh.name);
+		Assert.Equal(3, Part(girl, "SHOES").sharedMaterials[0].mainTexture.width);
+	}
+
+	[Fact]
+	public void AQueuedClipPlaysOnceAfterTheCurrentOneAndEachEndIsReported()
+	{
+		TestHost.Fresh();
+		StartTests.StartGame();
+		CharacterManager cm = Globals.globalCharacter.GetComponent<CharacterManager>();
+		List<string> ends = new List<string>();
+		cm.onAnimEnd = ends.Add;
+		cm.PlayAnimation("BF_photo");
+		cm.QueueAnimation("pose01", false);
+		PlayerLoop.RunFor(5);
+		Assert.Equal(new[] { "BF_photo", "pose01" }, ends);
+		Assert.Empty(cm.animationQueue);
+	}
+
 	class FloatEq : IEqualityComparer<float>
 	{
 		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.001f; }
