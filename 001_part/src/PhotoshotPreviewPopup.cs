@@ -1,12 +1,50 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
+/// <summary>
+/// Shows the shot just taken; save, share and discard each tell the photo scene and hide the popup.
+/// </summary>
 public class PhotoshotPreviewPopup : Popup
 {
 	public Action discard;
 	public Action save;
 	public Texture2D screenshotTexture;
 	public Action share;
+
+	public override void Start()
+	{
+		UITexture photo = GetComponentInChildren<UITexture>();
+		photo.material = new Material(Shader.Find("Unlit/Texture"));
+		photo.material.mainTexture = screenshotTexture;
+		base.Start();
+	}
+
+	// The shot becomes a PNG in the device's writeable folder, which the device is asked to scan.
+	public void SaveClicked()
+	{
+		string path = UtilsHelper.GetWriteableDirectory() + "/photo_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
+		File.WriteAllBytes(path, screenshotTexture.EncodeToPNG());
+		UtilsHelper.RefreshDirectoryWithFileName(path);
+		if (save != null)
+			save();
+		Hide();
+	}
+
+	public void ShareClicked()
+	{
+		PopupManager.ShowSharePhotoPopup(screenshotTexture, true);
+		if (share != null)
+			share();
+		Hide();
+	}
+
+	public void DiscardClicked()
+	{
+		if (discard != null)
+			discard();
+		Hide();
+	}
 }
