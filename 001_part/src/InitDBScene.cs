@@ -15,6 +15,7 @@ public class InitDBScene : MonoBehaviour
 		AddManager<SceneManager>();
 		AddManager<NetworkManager>();
 		AddManager<EvsarixManager>();
+		AddManager<SoundManager>();
 		AddManager<InputManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
@@ -50,6 +51,12 @@ public class InitDBScene : MonoBehaviour
 		Friends.Load();
 		AddManager<GooglePlusManager>();
 		GooglePlusManager.SharedManager.SetCallback(new SocialNetwork());
+
+		// The player's character, kept across scenes; the scenes that show it generate it.
+		Globals.globalCharacter = (GameObject)Instantiate(Resources.Load("CharacterAssets/FEMALE"));
+		Globals.globalCharacter.name = "FEMALE";
+		Globals.globalCharacter.AddComponent<CharacterManager>();
+		DontDestroyOnLoad(Globals.globalCharacter);
 
 		ScenesMap.Build();
 		SceneManager.SharedManager.LoadScene(Scenes.TITLE, true);
