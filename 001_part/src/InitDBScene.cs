@@ -13,6 +13,7 @@ public class InitDBScene : MonoBehaviour
 	{
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
+		AddManager<DownloadManager>();
 		AddManager<NetworkManager>();
 		AddManager<EvsarixManager>();
 		AddManager<SoundManager>();
@@ -40,6 +41,7 @@ public class InitDBScene : MonoBehaviour
 		QuestFlags.Load();
 		Jobs.Load();
 		Quests.Load();
+		Posters.Load();
 
 		Globals.mainPlayer = Player.LoadMainPlayer();
 		if (Globals.mainPlayer == null)
