@@ -13,6 +13,9 @@ public class InitDBScene : MonoBehaviour
 	{
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
+		AddManager<NetworkManager>();
+		AddManager<EvsarixManager>();
+		AddManager<InputManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
 
@@ -45,6 +48,8 @@ public class InitDBScene : MonoBehaviour
 		}
 		DLCConfigs.Load();
 		Friends.Load();
+		AddManager<GooglePlusManager>();
+		GooglePlusManager.SharedManager.SetCallback(new SocialNetwork());
 
 		ScenesMap.Build();
 		SceneManager.SharedManager.LoadScene(Scenes.TITLE, true);
