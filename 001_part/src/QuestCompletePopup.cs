@@ -9,19 +9,16 @@ using UnityEngine;
 public class QuestCompletePopup : Popup
 {
 	public Quest quest;
-	public Reward reward;
 
 	public void setQuest(Quest q)
 	{
 		quest = q;
-		// Taken now: completing the quest right after clears the flags some rewards are read from.
-		reward = q.action.GetQuestReward();
 	}
 
 	// The collect button.
 	public void OnCollectClicked()
 	{
-		reward.claim();
+		quest.reward.claim();
 		Hide();
 	}
 }

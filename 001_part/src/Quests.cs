@@ -69,8 +69,8 @@ public static class Quests
 
 	/// <summary>
 	/// Run after each scene load: a quest not running (and not done, unless it repeats) starts when
-	/// its action lets it appear; a running quest whose action is finished shows the complete popup
-	/// (which takes its reward first), then is completed and leaves currentQuests.
+	/// its action lets it appear; a running quest whose action is finished gets its reward, shows the
+	/// complete popup, then is completed and leaves currentQuests.
 	/// </summary>
 	public static void CheckQuests()
 	{
@@ -87,6 +87,8 @@ public static class Quests
 			}
 			else if (q.action.FinishRequirement())
 			{
+				// Fixed now, as completing clears the flags that some actions compute it from.
+				q.reward = q.action.GetQuestReward();
 				PopupManager.ShowQuestCompletePopup(q, false);
 				q.action.OnFinishRequirementMeet();
 				q.isRunning = false;

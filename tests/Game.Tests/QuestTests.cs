@@ -138,4 +138,41 @@ public class QuestTests
 		Shops.shopsList.Clear();
 		Assert.Null(Shops.getRandomShop());
 	}
+
+	// The UICamera object every scene holds, with its Anchor.
+	static void BuildScene()
+	{
+		GameObject cam = new GameObject("UICamera");
+		cam.AddComponent<Camera>();
+		cam.AddComponent<UICamera>();
+		new GameObject("Anchor").transform.parent = cam.transform;
+	}
+
+	[Fact]
+	public void CheckAfterASceneLoadCompletesQuestsStartsTheNextAndThePopupPays()
+	{
+		PopupManager.ClearPopupQueue();
+		Start();
+		QuestFlags.SetFlag(1, true);
+		QuestFlags.SetFlag(11, 3);
+		QuestFlags.SetFlag(12, 1);
+		SceneManager.SharedManager.LoadScene(Scenes.HOME, true);
+		BuildScene();
+		PlayerLoop.Step();
+		Quest closet = Quests.GetQuest(106);
+		Assert.True(closet.completedOnce && !closet.isRunning);
+		Assert.Equal(new[] { 107, 110, 126, 133 }, Quests.currentQuests.Select(q => q.activityId).OrderBy(i => i));
+		Assert.Equal(2, PopupManager.PopupCount());
+		while (PopupManager.PopupCount() > 0)
+			((QuestCompletePopup)PopupManager.GetLatestPopup()).OnCollectClicked();
+		Assert.Equal(2000 + 170, Main.Coins);
+		SceneManager.SharedManager.LoadScene(Scenes.CLOSET, true);
+		PlayerLoop.Step();
+		Assert.DoesNotContain(closet, Quests.currentQuests); // done and not repeating
+
+		PlayerLoop.Reset();
+		StartTests.StartGame();
+		Assert.True(Quests.GetQuest(125).completedOnce);
+		Assert.Equal(new[] { 107, 110, 126, 133 }, Quests.currentQuests.Select(q => q.activityId).OrderBy(i => i));
+	}
 }
