@@ -219,4 +219,18 @@ public class PopupTests : PopupManagerCallbackInterface
 		Assert.Contains(Items.getItem(475), main.owningItems);
 		Assert.Equal(0, PopupManager.PopupCount());
 	}
+
+	// The list shown again and the top one hidden: the tutorial that waited is on top, shown.
+	[Fact]
+	public void BoyfriendListTutorialSetsItsFlagAndStaysOpen()
+	{
+		Fresh(true);
+		PlayerLoop.Step();
+		PopupManager.ShowBoyfriendListPopup(false);
+		((BoyfriendListPopup)Top).StartTutorial();
+		Assert.Equal(1, QuestFlags.GetFlag(-102).intValue);
+		Assert.Equal("TutorialPopup2", Top.name);
+		Assert.Equal(0f, Top.transform.localPosition.x);
+		Assert.Equal(2, PopupManager.PopupCount());
+	}
 }
