@@ -233,4 +233,16 @@ public class PopupTests : PopupManagerCallbackInterface
 		Assert.Equal(0f, Top.transform.localPosition.x);
 		Assert.Equal(2, PopupManager.PopupCount());
 	}
+
+	[Fact]
+	public void NewAppVersionUpdateButtonOpensTheStore()
+	{
+		Fresh(false);
+		new GameObject("EvsarixGameObject").AddComponent<Evsarix.EvsarixGameObject>(); // releases the bridged version later
+		PopupManager.ShowNewAppVersionPopup(new Evsarix.AppVersionCheck.NewAppVersion("v7", true), false);
+		PlayerLoop.Step();
+		((NewAppVersionPopup)Top).OnUpdateClicked();
+		AndroidJavaObject.JavaCall call = AndroidJavaObject.Calls.Last();
+		Assert.Equal("gotoAppStore|v7", call.Method + "|" + call.Args[0]);
+	}
 }
