@@ -19,6 +19,7 @@ public class EvsarixManager : MonoBehaviour
 		{
 			SharedManager = this;
 			DontDestroyOnLoad(gameObject);
+			new GameObject("EvsarixGameObject").AddComponent<Evsarix.EvsarixGameObject>().Callback = new EvsarixCallback();
 		}
 		else
 		{
