@@ -13,8 +13,10 @@ public class InitDBScene : MonoBehaviour
 	{
 		AddManager<DatabaseManager>();
 		AddManager<SceneManager>();
+		AddManager<DownloadManager>();
 		AddManager<NetworkManager>();
 		AddManager<EvsarixManager>();
+		AddManager<SoundManager>();
 		AddManager<InputManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
@@ -39,6 +41,7 @@ public class InitDBScene : MonoBehaviour
 		QuestFlags.Load();
 		Jobs.Load();
 		Quests.Load();
+		Posters.Load();
 
 		Globals.mainPlayer = Player.LoadMainPlayer();
 		if (Globals.mainPlayer == null)
@@ -50,6 +53,12 @@ public class InitDBScene : MonoBehaviour
 		Friends.Load();
 		AddManager<GooglePlusManager>();
 		GooglePlusManager.SharedManager.SetCallback(new SocialNetwork());
+
+		// The player's character, kept across scenes; the scenes that show it generate it.
+		Globals.globalCharacter = (GameObject)Instantiate(Resources.Load("CharacterAssets/FEMALE"));
+		Globals.globalCharacter.name = "FEMALE";
+		Globals.globalCharacter.AddComponent<CharacterManager>();
+		DontDestroyOnLoad(Globals.globalCharacter);
 
 		ScenesMap.Build();
 		SceneManager.SharedManager.LoadScene(Scenes.TITLE, true);
