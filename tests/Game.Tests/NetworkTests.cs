@@ -8,8 +8,19 @@ using UnityEngine;
 using Xunit;
 
 // The game server stand-in, network calls, analytics and Google+ sign-in (issue 7).
-public class NetworkTests : IDisposable
+public class NetworkTests : IDisposable, GooglePlusManagerCallbackInterface
 {
+	readonly List<string> heard = new List<string>();
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerError(Exception e) { heard.Add("Error"); }
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerExistingUserError(Hashtable serverUserInfo) { heard.Add("ExistingUser"); }
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerGetFriends(ArrayList friends) { heard.Add("Friends " + friends.Count); }
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerNewUserError(Hashtable userInfo) { heard.Add("NewUser"); }
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerSharePhoto() { heard.Add("SharePhoto"); }
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerSharePhotoFailed() { heard.Add("SharePhotoFailed"); }
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerSignIn(string userId) { heard.Add("SignIn"); }
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerSignInCancelled() { heard.Add("Cancelled"); }
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerSignInFailed(Hashtable error) { heard.Add("Failed"); }
+	void GooglePlusManagerCallbackInterface.OnGooglePlusManagerSignOut(Hashtable error) { heard.Add("SignOut"); }
 	readonly string pages;
 	readonly GameServer server;
 
@@ -127,5 +138,73 @@ public class NetworkTests : IDisposable
 		SignInAs("gp7");
 		Assert.Equal("isSignedIn,signIn,getProfile,isSignedIn,sharePhotos(file:///shot.png)", DeviceCalls(GooglePlusManager.GooglePlusBridgeClass));
 		Assert.Empty(server.Log);
+	}
+
+	// The start, then the UICamera object with its Anchor that every scene holds for the popups.
+	static void StartWithPopups()
+	{
+		PopupManager.ClearPopupQueue();
+		PopupManager.pendingPopupQueue.Clear();
+		StartTests.StartGame();
+		GameObject cam = new GameObject("UICamera");
+		cam.AddComponent<Camera>();
+		cam.AddComponent<UICamera>();
+		new GameObject("Anchor").transform.parent = cam.transform;
+	}
+
+	static Popup Shown()
+	{
+		PlayerLoop.Step();
+		return PopupManager.PopupCount() == 0 ? null : PopupManager.GetLatestPopup();
+	}
+
+	[Theory]
+	[InlineData("onGooglePlusSignInCancelled", null, true, "Sign-in was cancelled.")]
+	[InlineData("onGooglePlusSignInFailed", "{\"description\":\"no network\"}", true, "Sign-in failed. Please try again.")]
+	[InlineData("onGooglePlusSignOut", "{}", true, "You are signed out.")]
+	[InlineData("onGooglePlusSharePhoto", null, false, "Your photo is shared!")]
+	public void GooglePlusStatesFromTheDeviceShowTheSocialStatePopup(string message, string json, bool error, string text)
+	{
+		StartWithPopups();
+		Send(message, json);
+		SocialStatePopup popup = Assert.IsType<SocialStatePopup>(Shown());
+		Assert.Equal(SocialNetwork.Type.GOOGLEPLUS + "|" + error + "|" + text, popup.type + "|" + popup.isErrorPop + "|" + popup.description);
+	}
+
+	[Fact]
+	public void SilentSignOutTellsNobodyAndFriendsAreHandedOn()
+	{
+		StartWithPopups();
+		GooglePlusManager.SharedManager.SetCallback(this);
+		GooglePlusManager.SharedManager.SilentSignOut();
+		Send("onGooglePlusSignOut", "{}");
+		Assert.Null(Shown());
+		Send("onGooglePlusGetFriends", "{\"friendList\":[{\"id\":\"f1\"},{\"id\":\"f2\"}]}");
+		Send("onGooglePlusSignOut", "{}");
+		Assert.Equal(new[] { "Friends 2", "SignOut" }, heard);
+		Assert.Equal("signOut", DeviceCalls(GooglePlusManager.GooglePlusBridgeClass));
+	}
+
+	// What the server's search answers: a save of another account, no save while another id is
+	// stored, something that is no JSON.
+	[Theory]
+	[InlineData("{\"status\":{\"response\":true},\"player\":{\"gameId\":\"ABC\"}}", null, "DetectExistingUserPopup ABC gp7")]
+	[InlineData("{\"status\":{\"response\":true},\"player\":null}", "gp1", "DetectNewUserPopup gp7")]
+	[InlineData("<html>", null, "SystemErrorPopup Something went wrong. Please try again later.")]
+	public void GooglePlusSearchAnswerLeadsToItsPopup(string answer, string storedId, string expected)
+	{
+		StartWithPopups();
+		Page("SearchGameSave", answer);
+		Globals.mainPlayer.googlePlusElement.socialId = storedId;
+		GooglePlusManager.SharedManager.ReloadUserId();
+		SignInAs("gp7");
+		Until(() => PopupManager.PopupCount() > 0);
+		Popup p = PopupManager.GetLatestPopup();
+		DetectExistingUserPopup existing = p as DetectExistingUserPopup;
+		DetectNewUserPopup newUser = p as DetectNewUserPopup;
+		Assert.Equal(expected, p.name + " " + (existing != null ? existing.userInfo["gameId"] + " " + ((Hashtable)existing.userInfo["PlayerSocialGP"])["id"]
+			: newUser != null ? newUser.socialInfo["id"] : ((SystemErrorPopup)p).text));
+		Assert.Equal(storedId, Globals.mainPlayer.googlePlusElement.socialId);
+		Assert.Single(server.Log, "POST /SearchGameSave.php");
 	}
 }
