@@ -285,6 +285,74 @@ public class CharacterTests
 		Assert.Empty(cm.animationQueue);
 	}
 
+	[Fact]
+	public void PhotoModeFlashesShootsAndSavesSharesOrDiscardsTheShot()
+	{
+		string dir = TestHost.Fresh();
+		StartTests.StartGame();
+		AndroidJavaObject.Answers[UtilsHelper.UtilsBridgeClass + ".getExternalStoragePath"] = dir;
+		PhotoScene();
+		GameObject go = new GameObject("PhotoshotScene");
+		PhotoshotScene scene = go.AddComponent<PhotoshotScene>();
+		scene.scrollPanelGroup = new GameObject("ScrollPanelGroup");
+		scene.scrollPanelGroup.AddComponent<AnchorTweener>();
+		scene.uiPanel = new GameObject("UIPanel");
+		scene.showPanelButton = new GameObject("ShowPanelButton").AddComponent<UISprite>();
+		scene.flashPanel = new GameObject("Flash");
+		UISprite flash = scene.flashPanel.AddComponent<UISprite>();
+		TweenAlpha fadeIn = scene.flashPanel.AddComponent<TweenAlpha>();
+		fadeIn.enabled = false;
+		fadeIn.delay = 0.05f; fadeIn.duration = 0.25f; fadeIn.from = 0; fadeIn.to = 1;
+		fadeIn.eventReceiver = go;
+		fadeIn.callWhenFinished = "OnFlashed";
+		PlayerLoop.Step(40);
+		GameObject girl = Globals.globalCharacter;
+		Assert.Same(GameObject.Find("GirlParent").transform, girl.transform.parent);
+		Assert.Equal("top_180", Part(girl, "TOP").sharedMesh.name);
+		Assert.Equal(Main.wearingItems, Globals.wearingBackup);
+
+		AudioSource.Played.Clear();
+		scene.CameraButtonClicked();
+		Assert.Equal(new[] { "take_photo" }, AudioSource.Played);
+		PlayerLoop.Step(6);
+		Assert.True(flash.alpha > 0);
+		PlayerLoop.RunFor(1);
+		Assert.Equal(0f, flash.alpha);
+		Assert.False(scene.uiPanel.activeSelf);
+		Assert.False(scene.scrollPanelGroup.activeSelf);
+		PhotoshotPreviewPopup popup = GameObject.Find("PhotoshotPreviewPopup").GetComponent<PhotoshotPreviewPopup>();
+		Assert.Equal(new[] { Screen.width, Screen.height }, new[] { popup.screenshotTexture.width, popup.screenshotTexture.height });
+		Assert.Same(popup.screenshotTexture, popup.GetComponent<UITexture>().material.mainTexture);
+		popup.SaveClicked();
+		PlayerLoop.Step();
+		string png = Assert.Single(Directory.GetFiles(dir, "photo_*.png"));
+		Assert.Contains(AndroidJavaObject.Calls, c => c.Method == "scanImages" && (string)c.Args[0] == png);
+		Assert.True(scene.uiPanel.activeSelf);
+		Assert.Null(GameObject.Find("PhotoshotPreviewPopup"));
+
+		scene.CameraButtonClicked();
+		PlayerLoop.RunFor(1);
+		popup = GameObject.Find("PhotoshotPreviewPopup").GetComponent<PhotoshotPreviewPopup>();
+		popup.ShareClicked();
+		PlayerLoop.Step();
+		Assert.Same(popup.screenshotTexture, GameObject.Find("SharePhotoPopup").GetComponent<SharePhotoPopup>().screenshotTexture);
+		Assert.True(scene.uiPanel.activeSelf);
+		scene.CameraButtonClicked();
+		PlayerLoop.RunFor(1);
+		Assert.False(scene.uiPanel.activeSelf);
+		GameObject.Find("PhotoshotPreviewPopup").GetComponent<PhotoshotPreviewPopup>().DiscardClicked();
+		Assert.True(scene.uiPanel.activeSelf);
+
+		// The panel button turns over and drives the panel's tweener: Forward, then Backward by its displacement.
+		scene.ShowPanelButtonClicked();
+		Assert.Equal(180f, scene.showPanelButton.transform.localEulerAngles.z, 3);
+		PlayerLoop.RunFor(1);
+		scene.HidePanelClicked();
+		PlayerLoop.RunFor(1);
+		Assert.Equal(Quaternion.identity, scene.showPanelButton.transform.localRotation);
+		Assert.Equal(-800f, scene.scrollPanelGroup.transform.localPosition.y);
+	}
+
 	class FloatEq : IEqualityComparer<float>
 	{
 		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.001f; }
