@@ -353,6 +353,19 @@ public class CharacterTests
 		Assert.Equal(-800f, scene.scrollPanelGroup.transform.localPosition.y);
 	}
 
+	[Fact]
+	public void MusicLoopsAcrossScenes()
+	{
+		TestHost.Fresh();
+		StartTests.StartGame();
+		AudioSource.Played.Clear();
+		SoundManager.SharedManager.ChangeMusic("take_photo");
+		Application.LoadLevel((int)Scenes.HOME);
+		PlayerLoop.RunFor(3);
+		Assert.Equal(new[] { "take_photo" }, AudioSource.Played);
+		Assert.True(SoundManager.SharedManager.GetComponent<AudioSource>().isPlaying);
+	}
+
 	class FloatEq : IEqualityComparer<float>
 	{
 		public bool Equals(float a, float b) { return System.Math.Abs(a - b) < 0.001f; }
