@@ -219,4 +219,30 @@ public class PopupTests : PopupManagerCallbackInterface
 		Assert.Contains(Items.getItem(475), main.owningItems);
 		Assert.Equal(0, PopupManager.PopupCount());
 	}
+
+	// The list shown again and the top one hidden: the tutorial that waited is on top, shown.
+	[Fact]
+	public void BoyfriendListTutorialSetsItsFlagAndStaysOpen()
+	{
+		Fresh(true);
+		PlayerLoop.Step();
+		PopupManager.ShowBoyfriendListPopup(false);
+		((BoyfriendListPopup)Top).StartTutorial();
+		Assert.Equal(1, QuestFlags.GetFlag(-102).intValue);
+		Assert.Equal("TutorialPopup2", Top.name);
+		Assert.Equal(0f, Top.transform.localPosition.x);
+		Assert.Equal(2, PopupManager.PopupCount());
+	}
+
+	[Fact]
+	public void NewAppVersionUpdateButtonOpensTheStore()
+	{
+		Fresh(false);
+		new GameObject("EvsarixGameObject").AddComponent<Evsarix.EvsarixGameObject>(); // releases the bridged version later
+		PopupManager.ShowNewAppVersionPopup(new Evsarix.AppVersionCheck.NewAppVersion("v7", true), false);
+		PlayerLoop.Step();
+		((NewAppVersionPopup)Top).OnUpdateClicked();
+		AndroidJavaObject.JavaCall call = AndroidJavaObject.Calls.Last();
+		Assert.Equal("gotoAppStore|v7", call.Method + "|" + call.Args[0]);
+	}
 }
