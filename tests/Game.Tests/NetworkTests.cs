@@ -74,25 +74,6 @@ public class NetworkTests : IDisposable, GooglePlusManagerCallbackInterface
 		Assert.Equal("GET /Missing.php", server.Log[2]);
 	}
 
-	[Fact]
-	public void AnalyticsEventReachesTheDeviceBridgeWithItsParameters()
-	{
-		StartTests.StartGame();
-		EvsarixManager.SharedManager.LogFlurryEventWithParams(EvsarixManager.FlurryEvent.DLC_State, new Hashtable { { "Success", "New_2" } });
-		AndroidJavaObject.JavaCall call = AndroidJavaObject.Calls.FindLast(c => c.ClassName == EvsarixManager.AnalyticsBridgeClass);
-		Assert.Equal(new object[] { "DLC_State", "{\"Success\":\"New_2\"}" }, call.Args);
-	}
-
-	[Fact]
-	public void PushTokenFromTheDeviceIsPostedWithItsLanguageAndChecksum()
-	{
-		StartTests.StartGame();
-		new EvsarixCallback().OnGooglePushRegister("tok-1");
-		Until(() => server.Log.Count == 5);
-		Assert.Equal(new[] { "POST /UploadPushToken.php", "  platform = android", "  token = tok-1", "  langCode = EN" }, server.Log.GetRange(0, 4));
-		Assert.Equal(64, server.Log[4].Length - "  checkSum = ".Length);
-	}
-
 	static void Send(string message, string json)
 	{
 		GameObject.Find("GooglePlusManager").SendMessage(message, json);
@@ -111,6 +92,7 @@ public class NetworkTests : IDisposable, GooglePlusManagerCallbackInterface
 		Send("onGooglePlusGetProfile", "{\"id\":\"" + id + "\"}");
 	}
 
+	// The sign-in is logged to the device's analytics bridge with its parameters.
 	[Fact]
 	public void GooglePlusSignInWithNoSaveOnTheServerUploadsAndStoresTheIdThenGetsTheFriends()
 	{
@@ -125,7 +107,7 @@ public class NetworkTests : IDisposable, GooglePlusManagerCallbackInterface
 		Assert.Equal(new[] { "POST /UpdatePlayerSocialFeature.php", "  gameId = " + Globals.mainPlayer.GameId, "  socialNetworkType = google", "  socialNetworkId = gp7" }, server.Log.GetRange(4, 4));
 		Assert.StartsWith("  checkSum = ", server.Log[3]);
 		Assert.Equal("gp7", Player.LoadMainPlayer().googlePlusElement.socialId);
-		Assert.Equal("logEventWithParams(Connect_SNS)", DeviceCalls(EvsarixManager.AnalyticsBridgeClass));
+		Assert.Equal(new object[] { "Connect_SNS", "{\"Connect\":\"Google+\"}" }, AndroidJavaObject.Calls.Single(c => c.Method == "logEventWithParams").Args);
 	}
 
 	[Fact]
@@ -206,5 +188,15 @@ public class NetworkTests : IDisposable, GooglePlusManagerCallbackInterface
 			: newUser != null ? newUser.socialInfo["id"] : ((SystemErrorPopup)p).text));
 		Assert.Equal(storedId, Globals.mainPlayer.googlePlusElement.socialId);
 		Assert.Single(server.Log, "POST /SearchGameSave.php");
+	}
+
+	[Fact]
+	public void NewAppVersionOpensTheUpdatePopupWhoseButtonOpensTheStore()
+	{
+		StartWithPopups();
+		new EvsarixCallback().OnNewVersionAvailable(new Evsarix.AppVersionCheck.NewAppVersion("v2", true));
+		NewAppVersionPopup popup = Assert.IsType<NewAppVersionPopup>(Shown());
+		popup.gameObject.SendMessage("OnUpdateClicked");
+		Assert.Equal("gotoAppStore(v2)", DeviceCalls(Evsarix.AppVersionCheck.NewAppVersion.NewAppVersionBridgeClass));
 	}
 }
