@@ -43,6 +43,8 @@ public class SceneManager : MonoBehaviour
 
 	IEnumerator Load(Scenes scene)
 	{
+		// The old scene's popups go with it.
+		PopupManager.ClearPopupQueue();
 		Application.LoadLevel((int)scene);
 		// The new scene's objects start in the next frame.
 		yield return null;

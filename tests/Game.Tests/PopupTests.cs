@@ -79,6 +79,11 @@ public class PopupTests : PopupManagerCallbackInterface
 			Assert.Null(Top);
 			PlayerLoop.Step();
 			Assert.Null(GameObject.Find("UICamera/Anchor/RatingPopup"));
+
+			// A scene load takes the old scene's popups out of the queue.
+			PopupManager.ShowRatingPopup(false);
+			SceneManager.SharedManager.LoadScene(Scenes.HOME, true);
+			Assert.Equal(0, PopupManager.PopupCount());
 		}
 		finally
 		{
