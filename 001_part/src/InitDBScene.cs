@@ -16,6 +16,7 @@ public class InitDBScene : MonoBehaviour
 		AddManager<DownloadManager>();
 		AddManager<NetworkManager>();
 		AddManager<EvsarixManager>();
+		AddManager<SoundManager>();
 		AddManager<InputManager>();
 
 		Globals.langCode = UtilsHelper.GetDeviceLanguage();
@@ -37,6 +38,9 @@ public class InitDBScene : MonoBehaviour
 		SkillTable.Load();
 		Features.Load();
 		Trainings.Load();
+		QuestFlags.Load();
+		Jobs.Load();
+		Quests.Load();
 		Posters.Load();
 
 		Globals.mainPlayer = Player.LoadMainPlayer();
@@ -49,6 +53,12 @@ public class InitDBScene : MonoBehaviour
 		Friends.Load();
 		AddManager<GooglePlusManager>();
 		GooglePlusManager.SharedManager.SetCallback(new SocialNetwork());
+
+		// The player's character, kept across scenes; the scenes that show it generate it.
+		Globals.globalCharacter = (GameObject)Instantiate(Resources.Load("CharacterAssets/FEMALE"));
+		Globals.globalCharacter.name = "FEMALE";
+		Globals.globalCharacter.AddComponent<CharacterManager>();
+		DontDestroyOnLoad(Globals.globalCharacter);
 
 		ScenesMap.Build();
 		SceneManager.SharedManager.LoadScene(Scenes.TITLE, true);
@@ -80,5 +90,9 @@ public class InitDBScene : MonoBehaviour
 		ItemConflicts.Save();
 		for (int level = 1; level < ExpTable.initialExpTable.Length; level++)
 			DatabaseManager.SharedManager.Execute("INSERT INTO ExpTable (level, totalExp) VALUES (@p0, @p1)", level, ExpTable.initialExpTable[level]);
+		Jobs.jobsList = new List<Job>(Jobs.initialJobsList);
+		Jobs.Save();
+		Quests.questsList = new List<Quest>(Quests.initialQuestsList);
+		Quests.Save();
 	}
 }

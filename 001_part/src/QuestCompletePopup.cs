@@ -3,6 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Tells that a quest is complete; collecting claims the quest's reward for the main player.
+/// </summary>
 public class QuestCompletePopup : Popup
 {
 	public Quest quest;
@@ -10,5 +13,12 @@ public class QuestCompletePopup : Popup
 	public void setQuest(Quest q)
 	{
 		quest = q;
+	}
+
+	// The collect button.
+	public void OnCollectClicked()
+	{
+		quest.reward.claim();
+		Hide();
 	}
 }

@@ -79,6 +79,11 @@ public class PopupTests : PopupManagerCallbackInterface
 			Assert.Null(Top);
 			PlayerLoop.Step();
 			Assert.Null(GameObject.Find("UICamera/Anchor/RatingPopup"));
+
+			// A scene load takes the old scene's popups out of the queue.
+			PopupManager.ShowRatingPopup(false);
+			SceneManager.SharedManager.LoadScene(Scenes.HOME, true);
+			Assert.Equal(0, PopupManager.PopupCount());
 		}
 		finally
 		{
@@ -94,7 +99,8 @@ public class PopupTests : PopupManagerCallbackInterface
 		GameObject host = new GameObject();
 		Dictionary<Type, object> values = new Dictionary<Type, object> {
 			{ typeof(int), 2 }, { typeof(bool), true }, { typeof(string), "text" },
-			{ typeof(Reward), Rewards.initialRewardsList[0] }, { typeof(List<Reward>), new List<Reward>() },
+			{ typeof(Reward), Rewards.initialRewardsList[0] }, { typeof(Quest), Quests.initialQuestsList[0] },
+			{ typeof(List<Reward>), new List<Reward>() },
 			{ typeof(InputManager), host.AddComponent<InputManager>() },
 			{ typeof(BoyfriendMinimapItem), host.AddComponent<BoyfriendMinimapItem>() },
 			{ typeof(JobScrollListItem), host.AddComponent<JobScrollListItem>() } };
@@ -217,5 +223,31 @@ public class PopupTests : PopupManagerCallbackInterface
 		Assert.Contains(Items.getItem(252), main.owningItems);
 		Assert.Contains(Items.getItem(475), main.owningItems);
 		Assert.Equal(0, PopupManager.PopupCount());
+	}
+
+	// The list shown again and the top one hidden: the tutorial that waited is on top, shown.
+	[Fact]
+	public void BoyfriendListTutorialSetsItsFlagAndStaysOpen()
+	{
+		Fresh(true);
+		PlayerLoop.Step();
+		PopupManager.ShowBoyfriendListPopup(false);
+		((BoyfriendListPopup)Top).StartTutorial();
+		Assert.Equal(1, QuestFlags.GetFlag(-102).intValue);
+		Assert.Equal("TutorialPopup2", Top.name);
+		Assert.Equal(0f, Top.transform.localPosition.x);
+		Assert.Equal(2, PopupManager.PopupCount());
+	}
+
+	[Fact]
+	public void NewAppVersionUpdateButtonOpensTheStore()
+	{
+		Fresh(false);
+		new GameObject("EvsarixGameObject").AddComponent<Evsarix.EvsarixGameObject>(); // releases the bridged version later
+		PopupManager.ShowNewAppVersionPopup(new Evsarix.AppVersionCheck.NewAppVersion("v7", true), false);
+		PlayerLoop.Step();
+		((NewAppVersionPopup)Top).OnUpdateClicked();
+		AndroidJavaObject.JavaCall call = AndroidJavaObject.Calls.Last();
+		Assert.Equal("gotoAppStore|v7", call.Method + "|" + call.Args[0]);
 	}
 }
