@@ -75,7 +75,7 @@ public abstract class ServedGame : IDisposable
 	// DLCConfigTests' config 3 for player level 0, its bundles (items', the boyfriend's, the package's) on this server.
 	protected string Config3()
 	{
-		return DLCConfigTests.Json.Replace("\"dlcId\": 3,", "\"dlcId\": 3, \"dlcLevel\": 0,").Replace("http:\\/\\/host\\/", server.Url).Replace("http://host/", server.Url)
+		return DLCConfigTests.Json.Replace("\"dlcId\": 3,", "\"dlcId\": 3, \"dlcLevel\": 0,").Replace(@"http:\\/\\/host\\/", server.Url).Replace("http://host/", server.Url)
 			.Replace("ab12", Bundle("hat_star.dlc")).Replace("cd34", Bundle("p.dlc"))
 			.Replace("\"rewardClaimed\"", "\"boyfriendPackages\": {\"1\": {\"hashValue\": \"" + Bundle("leo.dlc") + "\", \"url\": \"" + server.Url + "leo.dlc\"}}, \"rewardClaimed\"");
 	}
@@ -140,6 +140,33 @@ public class DLCTests : ServedGame
 		Assert.False(File.Exists(Path.Combine(data, "hat.dlc")));
 	}
 
+	[Fact]
+	public void DlcFromTheServerIsDownloadedAppliedAndKept()
+	{
+		Offer(Config3());
+		Start();
+		Assert.True(Check(false, -1));
+		Assert.True(DM.haveDLC);
+		Yes();
+		Assert.NotNull(Shown<DLCCompletePopup>("DLCCompletePopup"));
+		Assert.Equal(100, DM.progress);
+		Assert.All(new[] { "hat_star", "p", "leo" }, b => Assert.True(File.Exists(Path.Combine(data, b + ".dlc"))));
+		for (int run = 0; run < 2; run++)
+		{
+			Assert.Equal(3, Globals.currentDLCVersion);
+			Assert.Equal("Star Hat", Items.getItem(900).itemName);
+			Assert.Equal(10, Rewards.getReward(900).coins);
+			Assert.Equal(900, Jobs.getJob(90).rewardId);
+			Assert.NotNull(ItemConflicts.getConflictDB(23, 900, ItemConflicts.ConflictType.S2I));
+			Assert.Contains(Items.getItem(900), Shops.GetShopById(2).items);
+			Assert.Equal("Leo", Boyfriends.GetBoyfriend(30).boyfriendName);
+			server.Stop();
+			PlayerLoop.Reset();
+			StartTests.StartGame();
+		}
+		Assert.Empty(DLCConfigs.allDlcConfigs);
+	}
+
 	// A config that fails its check, or a bundle that fails its hash, stops the download: the
 	// version stays and the player is told.
 	[Theory]
@@ -152,6 +179,8 @@ public class DLCTests : ServedGame
 		Yes();
 		Assert.Equal(0, Globals.currentDLCVersion);
 		Assert.Null(Items.getItem(900));
+		// The check comes before any bundle; the bad one is tried four times after the boyfriend's.
+		Assert.Equal(to == "" ? 0 : 5, server.Log.Count(l => l.Contains("GET /leo.dlc")));
 		Assert.Equal(Language.Get("dlc_failed"), Shown<InformationPopup>("InformationPopup").text);
 	}
 
