@@ -27,6 +27,8 @@ public class PopupTests : PopupManagerCallbackInterface
 		TestHost.Fresh();
 		PopupManager.ClearPopupQueue();
 		PopupManager.pendingPopupQueue.Clear();
+		// Popups that other tests left behind were destroyed without moving the depth back.
+		typeof(PopupManager).GetField("latestZIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -500f);
 		if (start)
 			StartTests.StartGame();
 		BuildScene();
