@@ -145,10 +145,7 @@ public class CharacterTests
 	// The photo scene's objects as the scene holds them, with its backdrop list.
 	static PhotoshotScrollListManager PhotoScene()
 	{
-		GameObject ui = new GameObject("UICamera");
-		ui.AddComponent<Camera>();
-		GameObject anchor = new GameObject("Anchor");
-		anchor.transform.parent = ui.transform;
+		GameObject anchor = TestHost.BuildUICamera().transform.Find("Anchor").gameObject;
 		GameObject bgAnchor = new GameObject("Anchor");
 		bgAnchor.transform.parent = new GameObject("BGCamera").transform;
 		bgAnchor.AddComponent<PositionTweener>().zDisplacement = 5;

@@ -39,9 +39,7 @@ public abstract class ServedGame : IDisposable
 	{
 		StartTests.StartGame();
 		PlayerLoop.Step();
-		GameObject cam = new GameObject("UICamera");
-		cam.AddComponent<Camera>();
-		new GameObject("Anchor").transform.parent = cam.transform;
+		TestHost.BuildUICamera();
 	}
 
 	protected void Put(string file, string text) { File.WriteAllText(Path.Combine(site, file), text); }

@@ -144,9 +144,7 @@ public class EvsarixTests
 	{
 		Application.LoadLevel(scene);
 		PlayerLoop.Step();
-		GameObject cam = new GameObject("UICamera");
-		cam.AddComponent<UICamera>();
-		new GameObject("Anchor").transform.parent = cam.transform;
+		TestHost.BuildUICamera();
 	}
 
 	static Player Main { get { return Globals.mainPlayer; } }

@@ -128,10 +128,7 @@ public class NetworkTests : IDisposable, GooglePlusManagerCallbackInterface
 		PopupManager.ClearPopupQueue();
 		PopupManager.pendingPopupQueue.Clear();
 		StartTests.StartGame();
-		GameObject cam = new GameObject("UICamera");
-		cam.AddComponent<Camera>();
-		cam.AddComponent<UICamera>();
-		new GameObject("Anchor").transform.parent = cam.transform;
+		TestHost.BuildUICamera();
 	}
 
 	static Popup Shown()

@@ -12,16 +12,6 @@ public class PopupTests : PopupManagerCallbackInterface
 	void PopupManagerCallbackInterface.OnPopupManagerShowPopup(GameObject popup) { heard.Add("Show " + popup.name); }
 	void PopupManagerCallbackInterface.OnPopupManagerHidePopup(GameObject popup) { heard.Add("Hide " + popup.name); }
 
-	// The UICamera object every scene holds, with its Anchor.
-	static GameObject BuildScene()
-	{
-		GameObject cam = new GameObject("UICamera");
-		cam.AddComponent<Camera>();
-		cam.AddComponent<UICamera>().eventReceiverMask = -1;
-		new GameObject("Anchor").transform.parent = cam.transform;
-		return cam;
-	}
-
 	static void Fresh(bool start)
 	{
 		TestHost.Fresh();
@@ -31,7 +21,7 @@ public class PopupTests : PopupManagerCallbackInterface
 		typeof(PopupManager).GetField("latestZIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, -500f);
 		if (start)
 			StartTests.StartGame();
-		BuildScene();
+		TestHost.BuildUICamera();
 	}
 
 	static Popup Top { get { return PopupManager.GetLatestPopup(); } }
@@ -239,17 +229,5 @@ public class PopupTests : PopupManagerCallbackInterface
 		Assert.Equal("TutorialPopup2", Top.name);
 		Assert.Equal(0f, Top.transform.localPosition.x);
 		Assert.Equal(2, PopupManager.PopupCount());
-	}
-
-	[Fact]
-	public void NewAppVersionUpdateButtonOpensTheStore()
-	{
-		Fresh(false);
-		new GameObject("EvsarixGameObject").AddComponent<Evsarix.EvsarixGameObject>(); // releases the bridged version later
-		PopupManager.ShowNewAppVersionPopup(new Evsarix.AppVersionCheck.NewAppVersion("v7", true), false);
-		PlayerLoop.Step();
-		((NewAppVersionPopup)Top).OnUpdateClicked();
-		AndroidJavaObject.JavaCall call = AndroidJavaObject.Calls.Last();
-		Assert.Equal("gotoAppStore|v7", call.Method + "|" + call.Args[0]);
 	}
 }

@@ -139,15 +139,6 @@ public class QuestTests
 		Assert.Null(Shops.getRandomShop());
 	}
 
-	// The UICamera object every scene holds, with its Anchor.
-	static void BuildScene()
-	{
-		GameObject cam = new GameObject("UICamera");
-		cam.AddComponent<Camera>();
-		cam.AddComponent<UICamera>();
-		new GameObject("Anchor").transform.parent = cam.transform;
-	}
-
 	[Fact]
 	public void CheckAfterASceneLoadCompletesQuestsStartsTheNextAndThePopupPays()
 	{
@@ -157,7 +148,7 @@ public class QuestTests
 		QuestFlags.SetFlag(11, 3);
 		QuestFlags.SetFlag(12, 1);
 		SceneManager.SharedManager.LoadScene(Scenes.HOME, true);
-		BuildScene();
+		TestHost.BuildUICamera();
 		PlayerLoop.Step();
 		Quest closet = Quests.GetQuest(106);
 		Assert.True(closet.completedOnce && !closet.isRunning);

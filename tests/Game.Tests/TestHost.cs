@@ -16,4 +16,14 @@ public static class TestHost
 		Application.persistentDataPath = dir;
 		return dir;
 	}
+
+	// The UICamera object every scene holds (a Camera and a UICamera), with its child Anchor.
+	public static GameObject BuildUICamera()
+	{
+		GameObject cam = new GameObject("UICamera");
+		cam.AddComponent<Camera>();
+		cam.AddComponent<UICamera>().eventReceiverMask = -1;
+		new GameObject("Anchor").transform.parent = cam.transform;
+		return cam;
+	}
 }
