@@ -1,14 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Evsarix.AppState;
-using Evsarix.AppVersionCheck;
-using Evsarix.BannerAd;
-using Evsarix.CrashReport;
-using Evsarix.Facebook;
-using Evsarix.PushNotification;
-using Evsarix.Takeover;
-using Evsarix.VirtualStore;
 
 namespace Evsarix
 {
