@@ -190,13 +190,9 @@ public class PosterManager : MonoBehaviour {
 				
 				bool canShowPoster = false;
 				
-				// canShowPoster starts false and the shop branch never sets it true, so only dlc
-				// posters that pass the check reach display.
 				if(p.redirectScene.Trim().StartsWith("Shop")){
 					
-					if(p.dlcId > Globals.currentDLCVersion){
-						canShowPoster = false;
-					}
+					canShowPoster = p.dlcId <= Globals.currentDLCVersion;
 					
 				}else if(p.redirectScene.Trim().StartsWith("dlc")){
 					

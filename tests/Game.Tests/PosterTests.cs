@@ -74,7 +74,7 @@ public class PosterTests : ServedGame
 		Assert.Null(street.getOnePosterOfLocation(3));
 	}
 
-	// Shown: only a dlc poster while DLC is there. Clicks: shops 1-4 open the shop scene, others the
+	// Shown: a shop poster whose content is installed, a dlc poster while DLC is there. Clicks: shops 1-4 open the shop scene, others the
 	// deal popup, a scene poster that scene, a dlc poster the ask; no poster opens shop 2, 3 or 4.
 	[Fact]
 	public void BillboardsShowAndGoWhereThePosterSays()
@@ -83,7 +83,7 @@ public class PosterTests : ServedGame
 		Offer(Config3());
 		Start();
 		PosterManager street = Street();
-		Assert.Equal(new[] { false, false, true }, street.sprite.Select(s => s.gameObject.activeSelf));
+		Assert.Equal(new[] { true, false, true }, street.sprite.Select(s => s.gameObject.activeSelf));
 		Assert.Equal(4, street.sprite[2].material.mainTexture.width);
 		Assert.False(street.posterLocations[2].transform.Find("Panel/DemoObject").gameObject.activeSelf);
 
@@ -101,5 +101,11 @@ public class PosterTests : ServedGame
 		PlayerLoop.Step(2);
 		Assert.Equal((int)Scenes.PHOTOSHOT, Application.loadedLevel);
 		Assert.Equal(4, AndroidJavaObject.Calls.Count(c => c.Args.Contains("Street_Click_Posters")));
+
+		Posters.postersList[0].dlcId = Globals.currentDLCVersion + 1;
+		street = Street();
+		PlayerLoop.Step(1);
+		Until(() => street.sprite[2].gameObject.activeSelf);
+		Assert.False(street.sprite[0].gameObject.activeSelf);
 	}
 }
