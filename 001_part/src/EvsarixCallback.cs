@@ -86,6 +86,7 @@ public class EvsarixCallback
 			// same id again.
 			Globals.iapRecord = Globals.iapRecord + "," + packageId;
 		}
+		Globals.mainPlayer.Save();
 		
 		// Product ids are matched case-insensitively. Any id other than gem or coin grants
 		// nothing, but the purchase is still logged below.

@@ -113,6 +113,7 @@ public class Player
 			wearingItems.Remove(old);
 		wearingItems.Add(i);
 		ItemConflicts.Attack(i, this);
+		Save();
 	}
 
 	/// <summary>

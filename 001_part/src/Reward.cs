@@ -90,5 +90,6 @@ public class Reward
 		}
 		// Saves even when nothing was granted.
 		Rewards.Save();
+		Globals.mainPlayer.Save();
 	}
 }

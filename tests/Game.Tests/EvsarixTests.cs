@@ -159,7 +159,7 @@ public class EvsarixTests
 		return w.ToString();
 	}
 
-	static void Purchase(string method, string packageId, string product, int quantity)
+	internal static void Purchase(string method, string packageId, string product, int quantity)
 	{
 		Send("{'interface':'Evsarix.VirtualStore.IProductPurchaseStatusCallback','method':'" + method + "','params':{'exception':'declined','productPackages':[],"
 			+ "'productPackage':{'objectId':'o1','packageId':'" + packageId + "','quantity':" + quantity + ",'appStoreInfo':{'objectId':'s1'},"
@@ -167,7 +167,7 @@ public class EvsarixTests
 	}
 
 	// Collects the reward popup on top and gives its reward's coins|gems|exp|description.
-	static string Collect()
+	internal static string Collect()
 	{
 		PlayerLoop.Step();
 		RewardPopup popup = (RewardPopup)PopupManager.GetLatestPopup();

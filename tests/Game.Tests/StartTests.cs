@@ -32,14 +32,31 @@ public class StartTests
 		Assert.Equal(Boyfriends.initialBoyfriendsList.Count, Boyfriends.boyfriendsList.Count);
 		Assert.Equal(0, Main.Coins);
 		string gameId = Main.GameId;
-		Main.GainCoins(250);
-		Main.Save();
+		// A reward popup's coins, gems and hair colour, that colour worn, a first purchase of gems from
+		// the device and one that grants nothing: each is in the database at once.
+		TestHost.BuildUICamera();
+		PopupManager.ShowRewardPopup(new Reward(999, -1, 250, 5, 0, 0, "2", new Skill(new int[5])), false);
+		EvsarixTests.Collect();
+		Assert.Equal(250, Player.LoadMainPlayer().Coins);
+		Main.wearItem(Items.getItem(2));
+		Assert.Contains("2", Items.itemListToString(Player.LoadMainPlayer().wearingItems).Split(','));
+		Globals.isIAP = false;
+		Globals.iapRecord = string.Empty;
+		EvsarixTests.Purchase("onProductPurchaseComplete", "gem10", "gem", 10);
+		EvsarixTests.Collect();
+		EvsarixTests.Purchase("onProductPurchaseComplete", "ticket1", "ticket", 1);
+		Globals.iapRecord = null;
+		Player.LoadMainPlayer();
+		Assert.Equal("gem10,ticket1", Globals.iapRecord);
+		string items = Items.itemListToString(Main.owningItems), worn = Items.itemListToString(Main.wearingItems);
 
 		PlayerLoop.Reset();
 		Globals.mainPlayer = null;
 		StartGame();
 		Assert.Equal(gameId, Main.GameId);
-		Assert.Equal(250, Main.Coins);
+		Assert.Equal("250 25 gem10,ticket1", Main.Coins + " " + Main.Gems + " " + Globals.iapRecord);
+		Assert.Equal(items + " " + worn, Items.itemListToString(Main.owningItems) + " " + Items.itemListToString(Main.wearingItems));
+		Assert.Contains(Items.getItem(2), Main.wearingItems);
 		Assert.Equal(InitialItemsList.initialItemsList.Count, Items.allItems.Count);
 	}
 
