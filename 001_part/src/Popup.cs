@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// Base of every popup that PopupManager queues. Index 0 of PopupManager.popupQueue is the top
-/// popup; hiding one takes it out of the queue and destroys it.
+/// popup; hiding one takes it out of the queue and destroys it (one with an AnchorTweener once it
+/// has slid out).
 /// </summary>
 public class Popup : MonoBehaviour
 {
@@ -44,7 +45,9 @@ public class Popup : MonoBehaviour
 		int i = PopupManager.popupQueue.IndexOf(this);
 		if (i >= 0)
 			PopupManager.RemovePopup(i);
-		Destroy(gameObject);
+		AnchorTweener slide = GetComponent<AnchorTweener>();
+		if (slide != null) slide.destroyWhenOut = true;
+		else Destroy(gameObject);
 		return i;
 	}
 }

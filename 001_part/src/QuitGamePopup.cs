@@ -13,4 +13,14 @@ public class QuitGamePopup : Popup
 		crossClicked();
 		Hide();
 	}
+
+	public override void OnBackPressed()
+	{
+		OnCrossClicked();
+	}
+
+	public void OnQuitClicked()
+	{
+		Application.Quit();
+	}
 }

@@ -292,7 +292,10 @@ public class CharacterTests
 		GameObject go = new GameObject("PhotoshotScene");
 		PhotoshotScene scene = go.AddComponent<PhotoshotScene>();
 		scene.scrollPanelGroup = new GameObject("ScrollPanelGroup");
-		scene.scrollPanelGroup.AddComponent<AnchorTweener>();
+		AnchorTweener slide = scene.scrollPanelGroup.AddComponent<AnchorTweener>();
+		slide.forwardSlidesOut = true;
+		slide.yDisplacement = -300f;
+		scene.scrollPanelGroup.transform.localPosition = new Vector3(0, -200, 0);
 		scene.uiPanel = new GameObject("UIPanel");
 		scene.showPanelButton = new GameObject("ShowPanelButton").AddComponent<UISprite>();
 		scene.flashPanel = new GameObject("Flash");
@@ -340,14 +343,18 @@ public class CharacterTests
 		GameObject.Find("PhotoshotPreviewPopup").GetComponent<PhotoshotPreviewPopup>().DiscardClicked();
 		Assert.True(scene.uiPanel.activeSelf);
 
-		// The panel button turns over and drives the panel's tweener: Forward, then Backward by its displacement.
+		// The panel button turns over and slides the panel out by its displacement, back, and out again.
 		scene.ShowPanelButtonClicked();
 		Assert.Equal(180f, scene.showPanelButton.transform.localEulerAngles.z, 3);
 		PlayerLoop.RunFor(1);
+		Assert.Equal(-500f, scene.scrollPanelGroup.transform.localPosition.y);
 		scene.HidePanelClicked();
 		PlayerLoop.RunFor(1);
 		Assert.Equal(Quaternion.identity, scene.showPanelButton.transform.localRotation);
-		Assert.Equal(-800f, scene.scrollPanelGroup.transform.localPosition.y);
+		Assert.Equal(-200f, scene.scrollPanelGroup.transform.localPosition.y);
+		scene.ShowPanelButtonClicked();
+		PlayerLoop.RunFor(1);
+		Assert.Equal(-500f, scene.scrollPanelGroup.transform.localPosition.y);
 	}
 
 	[Fact]

@@ -146,15 +146,19 @@ public class PopupTests : PopupManagerCallbackInterface
 		quit.OnCrossClicked();
 		Assert.Equal(0, PopupManager.PopupCount());
 		Back();
-		Assert.True(PopupManager.HasPopup("QuitGamePopup"));
-		Top.Hide();
-		Back(); // not asked again without the cross
+		Back(); // closes it as its cross does
 		Assert.Equal(0, PopupManager.PopupCount());
 
 		SceneManager.SharedManager.LoadScene(Scenes.CLOSET, true);
 		PlayerLoop.Step();
 		Back();
 		Assert.Equal((int)Scenes.HOME, Application.loadedLevel);
+		SceneManager.SharedManager.LoadScene(Scenes.TITLE, true);
+		PlayerLoop.Step();
+		TestHost.BuildUICamera();
+		Back();
+		Assert.IsType<QuitGamePopup>(Top).OnQuitClicked();
+		Assert.True(PlayerLoop.HasQuit);
 	}
 
 	[Fact]
@@ -168,6 +172,17 @@ public class PopupTests : PopupManagerCallbackInterface
 		Assert.Equal(0f, Top.transform.localPosition.y);
 		Assert.Equal("*  Exchange coins for gems at the ATM.\r\n\r\n*  coins and gems are kept in your account.\r\n\r\n"
 			+ "*  An exchange cannot be undone.\r\n\r\n*  Rates may change at any time.", ((ATMTermsPopup)Top).descObj.GetComponent<UISysFontLabel>().Text);
+
+		// Hidden: out of the queue at once, sliding out, then gone.
+		Transform atm = Top.transform;
+		Top.Hide();
+		Assert.Equal(0, PopupManager.PopupCount());
+		PlayerLoop.Step(9);
+		Assert.Equal(-648f, atm.localPosition.y, 2);
+		Assert.NotNull(GameObject.Find("ATMTermsPopup"));
+		PlayerLoop.Step();
+		Assert.Equal(-800f, atm.localPosition.y);
+		Assert.Null(GameObject.Find("ATMTermsPopup"));
 	}
 
 	// Titles come from tiers 1, 6, 11 and 16 of the page's type; a skill between two tiers

@@ -20,5 +20,8 @@ namespace UnityEngine
 		// At the end of the frame every root object not kept by DontDestroyOnLoad is destroyed and
 		// loadedLevel becomes index; the scene itself is empty (the host builds its objects).
 		public static void LoadLevel(int index) { PlayerLoop.levelToLoad = index; }
+
+		// Ends the frames: PlayerLoop runs none after it and its HasQuit tells the host.
+		public static void Quit() { PlayerLoop.HasQuit = true; }
 	}
 }

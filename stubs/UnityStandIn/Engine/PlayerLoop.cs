@@ -13,6 +13,7 @@ namespace UnityEngine
 		public static float FrameTime = 1f / 30f;
 		public static float Time { get; set; }
 		public static float DeltaTime { get; set; }
+		public static bool HasQuit { get; internal set; }
 		public static string ResourcesPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -30,20 +31,20 @@ namespace UnityEngine
 			public float time, rate;
 		}
 
-		// One frame each: Time advances by FrameTime, then Awake/Start still due, Update, due
-		// invokes and coroutines, end-of-frame coroutines, deferred destroys and a level load.
+		// One frame each, none once Application.Quit has run: Time advances by FrameTime, then Awake/Start
+		// still due, Update, due invokes and coroutines, end-of-frame coroutines, deferred destroys and a level load.
 		public static void Step(int frames = 1)
 		{
-			for (int i = 0; i < frames; i++) Frame();
+			for (int i = 0; i < frames && !HasQuit; i++) Frame();
 		}
 
 		public static void RunFor(float seconds)
 		{
 			float end = Time + seconds;
-			while (Time < end - 1e-4f) Frame();
+			while (Time < end - 1e-4f && !HasQuit) Frame();
 		}
 
-		// Destroys everything (kept objects too) and starts again at time 0 in level 0.
+		// Destroys everything (kept objects too) and starts again at time 0 in level 0, not quit.
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) if ((object)go.transform.parentT == null) DestroyNow(go);
@@ -55,7 +56,7 @@ namespace UnityEngine
 			DeltaTime = 0f;
 			frame = 0;
 			levelToLoad = -1;
-			inFrame = inEndOfFrame = false;
+			inFrame = inEndOfFrame = HasQuit = false;
 			Application.loadedLevel = 0;
 			Resources.Clear();
 			AndroidJavaObject.Clear();
