@@ -43,8 +43,14 @@ public class SceneManager : MonoBehaviour
 
 	IEnumerator Load(Scenes scene)
 	{
-		// The old scene's popups go with it.
+		// The old scene's popups go with it; the kept character is taken out of it, and is shown
+		// only in the scene that places it.
 		PopupManager.ClearPopupQueue();
+		if (Globals.globalCharacter != null)
+		{
+			Globals.globalCharacter.transform.parent = null;
+			Globals.globalCharacter.SetActive(scene == Scenes.PHOTOSHOT);
+		}
 		Application.LoadLevel((int)scene);
 		// The new scene's objects start in the next frame.
 		yield return null;

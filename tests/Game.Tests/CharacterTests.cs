@@ -16,6 +16,14 @@ public class CharacterTests
 		return girl.transform.Find(name).GetComponent<SkinnedMeshRenderer>();
 	}
 
+	// Photo mode's scene, the one that shows the kept character.
+	static GameObject ShowKeptCharacter()
+	{
+		SceneManager.SharedManager.LoadScene(Scenes.PHOTOSHOT, true);
+		PlayerLoop.Step();
+		return Globals.globalCharacter;
+	}
+
 	static void Wear(params int[] ids)
 	{
 		foreach (int id in ids)
@@ -27,7 +35,7 @@ public class CharacterTests
 	{
 		string dir = TestHost.Fresh();
 		StartTests.StartGame();
-		GameObject girl = Globals.globalCharacter;
+		GameObject girl = ShowKeptCharacter();
 		CharacterManager cm = girl.GetComponent<CharacterManager>();
 		List<string> ends = new List<string>();
 		cm.onAnimEnd = ends.Add;
@@ -108,7 +116,8 @@ public class CharacterTests
 		TestHost.Fresh();
 		StartTests.StartGame();
 		// The shop shows a character of its own, the one its hair colours find by name.
-		Globals.globalCharacter.SetActive(false);
+		SceneManager.SharedManager.LoadScene(Scenes.SHOP, true);
+		PlayerLoop.Step();
 		GameObject reference = new GameObject("CharacterReference");
 		reference.transform.localPosition = new Vector3(1, 2, 3);
 		new GameObject("Scene").AddComponent<ClothShopScene>();
@@ -247,7 +256,7 @@ public class CharacterTests
 	{
 		string dir = TestHost.Fresh();
 		StartTests.StartGame();
-		GameObject girl = Globals.globalCharacter;
+		GameObject girl = ShowKeptCharacter();
 		CharacterManager cm = girl.GetComponent<CharacterManager>();
 		cm.GenerateCharacter(Main);
 		PlayerLoop.Step(40);
@@ -272,7 +281,7 @@ public class CharacterTests
 	{
 		TestHost.Fresh();
 		StartTests.StartGame();
-		CharacterManager cm = Globals.globalCharacter.GetComponent<CharacterManager>();
+		CharacterManager cm = ShowKeptCharacter().GetComponent<CharacterManager>();
 		List<string> ends = new List<string>();
 		cm.onAnimEnd = ends.Add;
 		cm.PlayAnimation("BF_photo");
@@ -282,12 +291,10 @@ public class CharacterTests
 		Assert.Empty(cm.animationQueue);
 	}
 
-	[Fact]
-	public void PhotoModeFlashesShootsAndSavesSharesOrDiscardsTheShot()
+	// Photo mode as the game enters it, with the photo scene's own objects.
+	static PhotoshotScene PhotoMode()
 	{
-		string dir = TestHost.Fresh();
-		StartTests.StartGame();
-		AndroidJavaObject.Answers[UtilsHelper.UtilsBridgeClass + ".getExternalStoragePath"] = dir;
+		ShowKeptCharacter();
 		PhotoScene();
 		GameObject go = new GameObject("PhotoshotScene");
 		PhotoshotScene scene = go.AddComponent<PhotoshotScene>();
@@ -306,6 +313,17 @@ public class CharacterTests
 		fadeIn.eventReceiver = go;
 		fadeIn.callWhenFinished = "OnFlashed";
 		PlayerLoop.Step(40);
+		return scene;
+	}
+
+	[Fact]
+	public void PhotoModeFlashesShootsAndSavesSharesOrDiscardsTheShot()
+	{
+		string dir = TestHost.Fresh();
+		StartTests.StartGame();
+		AndroidJavaObject.Answers[UtilsHelper.UtilsBridgeClass + ".getExternalStoragePath"] = dir;
+		PhotoshotScene scene = PhotoMode();
+		UISprite flash = scene.flashPanel.GetComponent<UISprite>();
 		GameObject girl = Globals.globalCharacter;
 		Assert.Same(GameObject.Find("GirlParent").transform, girl.transform.parent);
 		Assert.Equal("top_180", Part(girl, "TOP").sharedMesh.name);
@@ -335,7 +353,15 @@ public class CharacterTests
 		popup = GameObject.Find("PhotoshotPreviewPopup").GetComponent<PhotoshotPreviewPopup>();
 		popup.ShareClicked();
 		PlayerLoop.Step();
-		Assert.Same(popup.screenshotTexture, GameObject.Find("SharePhotoPopup").GetComponent<SharePhotoPopup>().screenshotTexture);
+		SharePhotoPopup share = GameObject.Find("SharePhotoPopup").GetComponent<SharePhotoPopup>();
+		Assert.Same(popup.screenshotTexture, share.screenshotTexture);
+		Main.googlePlusElement.socialId = "gp7";
+		GooglePlusManager.SharedManager.ReloadUserId();
+		share.ShareClicked();
+		Assert.DoesNotContain(AndroidJavaObject.Calls, c => c.Method == "sharePhotos");
+		NetworkTests.SignInAs("gp7");
+		string shared = (string)AndroidJavaObject.Calls.Single(c => c.Method == "sharePhotos").Args[0];
+		Assert.True(shared.StartsWith(dir) && File.Exists(shared));
 		Assert.True(scene.uiPanel.activeSelf);
 		scene.CameraButtonClicked();
 		PlayerLoop.RunFor(1);
@@ -355,6 +381,16 @@ public class CharacterTests
 		scene.ShowPanelButtonClicked();
 		PlayerLoop.RunFor(1);
 		Assert.Equal(-500f, scene.scrollPanelGroup.transform.localPosition.y);
+
+		// Back home, then photo mode again with the same kept character.
+		scene.BackButtonClicked();
+		PlayerLoop.Step();
+		Assert.False(girl.activeSelf);
+		Globals.wearingBackup.Clear();
+		PhotoMode();
+		Assert.Same(GameObject.Find("GirlParent").transform, Globals.globalCharacter.transform.parent);
+		Assert.Same(girl, Globals.globalCharacter);
+		Assert.Equal(Main.wearingItems, Globals.wearingBackup);
 	}
 
 	[Fact]

@@ -85,7 +85,7 @@ public class NetworkTests : IDisposable, GooglePlusManagerCallbackInterface
 	}
 
 	// The device signs in, the host answers isSignedIn from then on, then the profile comes.
-	static void SignInAs(string id)
+	internal static void SignInAs(string id)
 	{
 		Send("onGooglePlusSignIn", "{}");
 		AndroidJavaObject.Answers[GooglePlusManager.GooglePlusBridgeClass + ".isSignedIn"] = true;
