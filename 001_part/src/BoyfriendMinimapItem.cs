@@ -5,5 +5,13 @@ using UnityEngine;
 
 public class BoyfriendMinimapItem : MonoBehaviour
 {
-	public void BoyfriendOptionClicked() { throw new System.NotImplementedException(); }
+	public Boyfriend boyfriend;
+	public int location;
+
+	// Visits the boyfriend from his place on the map.
+	public void BoyfriendOptionClicked()
+	{
+		VisitBoyfriend.Visit(boyfriend, "BOYFRIENDMAP", location, false);
+		SceneManager.SharedManager.LoadScene(Scenes.BOYFRIEND, true);
+	}
 }

@@ -18,4 +18,10 @@ public class BoyfriendOptionsPopup : Popup
 	{
 		boyfriend = b;
 	}
+
+	public void OnBoyfriendOptionClicked()
+	{
+		Hide();
+		if (boyfriendOptionClicked != null) boyfriendOptionClicked();
+	}
 }

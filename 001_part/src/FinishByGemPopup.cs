@@ -12,4 +12,10 @@ public class FinishByGemPopup : Popup
 	{
 		job = j;
 	}
+
+	public void OnFinishByGemClicked()
+	{
+		Hide();
+		if (finishByGemClicked != null) finishByGemClicked();
+	}
 }

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Quests, quest flags, jobs and shops (issue 6).
+// Quests, quest flags, jobs, shops (issue 6) and the boyfriend map's visit.
 public class QuestTests
 {
 	[Fact]
@@ -165,5 +165,63 @@ public class QuestTests
 		StartTests.StartGame();
 		Assert.True(Quests.GetQuest(125).completedOnce);
 		Assert.Equal(new[] { 107, 110, 126, 133 }, Quests.currentQuests.Select(q => q.activityId).OrderBy(i => i));
+	}
+
+	// The finish-by-gems popup's button: too few gems ask for them; a job other than the quest's
+	// does not count; the quest's job counts and completes quest 125 at the next scene load.
+	[Fact]
+	public void JobFinishedByGemsPaysAndCountsForTheQuestsJob()
+	{
+		Start();
+		TestHost.BuildUICamera();
+		Quest once = Quests.GetQuest(125);
+		Job job = Jobs.getJob(QuestFlags.GetFlag(11).intValue), other = Jobs.jobsList.First(j => j != job);
+		JobScrollListItem item = new GameObject("Job").AddComponent<JobScrollListItem>();
+		void FinishByGems(Job j)
+		{
+			item.job = j;
+			PopupManager.ShowFinishByGemPopup(item, j, false);
+			PlayerLoop.Step();
+			((FinishByGemPopup)PopupManager.GetLatestPopup()).OnFinishByGemClicked();
+			PlayerLoop.Step();
+		}
+		Main.Gems = job.gemsToFinish - 1;
+		FinishByGems(job);
+		NotEnoughCurrencyPopup ask = Assert.IsType<NotEnoughCurrencyPopup>(PopupManager.GetLatestPopup());
+		Assert.Equal("gems " + job.gemsToFinish, ask.currency + " " + ask.amount);
+		Assert.Equal(job.gemsToFinish - 1, Main.Gems);
+		ask.Hide();
+
+		Main.Gems = 10;
+		FinishByGems(other);
+		Assert.Equal(0, QuestFlags.GetFlag(12).intValue);
+		job.timeLeft = 100;
+		int coins = Main.Coins;
+		FinishByGems(job);
+		Assert.Equal(10 - other.gemsToFinish - job.gemsToFinish, Main.Gems);
+		Assert.Equal(coins + Rewards.getReward(job.rewardId).coins, Main.Coins);
+		Assert.Equal(0, job.timeLeft);
+		Assert.Equal(1, QuestFlags.GetFlag(12).intValue);
+		SceneManager.SharedManager.LoadScene(Scenes.JOB, true);
+		TestHost.BuildUICamera();
+		PlayerLoop.Step();
+		Assert.True(once.completedOnce);
+	}
+
+	[Fact]
+	public void BoyfriendOptionVisitsHimFromTheMap()
+	{
+		Start();
+		TestHost.BuildUICamera();
+		BoyfriendMinimapItem item = new GameObject("Boyfriend").AddComponent<BoyfriendMinimapItem>();
+		item.boyfriend = Boyfriends.boyfriendsList[2];
+		item.location = 3;
+		PopupManager.ShowBoyfriendOptionsPopup(item, item.boyfriend, null, false);
+		PlayerLoop.Step();
+		((BoyfriendOptionsPopup)PopupManager.GetLatestPopup()).OnBoyfriendOptionClicked();
+		PlayerLoop.Step();
+		Assert.Same(Boyfriends.boyfriendsList[2], VisitBoyfriend.boyfriend);
+		Assert.Equal("BOYFRIENDMAP 3 False", VisitBoyfriend.fromScene + " " + VisitBoyfriend.location + " " + VisitBoyfriend.isSexy);
+		Assert.Equal((int)Scenes.BOYFRIEND, Application.loadedLevel);
 	}
 }
