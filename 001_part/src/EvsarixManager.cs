@@ -11,7 +11,6 @@ public class EvsarixManager : MonoBehaviour
 {
 	public const string AnalyticsBridgeClass = "evsarix.unity.androidbridge.analytics.AnalyticsBridge";
 	public static EvsarixManager SharedManager { get; set; }
-	Evsarix.AppVersionCheck.NewAppVersion newAppVersion;
 
 	void Awake()
 	{
@@ -35,7 +34,6 @@ public class EvsarixManager : MonoBehaviour
 
 	public void SetNewAppVersion(Evsarix.AppVersionCheck.NewAppVersion v)
 	{
-		newAppVersion = v;
 		PopupManager.ShowNewAppVersionPopup(v, false);
 	}
 

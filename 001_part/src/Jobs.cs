@@ -7,7 +7,7 @@ using UnityEngine;
 /// The jobs: a Jobs row joined with its Activities row. The first run seeds one job per skill type
 /// (0, 1, 4), each paying a reward of that type.
 /// </summary>
-public static class Jobs
+public class Jobs
 {
 	public static List<Job> jobsList = new List<Job>();
 	public static Job[] initialJobsList = {

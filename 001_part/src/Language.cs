@@ -7,7 +7,7 @@ using UnityEngine;
 /// The game's strings: Resources/Language/&lt;Globals.langCode&gt;.txt holds "key=value" lines (EN when the
 /// language has no file). A missing key gives the key itself.
 /// </summary>
-public static class Language
+public class Language
 {
 	static Dictionary<string, string> strings;
 	static LanguageCode loadedCode;

@@ -45,6 +45,5 @@ public class NetworkManager : MonoBehaviour
 	{
 		Success,
 		Error,
-		Timeout,
 	}
 }

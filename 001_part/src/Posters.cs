@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// The street's posters, as the server last listed them (the Posters table).
 /// </summary>
-public static class Posters
+public class Posters
 {
 	public static List<Poster> postersList = new List<Poster>();
 

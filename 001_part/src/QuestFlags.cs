@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Numbered flags the quest actions keep between scenes and runs, one QuestFlags row each.
 /// </summary>
-public static class QuestFlags
+public class QuestFlags
 {
 	static Dictionary<int, QuestFlag> flags = new Dictionary<int, QuestFlag>();
 

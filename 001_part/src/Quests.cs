@@ -7,7 +7,7 @@ using UnityEngine;
 /// The quests: a Quests row joined with its Activities row, seeded with one quest per action class.
 /// Ids: 106 is the closet quest that 110 waits for, 125 the single job quest that 126 waits for.
 /// </summary>
-public static class Quests
+public class Quests
 {
 	public static List<Quest> questsList = new List<Quest>();
 	public static List<Quest> currentQuests = new List<Quest>();

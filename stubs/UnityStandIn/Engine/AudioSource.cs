@@ -14,7 +14,7 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 
-		// A clip counts as playing for one second, or until Stop when it loops.
+		// A clip counts as playing for one second, or from then on when it loops.
 		public bool isPlaying { get { return playEnd >= 0f && (loop || PlayerLoop.Time < playEnd); } }
 
 		public void Play()
@@ -28,7 +28,5 @@ namespace UnityEngine
 		{
 			if ((object)clip != null) Played.Add(clip.name);
 		}
-
-		public void Stop() { playEnd = -1f; }
 	}
 }

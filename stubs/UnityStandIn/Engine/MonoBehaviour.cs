@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.MonoBehaviour: coroutines and invokes; the loop calls Awake/Start/Update.
+// Stand-in for Unity's UnityEngine.MonoBehaviour: coroutines and repeating invokes; the loop calls Awake/Start/Update.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,12 +11,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
 
-		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
-
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
-
-		public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
-
-		public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
 	}
 }

@@ -184,11 +184,6 @@ namespace UnityEngine
 			invokes.Add(new Invocation { owner = owner, method = method, time = Time + time, rate = rate });
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-		}
-
 		// Awake, once, for each behaviour of an active scene object (and its active children).
 		internal static void Awaken(GameObject go)
 		{

@@ -12,7 +12,6 @@ namespace UnityEngine
 
 		public bool castShadows { get; set; }
 		public bool receiveShadows { get; set; }
-		public bool enabled { get; set; } = true;
 
 		// The renderer's own copies of its materials, made on first use; a new array each time.
 		public Material[] materials

@@ -11,6 +11,5 @@ namespace UnityEngine
 		internal TextAsset(byte[] data) { this.data = data; }
 
 		public string text { get { return Encoding.UTF8.GetString(data); } }
-		public byte[] bytes { get { return data; } }
 	}
 }
