@@ -22,12 +22,18 @@ public class PhotoshotPreviewPopup : Popup
 		base.Start();
 	}
 
-	// The shot becomes a PNG in the device's writeable folder, which the device is asked to scan.
-	public void SaveClicked()
+	// Writes the shot as a PNG in the device's writeable folder and gives its path.
+	public static string WriteShot(Texture2D shot)
 	{
 		string path = UtilsHelper.GetWriteableDirectory() + "/photo_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
-		File.WriteAllBytes(path, screenshotTexture.EncodeToPNG());
-		UtilsHelper.RefreshDirectoryWithFileName(path);
+		File.WriteAllBytes(path, shot.EncodeToPNG());
+		return path;
+	}
+
+	// The saved PNG is scanned by the device.
+	public void SaveClicked()
+	{
+		UtilsHelper.RefreshDirectoryWithFileName(WriteShot(screenshotTexture));
 		if (save != null)
 			save();
 		Hide();

@@ -1,19 +1,16 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 public class SharePhotoPopup : Popup
 {
 	public Texture2D screenshotTexture;
 
-	// The shot becomes a PNG in the device's writeable folder, which Google+ shares.
+	// The shot is written as the preview's save writes it, and Google+ shares the file.
 	public void ShareClicked()
 	{
-		string path = UtilsHelper.GetWriteableDirectory() + "/photo_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
-		File.WriteAllBytes(path, screenshotTexture.EncodeToPNG());
-		GooglePlusManager.SharedManager.SharePhoto(path);
+		GooglePlusManager.SharedManager.SharePhoto(PhotoshotPreviewPopup.WriteShot(screenshotTexture));
 		Hide();
 	}
 }
