@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Keeps NumOfStars twinkling stars alive: each finished scale tween destroys the oldest star and
+/// Keeps NumOfStars twinkling stars alive: each finished scale tween destroys its own star and
 /// spawns a replacement.
 /// </summary>
 public class BlingStarGroupController : MonoBehaviour {
@@ -85,15 +85,14 @@ public class BlingStarGroupController : MonoBehaviour {
 		return go;
 	}
 	
-	void OnBlingStarScaleFinished(){
+	void OnBlingStarScaleFinished(TweenScale finished){
 		// Callbacks run on the main thread; the lock only serialises this swap.
 		lock(blingStarTicket){
 			if(blingStarQueue.Count > 0){
-				GameObject bS = (GameObject)blingStarQueue[0];
-				// Removes the oldest star, not necessarily the one whose tween finished, so the
-				// count stays at NumOfStars.
+				GameObject bS = finished.gameObject;
+				// Removes the star whose tween finished, so the count stays at NumOfStars.
 				Destroy(bS);
-				blingStarQueue.RemoveAt(0);
+				blingStarQueue.Remove(bS);
 			}
 			
 			GameObject bStar = CreateBlingStar();

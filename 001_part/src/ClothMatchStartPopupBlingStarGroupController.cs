@@ -84,14 +84,14 @@ public class ClothMatchStartPopupBlingStarGroupController : MonoBehaviour {
 		return go;
 	}
 	
-	void OnBlingStarScaleFinished(){
+	void OnBlingStarScaleFinished(TweenScale finished){
 		// Callbacks run on the main thread; the lock only serialises this swap.
 		lock(blingStarTicket){
 			if(blingStarQueue.Count > 0){
-				GameObject bS = (GameObject)blingStarQueue[0];
-				// Destroys the oldest star and adds a new one, keeping the count fixed.
+				GameObject bS = finished.gameObject;
+				// Destroys the finished star and adds a new one, keeping the count fixed.
 				Destroy(bS);
-				blingStarQueue.RemoveAt(0);
+				blingStarQueue.Remove(bS);
 			}
 			
 			GameObject bStar = CreateBlingStar();

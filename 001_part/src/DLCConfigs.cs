@@ -20,8 +20,8 @@ public class DLCConfigs
 				"SELECT * FROM Dlcs WHERE dlcId = '"+itm.dlcId+"'",
 				new List<string> { 
 				"UPDATE Dlcs SET "+
-				"  dlcVersion = "+itm.dlcVersion+
-				", "+
+				"  dlcVersion = '"+itm.dlcVersion+
+				"', "+
 				"  dlcContent = '"+itm.dlcContent.Replace("\'","DaSh0123456789")+
 				"', "+
 				"  dlcLevel = "+itm.dlcLevel+

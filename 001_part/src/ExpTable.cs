@@ -257,8 +257,8 @@ public class ExpTable
 	/// </summary>
 	public static float InverseLerp(int apparentExp)
 	{
-		// The cap checks the player's stored level, not the level of apparentExp.
-		if (Globals.mainPlayer.Level >= ExpTable.expTable.Count - 1)
+		// The cap checks the level of apparentExp, not the player's stored level.
+		if (Globals.mainPlayer.getLevelByExp(apparentExp) >= ExpTable.expTable.Count - 1)
 		{
 			return 1f;
 		}

@@ -71,8 +71,8 @@ public class HairColorScrollListManager : MonoBehaviour {
     {
         float newPos = -(-this.transform.localPosition.x + (61 * position));
         // Clamped between 0 (first swatch) and 96 - xPos; with xPos 148 that is -52, so the last
-        // swatch stays in view.
-        newPos = Mathf.Max(-xPos+96, Mathf.Min(newPos, 0));
+        // swatch stays in view. With fewer swatches than fit, both bounds are 0.
+        newPos = Mathf.Max(Mathf.Min(-xPos+96, 0), Mathf.Min(newPos, 0));
         SpringPanel.Begin(this.gameObject, new Vector3(newPos, 0, -5), 5);
     }
 

@@ -71,13 +71,13 @@ public class ItemConflicts
 
 		foreach(ItemConflictDB dbx in allConflictDBs)
 		{
-			// One row per (attacker, defenser) pair; two rows differing only by type overwrite
-			// each other here.
-			DatabaseManager.SharedManager.UpdateOrInsert(	"SELECT * FROM ItemConflicts WHERE item1Id = " + dbx.attacker + " AND item2Id = " + dbx.defenser, 
+			// One row per (attacker, defenser, type); two rows differing only by type are kept
+			// apart.
+			DatabaseManager.SharedManager.UpdateOrInsert(	"SELECT * FROM ItemConflicts WHERE item1Id = " + dbx.attacker + " AND item2Id = " + dbx.defenser + " AND conflictType = '" + dbx.conflictType.ToString() + "'", 
 															new List<string>{"UPDATE ItemConflicts SET " + 
 							                                 				" conflictType = '"+ dbx.conflictType.ToString() +"'," +
 							                                 				"conflictAction = '"+ dbx.action.ToString() +"' " +
-							                                 				"WHERE item1Id = " + dbx.attacker + " AND item2Id = " + dbx.defenser},
+							                                 				"WHERE item1Id = " + dbx.attacker + " AND item2Id = " + dbx.defenser + " AND conflictType = '" + dbx.conflictType.ToString() + "'"},
 						                                	new List<string>{"INSERT INTO ItemConflicts " +
 							                                		" (item1Id, item2Id, conflictType, conflictAction) "+
 							                                		"VALUES(" + dbx.attacker + " , " + dbx.defenser + " , '" + dbx.conflictType.ToString() + "' , '" + dbx.action.ToString() + "')"});
@@ -120,7 +120,7 @@ public class ItemConflicts
 		{
 			if (dbx.conflictType.Equals(ConflictType.I2I))
 			{
-				// getItem returns null for an unknown id, and isNoneItem then dereferences it.
+				// getItem returns null for an unknown id; AddConflict skips such a rule.
 				AddConflict(Items.getItem(dbx.attacker),Items.getItem(dbx.defenser),dbx.action);
 			}
 			else if (dbx.conflictType.Equals(ConflictType.I2S))
@@ -139,12 +139,12 @@ public class ItemConflicts
 	}
 
 	/// <summary>
-	/// Skips the placeholder "Null" items; at most one conflict per ordered pair, newest replaces
-	/// older.
+	/// Skips unknown (null) and placeholder "Null" items; at most one conflict per ordered pair,
+	/// newest replaces older.
 	/// </summary>
 	public static void AddConflict(Item pAttacker, Item pDefenser, ConflictAction pAction)
 	{
-		if(!Items.isNoneItem(pAttacker) && !Items.isNoneItem(pDefenser))
+		if(pAttacker != null && pDefenser != null && !Items.isNoneItem(pAttacker) && !Items.isNoneItem(pDefenser))
 		{
 			if(getConflict(pAttacker.itemId, pDefenser.itemId)!=null)
 				allConflicts.Remove(getConflict(pAttacker.itemId, pDefenser.itemId));
@@ -163,7 +163,7 @@ public class ItemConflicts
 
 		foreach(Item i in Items.getItemsFromSubcategory(pDefenser.subcategoryid))
 		{
-			if(!Items.isNoneItem(pAttacker) && !Items.isNoneItem(i))
+			if(pAttacker != null && !Items.isNoneItem(pAttacker) && !Items.isNoneItem(i))
 			{
 				if(getConflict(pAttacker.itemId, i.itemId)!=null)
 					allConflicts.Remove(getConflict(pAttacker.itemId, i.itemId));
@@ -176,7 +176,7 @@ public class ItemConflicts
 	{
 		foreach(Item a in Items.getItemsFromSubcategory(pAttacker.subcategoryid))
 		{
-			if(!Items.isNoneItem(a) && !Items.isNoneItem(pDefenser))
+			if(pDefenser != null && !Items.isNoneItem(a) && !Items.isNoneItem(pDefenser))
 			{
 				if(getConflict(a.itemId, pDefenser.itemId)!=null)
 					allConflicts.Remove(getConflict(a.itemId, pDefenser.itemId));

@@ -137,16 +137,16 @@ public class MiniGameBlingStarGroupController : MonoBehaviour {
 		return go;
 	}
 	
-	void OnBlingStarScaleFinishedClothMath(){
+	void OnBlingStarScaleFinishedClothMath(TweenScale finished){
 		
 		// Each pool has its own lock object, so the two pools are swapped independently.
 		lock(blingStarClothMatchTicket){
 			
 			if(blingStarClothMathQueue.Count > 0){
-				GameObject bS = (GameObject)blingStarClothMathQueue[0];
-				// Removes the oldest star in this pool so the pool size stays at NumOfStars.
+				GameObject bS = finished.gameObject;
+				// Removes the star whose tween finished, so the pool size stays at NumOfStars.
 				Destroy(bS);
-				blingStarClothMathQueue.RemoveAt(0);
+				blingStarClothMathQueue.Remove(bS);
 			}
 			
 			GameObject bStar = CreateClothMathBlingStar();
@@ -154,15 +154,15 @@ public class MiniGameBlingStarGroupController : MonoBehaviour {
 		}
 	}
 	
-	void OnBlingStarScaleFinishedDropCoin(){
+	void OnBlingStarScaleFinishedDropCoin(TweenScale finished){
 		
 		lock(blingStarDropCoinTicket){
 			
 			if(blingStarDropCoinQueue.Count > 0){
-				GameObject bS = (GameObject)blingStarDropCoinQueue[0];
-				// Removes the oldest star in this pool so the pool size stays at NumOfStars.
+				GameObject bS = finished.gameObject;
+				// Removes the star whose tween finished, so the pool size stays at NumOfStars.
 				Destroy(bS);
-				blingStarDropCoinQueue.RemoveAt(0);
+				blingStarDropCoinQueue.Remove(bS);
 			}
 			
 			GameObject bStar = CreateDropCoinBlingStar();

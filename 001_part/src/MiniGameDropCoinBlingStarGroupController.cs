@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Scatters a fixed number of twinkling stars over the FlashArea, replacing the oldest each time a
+/// Scatters a fixed number of twinkling stars over the FlashArea, replacing each star whose
 /// scale tween finishes.
 /// </summary>
 public class MiniGameDropCoinBlingStarGroupController : MonoBehaviour {
@@ -86,16 +86,15 @@ public class MiniGameDropCoinBlingStarGroupController : MonoBehaviour {
 
 	}
 	
-	void OnBlingStarScaleFinished(){
+	void OnBlingStarScaleFinished(TweenScale finished){
 		
 		lock(blingStarTicket){
 			
 			if(blingStarQueue.Count > 0){
-				GameObject bS = (GameObject)blingStarQueue[0];
-				// Destroys the oldest star, not necessarily the finished one, and adds a
-				// replacement so the count stays fixed.
+				GameObject bS = finished.gameObject;
+				// Destroys the finished star and adds a replacement so the count stays fixed.
 				Destroy(bS);
-				blingStarQueue.RemoveAt(0);
+				blingStarQueue.Remove(bS);
 			}
 			
 			GameObject bStar = CreateBlingStar();

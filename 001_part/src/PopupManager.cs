@@ -587,10 +587,11 @@ public class PopupManager
 	public static void ShowLoadingFlower (string description)
 	{
 		// Only one full-screen spinner exists at a time. The old one is destroyed without any Hide
-		// callback being sent for it.
+		// callback being sent for it, and the mask saved before it is put back.
 		if (loadingFlower != null) {
 			GameObject.Destroy (loadingFlower);
 			loadingFlower = null;
+			GameObject.Find ("UICamera").GetComponent<UICamera> ().eventReceiverMask = loadingFlowerRestoreEventMask;
 		}
 
 		GameObject uiCamera = GameObject.Find ("UICamera");
@@ -603,9 +604,7 @@ public class PopupManager
 		loadingFlower.transform.localScale = Vector3.one;
 		loadingFlower.GetComponent<LoadingFlower>().description = description;
 		
-		// The mask is saved again on every call. If ShowLoadingFlower runs twice with no hide in
-		// between, the second call saves the blocking mask itself, and hiding then leaves input
-		// blocked.
+		// The mask is saved again on every call; an earlier spinner's mask was put back above.
 		loadingFlowerRestoreEventMask = uiCamera.GetComponent<UICamera> ().eventReceiverMask;
 		// While the full-screen spinner is up, the UI camera only sends events to layers in this
 		// mask, so the popups under the spinner cannot be clicked. HideLoadingFlower puts the
@@ -631,8 +630,8 @@ public class PopupManager
 
 	public static void ShowSmallLoadingFlower ()
 	{
-		// Unlike the full spinner, an earlier small spinner is not destroyed first. A second call
-		// overwrites the field, and HideSmallLoadingFlower can then only destroy the newest one.
+		// Like the full spinner, an earlier small spinner is destroyed first.
+		HideSmallLoadingFlower ();
 		smallLoadingFlower = (GameObject)GameObject.Instantiate (Resources.Load ("LoadingFlowerSmall"));
 		GameObject uiCamera = GameObject.Find ("UICamera");
 		smallLoadingFlower.transform.parent = uiCamera.transform.FindChild ("Anchor").transform;
@@ -949,9 +948,8 @@ public class PopupManager
 	{
 		lock (popupTicket) {
 			Log.Debug ("Popup HideAllPopup");
-			// This loop never removes anything from popupQueue, so it keeps reading the same
-			// index-0 entry. If SilentHide or a Hide listener does not take that entry out of the
-			// queue, for example through RemovePopup, the loop does not move on.
+			// An entry that SilentHide did not take out of the queue, or a destroyed popup, is
+			// taken out here, so the loop always moves on.
 			while (popupQueue.Count > 0) {
 				Popup popupdata = popupQueue [0];
 				if (popupdata != null) {
@@ -959,6 +957,7 @@ public class PopupManager
 					popupdata.SilentHide ();
 					SendCallbackMessage (PopupManager.State.Hide, popupdata.gameObject);
 				}
+				popupQueue.Remove (popupdata);
 			}
 		}
 	}

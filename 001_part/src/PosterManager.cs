@@ -135,9 +135,9 @@ public class PosterManager : MonoBehaviour {
 				DateTime currentTime = DateTime.UtcNow;
 				
 				DateTime start = DateTime.Parse(arr[0]);
-				// Both bounds are moved to 23:59:59 of their day, so a poster starts showing only
-				// after its start day ends and stops after its end day ends, compared against UTC.
-				start = new DateTime(start.Year,start.Month,start.Day,23,59,59);
+				// The start is moved to the beginning of its day and the end to 23:59:59 of its day,
+				// so a poster shows from its start day through its end day, compared against UTC.
+				start = new DateTime(start.Year,start.Month,start.Day,0,0,0);
 				
 				DateTime end = DateTime.Parse(arr[1]);
 				end = new DateTime(end.Year,end.Month,end.Day,23,59,59);
@@ -218,6 +218,10 @@ public class PosterManager : MonoBehaviour {
 							if(hasDLC)	canShowPoster	=	true;
 						}
 					}
+				}else{
+					
+					canShowPoster = p.dlcId <= Globals.currentDLCVersion;
+					
 				}
 				
 				if(canShowPoster){	

@@ -60,12 +60,13 @@ public class RewardRowsPositioner : MonoBehaviour
 		}
 		if (!reward.itemIds.Equals(string.Empty))
 		{
-			// Item ids here are comma separated, each parsed as one integer.
-			string[] array = reward.itemIds.Split(',');
+			// Item ids are read as claim reads them: "{id:x|id:y}" or comma separated, the id before
+			// each colon.
+			string[] array = reward.itemIds.TrimStart('{').TrimEnd('}').Split('|', ',');
 			foreach (string text in array)
 			{
 				gameObject = (GameObject)Object.Instantiate(Resources.Load("RewardRow") as GameObject);
-				gameObject.GetComponent<RewardRow>().setRow(RewardRow.TYPE.ITEM, int.Parse(text));
+				gameObject.GetComponent<RewardRow>().setRow(RewardRow.TYPE.ITEM, int.Parse(text.Split(':')[0]));
 				rows.Add(gameObject);
 			}
 		}

@@ -89,6 +89,7 @@ public class ZItemCapture : MonoBehaviour
                         tex.Apply();
                         byte[] imageBytes = tex.EncodeToPNG();
                         File.WriteAllBytes(fileName + ".png", imageBytes);
+                        UnityEngine.Object.Destroy(tex);
                     }
                 }
             }

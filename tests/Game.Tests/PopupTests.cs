@@ -72,6 +72,13 @@ public class PopupTests : PopupManagerCallbackInterface
 			PlayerLoop.Step();
 			Assert.Null(GameObject.Find("UICamera/Anchor/RatingPopup"));
 
+			// A popup destroyed while queued is taken out too.
+			PopupManager.ShowKeepLookPopup(true);
+			UnityEngine.Object.Destroy(Top.gameObject);
+			PlayerLoop.Step();
+			Assert.True(System.Threading.Tasks.Task.Run(PopupManager.HideAllPopup).Wait(5000));
+			Assert.Equal(0, PopupManager.PopupCount());
+
 			// A scene load takes the old scene's popups out of the queue.
 			PopupManager.ShowRatingPopup(false);
 			SceneManager.SharedManager.LoadScene(Scenes.HOME, true);
@@ -111,7 +118,9 @@ public class PopupTests : PopupManagerCallbackInterface
 	{
 		Fresh(false);
 		UICamera cam = GameObject.Find("UICamera").GetComponent<UICamera>();
+		PopupManager.ShowLoadingFlower();
 		PopupManager.ShowLoadingFlower("Wait");
+		PlayerLoop.Step();
 		Assert.Equal(1024, (int)cam.eventReceiverMask);
 		Assert.Equal("Wait", GameObject.Find("UICamera/Anchor/LoadingFlower(Clone)/Description").GetComponent<UILabel>().text);
 		PopupManager.HideLoadingFlower();
@@ -120,9 +129,12 @@ public class PopupTests : PopupManagerCallbackInterface
 		Assert.Null(GameObject.Find("UICamera/Anchor/LoadingFlower(Clone)"));
 
 		PopupManager.ShowSmallLoadingFlower();
+		PopupManager.ShowSmallLoadingFlower();
 		Assert.Equal(0.5f, PopupManager.smallLoadingFlower.transform.localScale.x);
 		PopupManager.HideSmallLoadingFlower();
 		Assert.Null(PopupManager.smallLoadingFlower);
+		PlayerLoop.Step();
+		Assert.Equal(0, GameObject.Find("UICamera/Anchor").transform.childCount);
 	}
 
 	static void Back()
@@ -230,6 +242,10 @@ public class PopupTests : PopupManagerCallbackInterface
 		Assert.Contains(Items.getItem(252), main.owningItems);
 		Assert.Contains(Items.getItem(475), main.owningItems);
 		Assert.Equal(0, PopupManager.PopupCount());
+
+		// Items as "{id:x|id:y}", the form claim also reads: a row each.
+		PopupManager.ShowRewardPopup(new Reward(999, 1, 0, 0, 0, 0, "{252:1|475:1}", new Skill(0, 0, 0, 0, 0)), "Again", false);
+		Assert.Equal(2, ((RewardPopup)Top).rows.transform.childCount);
 	}
 
 	// The list shown again and the top one hidden: the tutorial that waited is on top, shown.

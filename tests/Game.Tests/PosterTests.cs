@@ -55,8 +55,8 @@ public class PosterTests : ServedGame
 			string.Join("|", Posters.postersList.Select(p => p.posterId + " " + p.posterLocation + " " + p.redirectScene + " " + p.posterURL)));
 	}
 
-	// Only the location's posters within their period (from the day after the start day) and DLC
-	// version count, as many times as their probability.
+	// Only the location's posters within their period (from the start day) and DLC version count, as
+	// many times as their probability.
 	[Fact]
 	public void PickTakesTheLocationsCurrentPostersWeightedByProbability()
 	{
@@ -70,11 +70,11 @@ public class PosterTests : ServedGame
 		int[] picks = Enumerable.Range(0, 400).Select(i => street.getOnePosterOfLocation(1).posterId).ToArray();
 		Assert.Equal(new[] { 1, 2 }, picks.Distinct().OrderBy(i => i));
 		Assert.InRange(picks.Count(i => i == 1), 260, 340);
-		Assert.Null(street.getOnePosterOfLocation(2));
+		Assert.Equal(6, street.getOnePosterOfLocation(2).posterId);
 		Assert.Null(street.getOnePosterOfLocation(3));
 	}
 
-	// Shown: a shop poster whose content is installed, a dlc poster while DLC is there. Clicks: shops 1-4 open the shop scene, others the
+	// Shown: a shop poster whose content is installed, a dlc poster while DLC is there, a scene poster. Clicks: shops 1-4 open the shop scene, others the
 	// deal popup, a scene poster that scene, a dlc poster the ask; no poster opens shop 2, 3 or 4.
 	[Fact]
 	public void BillboardsShowAndGoWhereThePosterSays()
@@ -103,9 +103,11 @@ public class PosterTests : ServedGame
 		Assert.Equal(4, AndroidJavaObject.Calls.Count(c => c.Args.Contains("Street_Click_Posters")));
 
 		Posters.postersList[0].dlcId = Globals.currentDLCVersion + 1;
+		Posters.postersList.Add(new Poster(8, Always, 1, "Photoshot", -1, "", 2, 0));
 		street = Street();
 		PlayerLoop.Step(1);
 		Until(() => street.sprite[2].gameObject.activeSelf);
 		Assert.False(street.sprite[0].gameObject.activeSelf);
+		Assert.True(street.sprite[1].gameObject.activeSelf);
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // Each pool keeps NumOfStars stars (Prefab/BlingStar) inside its area; every finished scale tween
-// destroys the oldest star of its pool and adds a new one.
+// destroys that star and adds a new one to its pool, so every star left is still tweening.
 public class StarPoolTests
 {
 	static GameObject group;
@@ -10,6 +10,7 @@ public class StarPoolTests
 	static T Pool<T>(int n) where T : MonoBehaviour
 	{
 		TestHost.Fresh();
+		UnityEngine.Random.seed = 3;
 		group = new GameObject("BlingStarGroup");
 		T c = new GameObject("BlingStars").AddComponent<T>();
 		foreach (var f in new[] { ("startDuration", 0.1f), ("endDuration", 0.2f), ("startDelay", 0f), ("endDelay", 0.1f) })
@@ -48,6 +49,8 @@ public class StarPoolTests
 			}
 			PlayerLoop.RunFor(0.5f);
 			Assert.Equal(n * areas.Length, g.childCount);
+			for (int i = 0; i < g.childCount; i++)
+				Assert.True(g.GetChild(i).GetComponent<TweenScale>().enabled);
 		}
 		Assert.True(first == null);
 	}

@@ -71,8 +71,15 @@ public class StartTests
 		Boyfriends.GetBoyfriend(1).flirtExp = 33;
 		Features.featuresList.Clear();
 		Features.featuresList.Add(new Feature(5, "Sale \"5\"", "shopsubcat", 1, 2, 30, "2020-1-1|2030-1-1", new List<int> { 93 }, new List<int> { 9 }, new List<int> { 9, 10 }, new List<string> { "gem1" }));
+		// An item rule beside the seeded dress/top one for the same ids, and one naming an item that is gone.
 		ItemConflicts.allConflictDBs.Add(new ItemConflictDB(93, 94, ItemConflicts.ConflictType.I2I, ItemConflicts.ConflictAction.NOTHING));
-		DLCConfigs.allDlcConfigs.Add(new DLCConfig { dlcId = 3, dlcVersion = "1.1", dlcLevel = 2, dlcContent = "{\"dlcId\":\"3\",\"dlcVersion\":\"1'1\",\"isAppUpdate\":\"1\",\"dlcItems\":{}}" });
+		ItemConflicts.allConflictDBs.Add(new ItemConflictDB(9, 10, ItemConflicts.ConflictType.I2I, ItemConflicts.ConflictAction.NOTHING));
+		ItemConflicts.allConflictDBs.Add(new ItemConflictDB(93, 9999, ItemConflicts.ConflictType.I2I, ItemConflicts.ConflictAction.DESTROY));
+		// A kept pack saved again with a dotted version and a new level.
+		DLCConfigs.allDlcConfigs.Add(new DLCConfig { dlcId = 3, dlcVersion = "1.1.0", dlcLevel = 1, dlcContent = "{}" });
+		DLCConfigs.Save();
+		DLCConfigs.allDlcConfigs.Clear();
+		DLCConfigs.allDlcConfigs.Add(new DLCConfig { dlcId = 3, dlcVersion = "1.1.0", dlcLevel = 2, dlcContent = "{\"dlcId\":\"3\",\"dlcVersion\":\"1'1\",\"isAppUpdate\":\"1\",\"dlcItems\":{}}" });
 		Friends.AddFriend(new Player(77, "F77", "Ann", 2, "93,94", "94", "pic", new Skill(3, 1, 0, 0, 2), 1));
 		Items.Save(); Rewards.Save(); Shops.Save(); Boyfriends.Save(); Features.Save(); ItemConflicts.Save(); DLCConfigs.Save();
 
@@ -87,7 +94,8 @@ public class StartTests
 		Feature f = Assert.Single(Features.featuresList);
 		Assert.Equal("Sale \"5\"|SHOPSUBCAT|30|9,10|gem1", string.Join("|", f.featureName, f.featureType, f.discount, Features.intListToString(f.subcategoryIds), f.iapPackageIds[0]));
 		Assert.NotNull(ItemConflicts.getConflictDB(93, 94, ItemConflicts.ConflictType.I2I));
-		Assert.Equal(ItemConflicts.initialConflictDBs.Count + 1, ItemConflicts.allConflictDBs.Count);
+		Assert.NotNull(ItemConflicts.getConflictDB(9, 10, ItemConflicts.ConflictType.S2S));
+		Assert.Equal(ItemConflicts.initialConflictDBs.Count + 3, ItemConflicts.allConflictDBs.Count);
 		DLCConfig dlc = Assert.Single(DLCConfigs.allDlcConfigs);
 		Assert.Equal("1'1|2|True", dlc.dlcVersion + "|" + dlc.dlcLevel + "|" + dlc.isAppUpdate);
 		Player friend = Assert.Single(Friends.friends);
@@ -134,6 +142,7 @@ public class StartTests
 		Assert.Equal(2, Main.Level);
 		Assert.Equal((300f - 120) / (510 - 120), ExpTable.InverseLerp(), 4);
 		Assert.Equal((600f - 510) / (1250 - 510), ExpTable.InverseLerp(600), 4);
+		Assert.Equal(1f, ExpTable.InverseLerp(100000000));
 		Main.GainExp(100000000);
 		Assert.Equal(ExpTable.initialExpTable.Length - 1, Main.Level);
 		Assert.Equal(1f, ExpTable.InverseLerp());
