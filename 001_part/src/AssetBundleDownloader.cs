@@ -150,6 +150,7 @@ public class AssetBundleDownloader :MonoBehaviour {
 			// Failure reaches the listener too, so it must check state to tell success from
 			// failure.
 			state = STATE.FAILED;
+			www.Dispose();
 
             if(listener != null)
             {

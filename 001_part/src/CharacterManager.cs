@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Builds the avatar from the player's worn items. It keeps one SkinnedMeshRenderer per part and
@@ -75,7 +76,7 @@ public class CharacterManager : MonoBehaviour
 		Item retItem = null;
 		if(subcat != null) {
 			List<Item> itemLists = Items.getItemsFromSubcategory(subcat.subcategoryid);
-			int i = UnityEngine.Random.Range(0, itemLists.Count-1);
+			int i = UnityEngine.Random.Range(0, itemLists.Count);
 			return itemLists[i];
 		}
 
@@ -110,7 +111,7 @@ public class CharacterManager : MonoBehaviour
 					&& !i.Equals(ItemSubcategories.Id.TROUSERS)
 					&& !i.Equals(ItemSubcategories.Id.TOP)) {
 					List<Item> itemLists = Items.getPurchasedItemsFromSubcategory((int)i, Globals.mainPlayer);
-					int j = UnityEngine.Random.Range(0, itemLists.Count-1);
+					int j = UnityEngine.Random.Range(0, itemLists.Count);
 
 					retStr+= itemLists[j].itemId+",";
 				}
@@ -259,7 +260,7 @@ public class CharacterManager : MonoBehaviour
 	}
 
 	public string CurrAnimationName() {
-		return transform.animation.name;
+		return animationQueue.Count > 0 ? animationQueue[0].name : string.Empty;
 	}
 
 	/// <summary>
@@ -412,6 +413,7 @@ public class CharacterManager : MonoBehaviour
 					} else {
 						Log.Debug ("CM The "+meta[0]+" asset bundle is null");
 					}
+					bundle.Dispose ();
 				} else {
 					Log.Warning("PATH FAIL:"+ meta [0]);
 				}
@@ -493,6 +495,7 @@ public class CharacterManager : MonoBehaviour
 					}else {
 						Log.Debug ("CM The "+part+" asset bundle is null "+pTex);
 					}
+					loader.Dispose ();
 				}
 
 				// Only the first material gets the texture.
@@ -534,8 +537,9 @@ public class CharacterManager : MonoBehaviour
 		string[] rgba = colorStr.Split ('_');
 		Color c = new Color (float.Parse (rgba [0]) / 255f, float.Parse (rgba [1]) / 255f, float.Parse (rgba [2]) / 255f, float.Parse (rgba [3]) / 255f);
 
-		targetSmr ["FRONTHAIR"].materials [0].color = c;
-		targetSmr ["BACKHAIR"].materials [0].color = c;
+		// A none hair item leaves its part with no material to colour.
+		if (targetSmr ["FRONTHAIR"].materials.Length > 0) targetSmr ["FRONTHAIR"].materials [0].color = c;
+		if (targetSmr ["BACKHAIR"].materials.Length > 0) targetSmr ["BACKHAIR"].materials [0].color = c;
 
 		string eyeballMeta = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("EYEBALL")).meta;
 		Texture2D eyeTex = (Texture2D) Resources.Load ("CharacterAssets/Parts/EYEBALL/" + eyeballMeta);
@@ -566,20 +570,20 @@ public class CharacterManager : MonoBehaviour
 		rgba = lips.Split ('_');
 		// Four lip channels, head_lip_01 to head_lip_04. Each meta value is multiplied by 100, so
 		// 0.5 sets the target to 50.
-		for (int i = 1; i <= 4; i++) { mm.GetChannel ("head_lip_" + (i < 10 ? "0" + i : string.Empty + i)).SetTarget (float.Parse (rgba [i - 1]) * 100f, 10000f); }
+		for (int i = 1; i <= 4; i++) { mm.GetChannel ("head_lip_" + (i < 10 ? "0" + i : string.Empty + i)).SetTarget (float.Parse (rgba [i - 1], CultureInfo.InvariantCulture) * 100f, 10000f); }
 
 		lips = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("EYEBROWS")).meta;
 		rgba = lips.Split ('_');
 		// Seven brow channels, head_brow01 to head_brow07, filled from the first seven meta
 		// values.
-		for (int i = 1; i <= 7; i++) { mm.GetChannel ("head_brow" + (i < 10 ? "0" + i : string.Empty + i)).SetTarget (float.Parse (rgba [i - 1]) * 100f, 10000f); }
+		for (int i = 1; i <= 7; i++) { mm.GetChannel ("head_brow" + (i < 10 ? "0" + i : string.Empty + i)).SetTarget (float.Parse (rgba [i - 1], CultureInfo.InvariantCulture) * 100f, 10000f); }
 
 		lips = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("EYESHAPE")).meta;
 		rgba = lips.Split ('_');
 		string[] target = new string[]{"head_eye01", "head_eye02", "head_eye03", "head_eye05", "head_eye06", "head_eye07", "head_eye01_0", "head_eye02_0"};
 		// Eight eye-shape values map in order to the target names above. They are scaled by 99.9
 		// rather than 100.
-		for (int i = 1; i <= 8; i++) { mm.GetChannel (target [i - 1]).SetTarget (float.Parse (rgba [i - 1]) * 99.9f, 10000f); }
+		for (int i = 1; i <= 8; i++) { mm.GetChannel (target [i - 1]).SetTarget (float.Parse (rgba [i - 1], CultureInfo.InvariantCulture) * 99.9f, 10000f); }
 
 		mr = HeadPart.GetComponent<MeshRenderer> ();
 		Material[] newMaterial = new Material[mr.materials.Length];

@@ -600,13 +600,15 @@ public class DLCConfig {
 					selectQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, "BEGIN TRANSACTION");
 					selectQuery.Step();
 					selectQuery.Release();
+					selectQuery = null;
 					foreach ( string query in queries ) {
 						Log.Debug ( "DLC queries: " + query );
-						// Newlines are removed rather than replaced by spaces, so a line break is
-						// the only separator between two tokens would join them.
-						selectQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, query.Replace("\n", string.Empty));
+						// Newlines are replaced by spaces, so a line break between two tokens still
+						// separates them.
+						selectQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, query.Replace("\n", " "));
 						selectQuery.Step();
 						selectQuery.Release();
+						selectQuery = null;
 					}
 					selectQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, "COMMIT");
 					selectQuery.Step();
@@ -615,6 +617,8 @@ public class DLCConfig {
 				} catch {
 					execOK = false;
 					Log.Debug ("ROLLLLLBACK");
+					// The statement that failed is released before the rollback.
+					if ( selectQuery != null ) selectQuery.Release();
 					selectQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, "ROLLBACK");
 					selectQuery.Step();
 					selectQuery.Release();

@@ -139,6 +139,8 @@ public class GooglePlusManager : MonoBehaviour {
 			SignIn();
 			return;
 		}
+		// Signed in, the fetch runs now and nothing waits for the next sign-in.
+		currentAction = Action.NONE;
 		#if UNITY_ANDROID && !UNITY_EDITOR
 		AndroidJavaClass toolbox = new AndroidJavaClass(GooglePlusBridgeClass);
 		toolbox.CallStatic("getFriends");
@@ -155,6 +157,8 @@ public class GooglePlusManager : MonoBehaviour {
 			SignIn();
 			return;
 		}
+		// Signed in, the share runs now and nothing waits for the next sign-in.
+		currentAction = Action.NONE;
 		#if UNITY_ANDROID && !UNITY_EDITOR
 		AndroidJavaClass toolbox = new AndroidJavaClass(GooglePlusBridgeClass);
 		toolbox.CallStatic("sharePhotos", fileURL);
@@ -258,7 +262,7 @@ public class GooglePlusManager : MonoBehaviour {
 				case Action.SharePhoto:
 					string fileURL = (string)stack["fileURL"];
 					SharePhoto(fileURL);
-					stack.Remove(fileURL);
+					stack.Remove("fileURL");
 					break;
 			}
 		}
@@ -404,7 +408,7 @@ public class GooglePlusManager : MonoBehaviour {
 							case Action.SharePhoto:
 								string fileURL = (string)stack["fileURL"];
 								SharePhoto(fileURL);
-								stack.Remove(fileURL);
+								stack.Remove("fileURL");
 								break;
 						}
 					}

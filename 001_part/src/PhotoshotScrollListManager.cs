@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Builds the backdrop list and stages the chosen backdrop: the background texture, foreground
@@ -170,49 +171,53 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 				string[] bfTr = ((string) bfHash["transform"]).Split(',');
 				
 				// position
-				gPos = new Vector3(float.Parse(string.Empty + gTr[0]), float.Parse(string.Empty + gTr[1]), float.Parse(string.Empty + gTr[2]));
+				gPos = new Vector3(float.Parse(string.Empty + gTr[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[2], CultureInfo.InvariantCulture));
 				// rotation
-				gRot = new Vector3(float.Parse(string.Empty + gTr[3]), float.Parse(string.Empty + gTr[4]), float.Parse(string.Empty + gTr[5]));
+				gRot = new Vector3(float.Parse(string.Empty + gTr[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[5], CultureInfo.InvariantCulture));
 				// scale
-				gScale = new Vector3(float.Parse(string.Empty + gTr[6]), float.Parse(string.Empty + gTr[7]), float.Parse(string.Empty + gTr[8]));
+				gScale = new Vector3(float.Parse(string.Empty + gTr[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[8], CultureInfo.InvariantCulture));
 				
 				// position
-				bfPos = new Vector3(float.Parse(string.Empty + bfTr[0]), float.Parse(string.Empty + bfTr[1]), float.Parse(string.Empty + bfTr[2]));
+				bfPos = new Vector3(float.Parse(string.Empty + bfTr[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[2], CultureInfo.InvariantCulture));
 				// rotation
-				bfRot = new Vector3(float.Parse(string.Empty + bfTr[3]), float.Parse(string.Empty + bfTr[4]), float.Parse(string.Empty + bfTr[5]));
+				bfRot = new Vector3(float.Parse(string.Empty + bfTr[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[5], CultureInfo.InvariantCulture));
 				// scale
-				bfScale = new Vector3(float.Parse(string.Empty + bfTr[6]), float.Parse(string.Empty + bfTr[7]), float.Parse(string.Empty + bfTr[8]));
+				bfScale = new Vector3(float.Parse(string.Empty + bfTr[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[8], CultureInfo.InvariantCulture));
 				
 				// position
-				BKPos = new Vector3(float.Parse(string.Empty + BKTr[0]), float.Parse(string.Empty + BKTr[1]), float.Parse(string.Empty + BKTr[2]));
+				BKPos = new Vector3(float.Parse(string.Empty + BKTr[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[2], CultureInfo.InvariantCulture));
 				// rotation
-				BKRot = new Vector3(float.Parse(string.Empty + BKTr[3]), float.Parse(string.Empty + BKTr[4]), float.Parse(string.Empty + BKTr[5]));
+				BKRot = new Vector3(float.Parse(string.Empty + BKTr[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[5], CultureInfo.InvariantCulture));
 				// scale
-				BKScale = new Vector3(float.Parse(string.Empty + BKTr[6]), float.Parse(string.Empty + BKTr[7]), float.Parse(string.Empty + BKTr[8]));
+				BKScale = new Vector3(float.Parse(string.Empty + BKTr[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[8], CultureInfo.InvariantCulture));
 				// load the boyfriend
 				if (this.boyfriendModel == null) {
 					// The model is built once and reused. If the mesh fails to load,
-					// boyfriendModel stays null and the next line throws.
+					// boyfriendModel stays null and the scene is staged without him.
 					yield return this.StartCoroutine(this.GetBoyfriendMesh(Boyfriends.GetBoyfriend(Globals.mainPlayer.CurrentBoyfriendId)));
-					this.boyfriendModel.name = "BOYFRIEND";
-					this.boyfriendModel.AddComponent<CharacterManager>();
-					this.boyfriendModel.GetComponent<CharacterManager>().InsertShadow();
-					this.boyfriendModel.GetComponent<CharacterManager>().SetPRSbyReference(GameObject.Find("CharacterReferenceBF"));
+					if (this.boyfriendModel != null) {
+						this.boyfriendModel.name = "BOYFRIEND";
+						this.boyfriendModel.AddComponent<CharacterManager>();
+						this.boyfriendModel.GetComponent<CharacterManager>().InsertShadow();
+						this.boyfriendModel.GetComponent<CharacterManager>().SetPRSbyReference(GameObject.Find("CharacterReferenceBF"));
+					}
 				} else {
 					this.boyfriendModel.SetActive(true);
 				}
-				// World position is set, but rotation and scale are local, which assumes the model
-				// sits at root or under an identity parent.
-				this.boyfriendModel.transform.position = bfPos;
-				this.boyfriendModel.transform.localEulerAngles = bfRot;
-				this.boyfriendModel.transform.localScale = bfScale;
-				// The clip is added only if missing, so reselecting a backdrop does not duplicate
-				// it.
-				if (this.boyfriendModel.animation.GetClip("BF_photo") == null) {
-					this.boyfriendModel.animation.AddClip((Resources.Load("CharacterAssets/Animation/BF_photo") as AnimationClip), "BF_photo");
+				if (this.boyfriendModel != null) {
+					// World position is set, but rotation and scale are local, which assumes the
+					// model sits at root or under an identity parent.
+					this.boyfriendModel.transform.position = bfPos;
+					this.boyfriendModel.transform.localEulerAngles = bfRot;
+					this.boyfriendModel.transform.localScale = bfScale;
+					// The clip is added only if missing, so reselecting a backdrop does not
+					// duplicate it.
+					if (this.boyfriendModel.animation.GetClip("BF_photo") == null) {
+						this.boyfriendModel.animation.AddClip((Resources.Load("CharacterAssets/Animation/BF_photo") as AnimationClip), "BF_photo");
+					}
+					this.boyfriendModel.animation.wrapMode = WrapMode.Loop;
+					this.boyfriendModel.animation.Play("BF_photo");
 				}
-				this.boyfriendModel.animation.wrapMode = WrapMode.Loop;
-				this.boyfriendModel.animation.Play("BF_photo");
 			} else {
 				if (this.boyfriendModel != null) {
 					this.boyfriendModel.SetActive(false);
@@ -222,18 +227,18 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 				string[] onePersonBK = ((string) onePersonHash["BKCamera"]).Split(',');
 				string[] onePersonTr = ((string) onePersonHash["transform"]).Split(',');
 				// position
-				gPos = new Vector3(float.Parse(string.Empty + onePersonTr[0]), float.Parse(string.Empty + onePersonTr[1]), float.Parse(string.Empty + onePersonTr[2]));
+				gPos = new Vector3(float.Parse(string.Empty + onePersonTr[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[2], CultureInfo.InvariantCulture));
 				// rotation
-				gRot = new Vector3(float.Parse(string.Empty + onePersonTr[3]), float.Parse(string.Empty + onePersonTr[4]), float.Parse(string.Empty + onePersonTr[5]));
+				gRot = new Vector3(float.Parse(string.Empty + onePersonTr[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[5], CultureInfo.InvariantCulture));
 				// scale
-				gScale = new Vector3(float.Parse(string.Empty + onePersonTr[6]), float.Parse(string.Empty + onePersonTr[7]), float.Parse(string.Empty + onePersonTr[8]));
+				gScale = new Vector3(float.Parse(string.Empty + onePersonTr[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[8], CultureInfo.InvariantCulture));
 				
 				// position
-				BKPos = new Vector3(float.Parse(string.Empty + onePersonBK[0]), float.Parse(string.Empty + onePersonBK[1]), float.Parse(string.Empty + onePersonBK[2]));
+				BKPos = new Vector3(float.Parse(string.Empty + onePersonBK[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[2], CultureInfo.InvariantCulture));
 				// rotation
-				BKRot = new Vector3(float.Parse(string.Empty + onePersonBK[3]), float.Parse(string.Empty + onePersonBK[4]), float.Parse(string.Empty + onePersonBK[5]));
+				BKRot = new Vector3(float.Parse(string.Empty + onePersonBK[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[5], CultureInfo.InvariantCulture));
 				// scale
-				BKScale = new Vector3(float.Parse(string.Empty + onePersonBK[6]), float.Parse(string.Empty + onePersonBK[7]), float.Parse(string.Empty + onePersonBK[8]));
+				BKScale = new Vector3(float.Parse(string.Empty + onePersonBK[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[8], CultureInfo.InvariantCulture));
 			}
 			// put the camer refrence object
 			GameObject bkCamera = GameObject.Find("BKCamera");
@@ -250,7 +255,7 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 			this.StartCoroutine(this.RenderBackground(itemObj, item, fileName));
 
 			// render foreground
-			this.StartCoroutine(this.RenderForeground(fileName));
+			this.StartCoroutine(this.RenderForeground(itemObj, fileName));
 		}
 	}
 	
@@ -263,7 +268,7 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 	/// <param name='fileName'>
 	/// File name.
 	/// </param>
-	private IEnumerator RenderForeground(string fileName) {
+	private IEnumerator RenderForeground(GameObject itemObj, string fileName) {
 		Camera uiCamera = GameObject.Find("UICamera").GetComponent<Camera>();
 		// A prefab from Resources takes priority. Otherwise the <fileName>_foreground.dlc bundle
 		// is loaded from persistentDataPath at cache version 1.
@@ -271,6 +276,11 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 		if (prefab == null) {
 			WWW www = WWW.LoadFromCacheOrDownload("file://" + Application.persistentDataPath + "/" + fileName + "_foreground.dlc", 1);
 			yield return www;
+			// Another backdrop clicked during the load takes this foreground's place.
+			if (this.currentSelectedObj != itemObj) {
+				www.Dispose();
+				yield break;
+			}
 			try {
 				prefab = www.assetBundle.mainAsset as GameObject;
 				// Unload(false) frees the bundle but keeps the loaded asset, which the Instantiate
@@ -282,6 +292,7 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 				prefab = null;
 				Log.Debug (e.Message);
 			}
+			www.Dispose();
 		}
 		if (prefab != null) {
 			GameObject foregroundObj = Instantiate(prefab) as GameObject;
@@ -318,6 +329,10 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 			// null and the material gets no texture.
 			WWW loader = new WWW("file://" + Application.persistentDataPath + Path.DirectorySeparatorChar + item.meta + ".png");
 			yield return loader;
+			// Another backdrop clicked during the load has its own background.
+			if (this.currentSelectedObj != itemObj) {
+				yield break;
+			}
 			if (loader.error != null) {
 				Log.Debug ("Photoshot Download the background error!");
 			} else if (loader.texture != null) {
@@ -329,8 +344,7 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 		// set the texture (with the unlit/texture shader)
 		sceneBgTexture.material = new Material(Shader.Find("Unlit/Texture"));
 		sceneBgTexture.material.mainTexture = tex;
-		// This re-sets the selection after the async load. With quick taps it may end up as the
-		// item whose load finished last, not the item clicked last.
+		// A load that finished after another click stopped above, so this is the item clicked last.
 		this.currentSelectedObj = itemObj;
 	}
 	

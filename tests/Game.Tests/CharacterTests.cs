@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -24,6 +25,15 @@ public class CharacterTests
 		return Globals.globalCharacter;
 	}
 
+	// Runs a step under a locale that writes decimals with a comma, as a device may be set.
+	static void InGerman(System.Action step)
+	{
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { step(); }
+		finally { CultureInfo.CurrentCulture = before; }
+	}
+
 	static void Wear(params int[] ids)
 	{
 		foreach (int id in ids)
@@ -43,8 +53,7 @@ public class CharacterTests
 		// alternative while back hair 12 is worn; necklace 84 only exists as a downloaded bundle.
 		Wear(15, 21, 25, 30, 17, 27, 434, 84);
 		File.WriteAllText(Path.Combine(dir, "necklace_84.dlc"), "{ \"components\": [\"SkinnedMeshRenderer\"], \"fields\": { \"SkinnedMeshRenderer.sharedMesh\": \"necklace_84\", \"SkinnedMeshRenderer.sharedMaterials\": [\"n84\"], \"SkinnedMeshRenderer.bones\": [\"#Bip001 Neck\"] }, \"children\": { \"Bip001 Neck\": {} } }");
-		cm.GenerateCharacter(Main);
-		PlayerLoop.Step(40);
+		InGerman(() => { cm.GenerateCharacter(Main); PlayerLoop.Step(40); });
 
 		SkinnedMeshRenderer top = Part(girl, "TOP");
 		Assert.Equal("top_180", top.sharedMesh.name);
@@ -94,10 +103,10 @@ public class CharacterTests
 		TestHost.Fresh();
 		StartTests.StartGame();
 		Main.owningItems.Add(Items.getItem(56));
-		// One facial item per subcategory in id order (the last purchased one is never drawn), then
-		// the fixed outfit with one of its two variants.
+		// One purchased facial item per subcategory in id order (front hair 28 or 56), then the fixed
+		// outfit with one of its two variants.
 		string s = CharacterManager.GenerateRandomDefaultWearingItemString();
-		Assert.StartsWith("28,12,9,19,24,6,29,14,1,16,26,201,215,186,188,339,374,381,414,", s);
+		Assert.Matches("^(28|56),12,9,19,24,6,29,14,1,16,26,201,215,186,188,339,374,381,414,", s);
 		Assert.True(s.EndsWith(",180,278,319") || s.EndsWith(",192,190,105"), s);
 		Assert.Equal(22, CharacterManager.GenerateRandomDefaultWearingItem().Count);
 
@@ -182,7 +191,7 @@ public class CharacterTests
 		// Backdrop 1 needs content not yet downloaded, so backdrop 2 (two persons) is picked.
 		Items.getItem(31).dlcId = 1;
 		PhotoshotScrollListManager list = PhotoScene();
-		PlayerLoop.Step(5);
+		InGerman(() => PlayerLoop.Step(5));
 		Transform panel = list.scrollPanelT.transform, anchor = list.uiCameraAnchorObj.transform;
 		PhotoBGItem one = panel.Find("Background 1").GetComponent<PhotoBGItem>(), two = panel.Find("Background 2").GetComponent<PhotoBGItem>();
 		Assert.True(two.spriteTick.enabled);
@@ -215,6 +224,17 @@ public class CharacterTests
 		PlayerLoop.Step(35);
 		Assert.False(list.isZooming());
 		Assert.Equal(new[] { 0f, 0f }, new[] { bg.proportion, bk.proportion }, new FloatEq());
+
+		// A boyfriend whose mesh is neither in Resources nor downloaded: backdrop 2 is staged without him.
+		Main.CurrentBoyfriendId = 2;
+		UnityEngine.Object.Destroy(bf);
+		PlayerLoop.Step();
+		two.SendMessage("OnClick");
+		PlayerLoop.Step(5);
+		Assert.Null(GameObject.Find("BOYFRIEND"));
+		Assert.Equal(new Vector3(0, 1, -12), GameObject.Find("BKCamera").transform.position);
+		Assert.Equal(new Vector3(-0.5f, 0, 0), GameObject.Find("GirlParent").transform.position);
+		Assert.NotNull(anchor.Find("photobg_2_foreground"));
 	}
 
 	[Fact]
@@ -260,13 +280,16 @@ public class CharacterTests
 		CharacterManager cm = girl.GetComponent<CharacterManager>();
 		cm.GenerateCharacter(Main);
 		PlayerLoop.Step(40);
-		// Necklace 204 has no prefab and no bundle; top 107 is the none item; the new shoe's
-		// texture is a downloaded PNG named without its spaces.
+		// Necklace 204 has no prefab and no bundle; top 107 and the new front hair are none items; the
+		// new shoe's texture is a downloaded PNG named without its spaces.
 		Item shoe = new Item(901, "Shoe 901", true, 14, 0, 0, 0, 0, 0, 0, 0, -1, 0, "shoes_105", "my shoe", "");
+		Item noHair = new Item(902, "No fronthair", true, 1, 0, 0, 0, 0, 0, 0, 0, -1, 0, "Null", "", "");
 		Items.allItems.Add(shoe);
+		Items.allItems.Add(noHair);
 		File.WriteAllBytes(Path.Combine(dir, "myshoe.png"), new Texture2D(3, 1).EncodeToPNG());
-		Wear(204, 107);
+		Wear(204, 107, 7);
 		Main.wearItem(shoe);
+		Main.wearItem(noHair);
 		cm.GenerateCharacter(Main);
 		PlayerLoop.Step(40);
 		Assert.Equal("necklace_381", Part(girl, "NECKLACE").sharedMesh.name);
@@ -274,6 +297,8 @@ public class CharacterTests
 		Assert.Empty(Part(girl, "TOP").sharedMaterials);
 		Assert.Equal("shoes_105", Part(girl, "SHOES").sharedMesh.name);
 		Assert.Equal(3, Part(girl, "SHOES").sharedMaterials[0].mainTexture.width);
+		Assert.Empty(Part(girl, "FRONTHAIR").sharedMaterials);
+		Assert.Equal("eyeball_2", girl.transform.Find(HeadPath + "/DM_Leyeball/eyeballL").GetComponent<MeshRenderer>().sharedMaterials[0].mainTexture.name);
 	}
 
 	[Fact]
@@ -286,6 +311,7 @@ public class CharacterTests
 		cm.onAnimEnd = ends.Add;
 		cm.PlayAnimation("BF_photo");
 		cm.QueueAnimation("pose01", false);
+		Assert.Equal("BF_photo", cm.CurrAnimationName());
 		PlayerLoop.RunFor(5);
 		Assert.Equal(new[] { "BF_photo", "pose01" }, ends);
 		Assert.Empty(cm.animationQueue);

@@ -200,8 +200,8 @@ public class DLCTests : ServedGame
 		Assert.True(Check(false, 3));
 	}
 
-	// App update 2's bundled script: one price, one new reward; a failing statement (the reward is
-	// there already) rolls the price back.
+	// App update 2's bundled script: one price (a statement over two lines), one new reward; a
+	// failing statement (the reward is there already) rolls the price back.
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
