@@ -45,7 +45,7 @@ namespace Evsarix
 
 		public ArrayList Exceptions {
 			get {
-				if (null != MsgDict && MsgDict.ContainsKey ("exceptions")) {
+				if (null != MsgDict && MsgDict ["exceptions"] is ArrayList) {
 					ArrayList exceptionList = new ArrayList ();
 					ArrayList exceptionObjsDictList = MsgDict ["exceptions"] as ArrayList;
 					// Each entry becomes the message of a new EvsarixException. An entry that is

@@ -14,7 +14,7 @@ namespace Evsarix
 
 		public string GetText(string defaultString){
 			UnityEngine.AndroidJavaClass javaClass = ReferenceManager.INSTANCE.GetAndroidJavaClass(TextMessageBridgeClass);
-			return javaClass.CallStatic<string>("getText", defaultString);
+			return javaClass.CallStatic<string>("getText", ObjectId, defaultString);
 		}
 
 		public override string ToString ()

@@ -117,7 +117,7 @@ public class EvsarixTests
 			+ " BannerAdsBridge.setBannerAd(ev,BOTTOM,LARGE,False) BannerAdsBridge.setDefaultBannerAd(TOP,MEDIUM,True)"
 			+ " TakeoversBridge.setShowBuiltinUI(False) TakeoversBridge.loadTakeover(t,feat,{}) TakeoversBridge.loadTakeover(t,feat,{\"k\":\"v\"}) TakeoversBridge.hasTakeover(t)"
 			+ " PushNotificationBridge.getRegistrationId() AppStateBridge$AppStateConflict.restore(c1) AppStateBridge$AppStateConflict.replace(c1)"
-			+ " AppVersionCheckBridge$NewAppVersion.gotoAppStore(v1) EvsarixBridge$TextMessage.getText(none) VirtualStoreBridge$AppStoreInfo.getPriceWithCurrency(s1)"
+			+ " AppVersionCheckBridge$NewAppVersion.gotoAppStore(v1) EvsarixBridge$TextMessage.getText(m1,none) VirtualStoreBridge$AppStoreInfo.getPriceWithCurrency(s1)"
 			+ " getInstance.getObject(p1) getObject.getText() EvsarixBridge.registerApiHanlder(share)", DeviceCalls());
 
 		Drop("v9");

@@ -53,10 +53,10 @@ namespace Evsarix.PushNotification {
 					string source = pushMsgMap.OptString("source");
 					Hashtable cargo = pushMsgMap.OptTable("cargo");
 					
-					// The attachment fields are read from this table, so a push without an
-					// attachment table depends on how OptString treats a missing table.
+					// The attachment fields are read from this table; a push without an attachment
+					// table has no attachment.
 					Hashtable attachmentMap = pushMsgMap.OptTable("attachment");
-					Attachment attachment = new Attachment(attachmentMap.OptString("url"), attachmentMap.OptString("checksum"), attachmentMap.OptString("fileName"), attachmentMap.OptTable("cargo"));
+					Attachment attachment = attachmentMap == null ? null : new Attachment(attachmentMap.OptString("url"), attachmentMap.OptString("checksum"), attachmentMap.OptString("fileName"), attachmentMap.OptTable("cargo"));
 					
 					PushMessage pushMessage = new PushMessage(objectId, source, cargo, attachment);
 					callback.OnPushMessageReceive(pushMessage);
