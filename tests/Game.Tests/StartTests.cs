@@ -71,8 +71,8 @@ public class StartTests
 		Boyfriends.GetBoyfriend(1).flirtExp = 33;
 		Features.featuresList.Clear();
 		Features.featuresList.Add(new Feature(5, "Sale \"5\"", "shopsubcat", 1, 2, 30, "2020-1-1|2030-1-1", new List<int> { 93 }, new List<int> { 9 }, new List<int> { 9, 10 }, new List<string> { "gem1" }));
-		// An item rule beside the seeded dress/top one for the same ids, and one naming an item that is gone.
 		ItemConflicts.allConflictDBs.Add(new ItemConflictDB(93, 94, ItemConflicts.ConflictType.I2I, ItemConflicts.ConflictAction.NOTHING));
+		// An item rule beside the seeded dress/top one for the same ids, and one naming an item that is gone.
 		ItemConflicts.allConflictDBs.Add(new ItemConflictDB(9, 10, ItemConflicts.ConflictType.I2I, ItemConflicts.ConflictAction.NOTHING));
 		ItemConflicts.allConflictDBs.Add(new ItemConflictDB(93, 9999, ItemConflicts.ConflictType.I2I, ItemConflicts.ConflictAction.DESTROY));
 		// A kept pack saved again with a dotted version and a new level.
