@@ -227,14 +227,14 @@ public class ExpTable
 		// Slot 0 is filled first so that Insert at index "level" lines up only if rows start at
 		// level 1 and have no gaps; a gap or duplicate level shifts every later entry or throws.
 		ExpTable.expTable.Insert(0, 0);
-		SQLiteQuery sQLiteQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM ExpTable ORDER BY level ASC");
+		SQLiteQuery query = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM ExpTable ORDER BY level ASC");
 		// Rows must come in ascending level order for the index-based Insert to place each total
 		// at its own level.
-		while (sQLiteQuery.Step())
+		while (query.Step())
 		{
-			ExpTable.expTable.Insert(sQLiteQuery.GetInteger("level"), sQLiteQuery.GetInteger("totalExp"));
+			ExpTable.expTable.Insert(query.GetInteger("level"), query.GetInteger("totalExp"));
 		}
-		sQLiteQuery.Release();
+		query.Release();
 	}
 
 	/// <summary>
@@ -271,9 +271,9 @@ public class ExpTable
 	/// </summary>
 	public static void CalculateExpTable()
 	{
-		string text = "0";
-		int num = 0;
-		int[] array = new int[]
+		string output = "0";
+		int total = 0;
+		int[] steps = new int[]
 		{
 			20,
 			100,
@@ -477,11 +477,11 @@ public class ExpTable
 			88800,
 			88800
 		};
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < steps.Length; i++)
 		{
-			num += array[i];
-			text = text + "," + num;
+			total += steps[i];
+			output = output + "," + total;
 		}
-		Log.Warning("Exptable output:" + text);
+		Log.Warning("Exptable output:" + output);
 	}
 }

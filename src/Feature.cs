@@ -78,36 +78,23 @@ public class Feature
 	{
 		// The period must be "yyyy-m-d|yyyy-m-d"; each part is split on '-' as year, month and
 		// day.
-		string[] array = this.period.Split(new char[]
-		{
-			'|'
-		});
-		string[] array2 = array[0].Split(new char[]
-		{
-			'-'
-		});
-		string[] array3 = array[1].Split(new char[]
-		{
-			'-'
-		});
-		DateTime dateTime = new DateTime(int.Parse(array2[0]), int.Parse(array2[1]), int.Parse(array2[2]), 0, 0, 0);
-		DateTime dateTime2 = new DateTime(int.Parse(array3[0]), int.Parse(array3[1]), int.Parse(array3[2]), 0, 0, 0);
+		string[] dates = this.period.Split('|');
+		string[] start = dates[0].Split('-');
+		string[] end = dates[1].Split('-');
+		DateTime startDate = new DateTime(int.Parse(start[0]), int.Parse(start[1]), int.Parse(start[2]), 0, 0, 0);
+		DateTime endDate = new DateTime(int.Parse(end[0]), int.Parse(end[1]), int.Parse(end[2]), 0, 0, 0);
 		DateTime utcNow = DateTime.UtcNow;
-		TimeSpan timeSpan = utcNow - dateTime;
-		TimeSpan timeSpan2 = dateTime2 - utcNow;
-		return (int)timeSpan.TotalSeconds > 0 && (int)timeSpan2.TotalSeconds > 0;
+		TimeSpan sinceStart = utcNow - startDate;
+		TimeSpan untilEnd = endDate - utcNow;
+		return (int)sinceStart.TotalSeconds > 0 && (int)untilEnd.TotalSeconds > 0;
 	}
 
 	public TimeSpan CalculateRemainSeconds()
 	{
-		string[] array = this.period.Split(new char[]
-		{
-			'|'
-		});
-		string s = array[1];
+		string[] dates = this.period.Split('|');
 		// Unlike isRunning, this parses the end date with the current culture, so the same period
 		// string can read differently.
-		DateTime endDate = Convert.ToDateTime(s);
+		DateTime endDate = Convert.ToDateTime(dates[1]);
 		DateTime utcNow = DateTime.UtcNow;
 		return endDate - utcNow;
 	}
@@ -116,12 +103,8 @@ public class Feature
 	{
 		get
 		{
-			string[] array = this.period.Split(new char[]
-			{
-				'|'
-			});
-			DateTime result = Convert.ToDateTime(array[0]);
-			return result;
+			string[] dates = this.period.Split('|');
+			return Convert.ToDateTime(dates[0]);
 		}
 	}
 
@@ -129,12 +112,8 @@ public class Feature
 	{
 		get
 		{
-			string[] array = this.period.Split(new char[]
-			{
-				'|'
-			});
-			DateTime result = Convert.ToDateTime(array[1]);
-			return result;
+			string[] dates = this.period.Split('|');
+			return Convert.ToDateTime(dates[1]);
 		}
 	}
 

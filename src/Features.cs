@@ -32,81 +32,79 @@ public class Features
 		{
 			return;
 		}
-		foreach (Feature current in Features.featuresList)
+		foreach (Feature feature in Features.featuresList)
 		{
-			DatabaseManager sharedManager = DatabaseManager.SharedManager;
-			string text = "SELECT * FROM Features WHERE featureId = '" + current.featureId + "'";
-			List<string> list = new List<string>();
+			string selectStatement = "SELECT * FROM Features WHERE featureId = '" + feature.featureId + "'";
+			List<string> updateStatements = new List<string>();
 			// featureName is quoted with double quotes and escaped for them, while the other text
 			// fields use single quotes.
-			list.Add(string.Concat(new object[]
+			updateStatements.Add(string.Concat(new object[]
 			{
 				"UPDATE Features SET   featureName = \"",
-				Features.EscapeSql(current.featureName, "\""),
+				Features.EscapeSql(feature.featureName, "\""),
 				"\" ,featureType = '",
-				new string[] { "item", "shop", "subcategories", "shopsubcat", "iap" }[(int)current.featureType],
+				new string[] { "item", "shop", "subcategories", "shopsubcat", "iap" }[(int)feature.featureType],
 				"' ,coins = ",
-				current.coins,
+				feature.coins,
 				" ,gems = ",
-				current.gems,
+				feature.gems,
 				" ,discount = ",
-				current.discount,
+				feature.discount,
 				" ,period = '",
-				Features.EscapeSql(current.period, "'"),
+				Features.EscapeSql(feature.period, "'"),
 				"' ,itemIds = '",
-				Features.intListToString(current.itemIds),
+				Features.intListToString(feature.itemIds),
 				"' ,shopIds = '",
-				Features.intListToString(current.shopIds),
+				Features.intListToString(feature.shopIds),
 				"' ,subcategoryIds = '",
-				Features.intListToString(current.subcategoryIds),
+				Features.intListToString(feature.subcategoryIds),
 				"' ,iapPackageIds = '",
-				Features.EscapeSql(Features.stringListToString(current.iapPackageIds), "'"),
+				Features.EscapeSql(Features.stringListToString(feature.iapPackageIds), "'"),
 				"' WHERE featureId = ",
-				current.featureId
+				feature.featureId
 			}));
-			List<string> updateStatements = list;
-			list = new List<string>();
-			list.Add(string.Concat(new object[]
+			List<string> insertStatements = new List<string>();
+			insertStatements.Add(string.Concat(new object[]
 			{
 				"INSERT INTO Features (featureId, featureName, featureType, coins, gems, discount, period, itemIds, shopIds, subcategoryIds, iapPackageIds) VALUES (",
-				current.featureId,
+				feature.featureId,
 				" , \"",
-				Features.EscapeSql(current.featureName, "\""),
+				Features.EscapeSql(feature.featureName, "\""),
 				"\" , '",
-				new string[] { "item", "shop", "subcategories", "shopsubcat", "iap" }[(int)current.featureType],
+				new string[] { "item", "shop", "subcategories", "shopsubcat", "iap" }[(int)feature.featureType],
 				"' , ",
-				current.coins,
+				feature.coins,
 				" , ",
-				current.gems,
+				feature.gems,
 				" , ",
-				current.discount,
+				feature.discount,
 				" , '",
-				Features.EscapeSql(current.period, "'"),
+				Features.EscapeSql(feature.period, "'"),
 				"' , '",
-				Features.intListToString(current.itemIds),
+				Features.intListToString(feature.itemIds),
 				"' , '",
-				Features.intListToString(current.shopIds),
+				Features.intListToString(feature.shopIds),
 				"' , '",
-				Features.intListToString(current.subcategoryIds),
+				Features.intListToString(feature.subcategoryIds),
 				"' , '",
-				Features.EscapeSql(Features.stringListToString(current.iapPackageIds), "'"),
+				Features.EscapeSql(Features.stringListToString(feature.iapPackageIds), "'"),
 				"')"
 			}));
 			// The SELECT decides whether the UPDATE or the INSERT list runs for this row.
-			sharedManager.UpdateOrInsert(text, updateStatements, list);
+			DatabaseManager.SharedManager.UpdateOrInsert(selectStatement, updateStatements, insertStatements);
 		}
 	}
 
 	public static void Load()
 	{
 		Features.featuresList.Clear();
-		SQLiteQuery sQLiteQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM Features");
-		while (sQLiteQuery.Step())
+		SQLiteQuery query = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM Features");
+		while (query.Step())
 		{
-			Features.featuresList.Add(new Feature(sQLiteQuery.GetInteger("featureId"), sQLiteQuery.GetString("featureName"), sQLiteQuery.GetString("featureType"), sQLiteQuery.GetInteger("coins"), sQLiteQuery.GetInteger("gems"), sQLiteQuery.GetInteger("discount"), sQLiteQuery.GetString("period"), Features.stringToIntList(sQLiteQuery.GetString("itemIds")), Features.stringToIntList(sQLiteQuery.GetString("shopIds")), Features.stringToIntList(sQLiteQuery.GetString("subcategoryIds")), Features.stringToStringList(sQLiteQuery.GetString("iapPackageIds"))));
+			Features.featuresList.Add(new Feature(query.GetInteger("featureId"), query.GetString("featureName"), query.GetString("featureType"), query.GetInteger("coins"), query.GetInteger("gems"), query.GetInteger("discount"), query.GetString("period"), Features.stringToIntList(query.GetString("itemIds")), Features.stringToIntList(query.GetString("shopIds")), Features.stringToIntList(query.GetString("subcategoryIds")), Features.stringToStringList(query.GetString("iapPackageIds"))));
 		}
 		Log.Warning("Feature List Count: " + Features.featuresList.Count);
-		sQLiteQuery.Release();
+		query.Release();
 	}
 
 	/// <summary>
@@ -114,16 +112,16 @@ public class Features
 	/// </summary>
 	public static string intListToString(List<int> list)
 	{
-		string text = string.Empty;
-		foreach (int current in list)
+		string joined = string.Empty;
+		foreach (int id in list)
 		{
-			if (!text.Equals(string.Empty))
+			if (!joined.Equals(string.Empty))
 			{
-				text += ",";
+				joined += ",";
 			}
-			text = text + string.Empty + current;
+			joined = joined + string.Empty + id;
 		}
-		return text;
+		return joined;
 	}
 
 	/// <summary>
@@ -139,15 +137,11 @@ public class Features
 		}
 		if (!st.Equals(string.Empty))
 		{
-			string[] array = st.Split(new char[]
-			{
-				','
-			});
-			foreach (string text in array)
+			foreach (string part in st.Split(','))
 			{
 				try
 				{
-					list.Add(int.Parse(text));
+					list.Add(int.Parse(part));
 				}
 				catch (Exception exception)
 				{
@@ -160,16 +154,16 @@ public class Features
 
 	public static string stringListToString(List<string> list)
 	{
-		string text = string.Empty;
-		foreach (string current in list)
+		string joined = string.Empty;
+		foreach (string entry in list)
 		{
-			if (!text.Equals(string.Empty))
+			if (!joined.Equals(string.Empty))
 			{
-				text += ",";
+				joined += ",";
 			}
-			text += current;
+			joined += entry;
 		}
-		return text;
+		return joined;
 	}
 
 	/// <summary>
@@ -184,15 +178,11 @@ public class Features
 		}
 		if (!st.Equals(string.Empty))
 		{
-			string[] array = st.Split(new char[]
-			{
-				','
-			});
-			foreach (string text in array)
+			foreach (string part in st.Split(','))
 			{
 				try
 				{
-					list.Add(text);
+					list.Add(part);
 				}
 				catch (Exception exception)
 				{
@@ -208,15 +198,15 @@ public class Features
 	/// </summary>
 	public static Feature GetFeature(int id)
 	{
-		foreach (Feature current in Features.featuresList)
+		foreach (Feature feature in Features.featuresList)
 		{
-			if (!current.isRunning())
+			if (!feature.isRunning())
 			{
 				continue;
 			}
-			if (current.featureId == id)
+			if (feature.featureId == id)
 			{
-				return current;
+				return feature;
 			}
 		}
 		return null;
@@ -224,20 +214,20 @@ public class Features
 
 	public static Feature GetFeatureOfShop(Shop shop)
 	{
-		foreach (Feature current in Features.featuresList)
+		foreach (Feature feature in Features.featuresList)
 		{
-			if (!current.isRunning())
+			if (!feature.isRunning())
 			{
 				continue;
 			}
-			if (!current.featureType.Equals(Feature.FEATURETYPE.SHOP))
+			if (!feature.featureType.Equals(Feature.FEATURETYPE.SHOP))
 			{
 				continue;
 			}
 			// Only the first running SHOP promotion listing this shop is returned, in list order.
-			if (current.shopIds != null && !current.shopIds.Equals(string.Empty) && current.shopIds.Contains(shop.shopId))
+			if (feature.shopIds != null && !feature.shopIds.Equals(string.Empty) && feature.shopIds.Contains(shop.shopId))
 			{
-				return current;
+				return feature;
 			}
 		}
 		return null;
@@ -245,19 +235,19 @@ public class Features
 
 	public static Feature GetFeatureOfShopCat(Shop shop, ItemSubcategory subcat)
 	{
-		foreach (Feature current in Features.featuresList)
+		foreach (Feature feature in Features.featuresList)
 		{
-			if (!current.isRunning())
+			if (!feature.isRunning())
 			{
 				continue;
 			}
-			if (!current.featureType.Equals(Feature.FEATURETYPE.SHOPSUBCAT))
+			if (!feature.featureType.Equals(Feature.FEATURETYPE.SHOPSUBCAT))
 			{
 				continue;
 			}
-			if (current.shopIds.Contains(shop.shopId) && current.subcategoryIds.Contains(subcat.subcategoryid))
+			if (feature.shopIds.Contains(shop.shopId) && feature.subcategoryIds.Contains(subcat.subcategoryid))
 			{
-				return current;
+				return feature;
 			}
 		}
 		return null;
@@ -269,19 +259,19 @@ public class Features
 	/// </summary>
 	public static Feature GetFeatureOfItem(Item item)
 	{
-		foreach (Feature current in Features.featuresList)
+		foreach (Feature feature in Features.featuresList)
 		{
-			if (!current.isRunning())
+			if (!feature.isRunning())
 			{
 				continue;
 			}
-			if (current.itemIds.Contains(item.itemId))
+			if (feature.itemIds.Contains(item.itemId))
 			{
-				return current;
+				return feature;
 			}
-			if (current.subcategoryIds.Contains(item.subCategoryId))
+			if (feature.subcategoryIds.Contains(item.subCategoryId))
 			{
-				return current;
+				return feature;
 			}
 		}
 		return null;
@@ -289,19 +279,19 @@ public class Features
 
 	public static Feature GetFeatureOfIAPPackageId(string packageId)
 	{
-		foreach (Feature current in Features.featuresList)
+		foreach (Feature feature in Features.featuresList)
 		{
-			if (!current.isRunning())
+			if (!feature.isRunning())
 			{
 				continue;
 			}
-			if (!current.featureType.Equals(Feature.FEATURETYPE.IAP))
+			if (!feature.featureType.Equals(Feature.FEATURETYPE.IAP))
 			{
 				continue;
 			}
-			if (current.iapPackageIds.Contains(packageId))
+			if (feature.iapPackageIds.Contains(packageId))
 			{
-				return current;
+				return feature;
 			}
 		}
 		return null;

@@ -29,191 +29,189 @@ public class Friends
 		{
 			return;
 		}
-		foreach (Player current in Friends.friends)
+		foreach (Player friend in Friends.friends)
 		{
-			DatabaseManager sharedManager = DatabaseManager.SharedManager;
 			// A friend row is matched by gameId, while the updates below are keyed on playerId, so
 			// both must identify the same player.
-			string text = "SELECT * FROM Players WHERE gameId = '" + Friends.EscapeSql(current.GameId) + "'";
-			List<string> list = new List<string>();
-			list.Add(string.Concat(new object[]
+			string selectStatement = "SELECT * FROM Players WHERE gameId = '" + Friends.EscapeSql(friend.GameId) + "'";
+			List<string> updateStatements = new List<string>();
+			updateStatements.Add(string.Concat(new object[]
 			{
 				"UPDATE Players SET  gameId = '",
-				Friends.EscapeSql(current.GameId),
+				Friends.EscapeSql(friend.GameId),
 				"', playerName = '",
-				Friends.EscapeSql(current.Name),
+				Friends.EscapeSql(friend.Name),
 				"', boyfriendId = '",
-				current.CurrentBoyfriendId,
+				friend.CurrentBoyfriendId,
 				"', profilePicURL = '",
-				Friends.EscapeSql(current.ProfilePicURL),
+				Friends.EscapeSql(friend.ProfilePicURL),
 				"', skills = '",
-				Friends.EscapeSql(Skill.GetSkillAsString(current.getSkill())),
+				Friends.EscapeSql(Skill.GetSkillAsString(friend.getSkill())),
 				"', titleSkill = '",
-				current.TitleSkill,
+				friend.TitleSkill,
 				"' WHERE playerId = ",
-				current.playerId
+				friend.playerId
 			}));
-			list.Add(string.Concat(new object[]
+			updateStatements.Add(string.Concat(new object[]
 			{
 				"UPDATE PlayersToItems SET  purchasedItems = '",
-				Friends.EscapeSql(Items.itemListToString(current.owningItems)),
+				Friends.EscapeSql(Items.itemListToString(friend.owningItems)),
 				"', wearingItems = '",
-				Friends.EscapeSql(Items.itemListToString(current.wearingItems)),
+				Friends.EscapeSql(Items.itemListToString(friend.wearingItems)),
 				"' WHERE playerId = ",
-				current.playerId
+				friend.playerId
 			}));
 			// Each look setting is its own PlayerMeta row keyed by playerId and metaKey; the
 			// update changes nothing if that row is missing.
-			list.Add(string.Concat(new object[]
+			updateStatements.Add(string.Concat(new object[]
 			{
 				"UPDATE PlayerMeta SET   intValue = ",
-				current.RougeAlpha,
+				friend.RougeAlpha,
 				" WHERE playerId = ",
-				current.playerId,
+				friend.playerId,
 				" AND metaKey = 'rougeAlpha'"
 			}));
-			list.Add(string.Concat(new object[]
+			updateStatements.Add(string.Concat(new object[]
 			{
 				"UPDATE PlayerMeta SET   intValue = ",
-				current.EyeShadowAlpha,
+				friend.EyeShadowAlpha,
 				" WHERE playerId = ",
-				current.playerId,
+				friend.playerId,
 				" AND metaKey = 'eyeShadowAlpha'"
 			}));
-			list.Add(string.Concat(new object[]
+			updateStatements.Add(string.Concat(new object[]
 			{
 				"UPDATE PlayerMeta SET   intValue = ",
-				current.PlayerDLCVersion,
+				friend.PlayerDLCVersion,
 				" WHERE playerId = ",
-				current.playerId,
+				friend.playerId,
 				" AND metaKey = 'playerDLCVersion'"
 			}));
-			list.Add(string.Concat(new object[]
+			updateStatements.Add(string.Concat(new object[]
 			{
 				"UPDATE PlayersToSocials SET   socialId = '",
-				Friends.EscapeSql(current.facebookElement.socialId),
+				Friends.EscapeSql(friend.facebookElement.socialId),
 				"' ,appearName = '",
-				Friends.EscapeSql(current.facebookElement.appearName),
+				Friends.EscapeSql(friend.facebookElement.appearName),
 				"' WHERE playerId = ",
-				current.playerId,
+				friend.playerId,
 				" AND socialType = 'FACEBOOK' "
 			}));
-			list.Add(string.Concat(new object[]
+			updateStatements.Add(string.Concat(new object[]
 			{
 				"UPDATE PlayersToSocials SET   socialId = '",
-				Friends.EscapeSql(current.googlePlusElement.socialId),
+				Friends.EscapeSql(friend.googlePlusElement.socialId),
 				"' ,appearName = '",
-				Friends.EscapeSql(current.googlePlusElement.appearName),
+				Friends.EscapeSql(friend.googlePlusElement.appearName),
 				"' WHERE playerId = ",
-				current.playerId,
+				friend.playerId,
 				" AND socialType = 'GOOGLEPLUS' "
 			}));
-			list.Add(string.Concat(new object[]
+			updateStatements.Add(string.Concat(new object[]
 			{
 				"UPDATE PlayersToSocials SET   socialId = '",
-				Friends.EscapeSql(current.twitterElement.socialId),
+				Friends.EscapeSql(friend.twitterElement.socialId),
 				"' ,appearName = '",
-				Friends.EscapeSql(current.twitterElement.appearName),
+				Friends.EscapeSql(friend.twitterElement.appearName),
 				"' ,loginName = '",
-				Friends.EscapeSql(current.twitterElement.loginName),
+				Friends.EscapeSql(friend.twitterElement.loginName),
 				"' ,loginPassword = '",
-				Friends.EscapeSql(current.twitterElement.loginPassword),
+				Friends.EscapeSql(friend.twitterElement.loginPassword),
 				"' WHERE playerId = ",
-				current.playerId,
+				friend.playerId,
 				" AND socialType = 'TWITTER' "
 			}));
 			// The update list runs when the SELECT finds the player, otherwise the insert list
 			// creates the player and every linked row.
-			List<string> updateStatements = list;
-			list = new List<string>();
-			list.Add(string.Concat(new object[]
+			List<string> insertStatements = new List<string>();
+			insertStatements.Add(string.Concat(new object[]
 			{
 				"INSERT INTO Players (playerId, gameId, playerName, boyfriendId, profilePicURL, skills, titleSkill) VALUES ( ",
-				current.playerId,
+				friend.playerId,
 				",'",
-				Friends.EscapeSql(current.GameId),
+				Friends.EscapeSql(friend.GameId),
 				"','",
-				Friends.EscapeSql(current.Name),
+				Friends.EscapeSql(friend.Name),
 				"',",
-				current.CurrentBoyfriendId,
+				friend.CurrentBoyfriendId,
 				",'",
-				Friends.EscapeSql(current.ProfilePicURL),
+				Friends.EscapeSql(friend.ProfilePicURL),
 				"','",
-				Friends.EscapeSql(Skill.GetSkillAsString(current.getSkill())),
+				Friends.EscapeSql(Skill.GetSkillAsString(friend.getSkill())),
 				"',",
-				current.TitleSkill,
+				friend.TitleSkill,
 				")"
 			}));
-			list.Add(string.Concat(new object[]
+			insertStatements.Add(string.Concat(new object[]
 			{
 				"INSERT INTO PlayersToItems (playerId, purchasedItems, wearingItems) VALUES ( ",
-				current.playerId,
+				friend.playerId,
 				",'",
-				Friends.EscapeSql(Items.itemListToString(current.owningItems)),
+				Friends.EscapeSql(Items.itemListToString(friend.owningItems)),
 				"','",
-				Friends.EscapeSql(Items.itemListToString(current.wearingItems)),
+				Friends.EscapeSql(Items.itemListToString(friend.wearingItems)),
 				"')"
 			}));
 			// intValue is written as a quoted literal here but unquoted in the update.
-			list.Add(string.Concat(new object[]
+			insertStatements.Add(string.Concat(new object[]
 			{
 				"INSERT INTO PlayerMeta (playerId, intValue, strValue, metaKey) VALUES ( ",
-				current.playerId,
+				friend.playerId,
 				",'",
-				current.RougeAlpha,
+				friend.RougeAlpha,
 				"','','rougeAlpha')"
 			}));
-			list.Add(string.Concat(new object[]
+			insertStatements.Add(string.Concat(new object[]
 			{
 				"INSERT INTO PlayerMeta (playerId, intValue, strValue, metaKey) VALUES ( ",
-				current.playerId,
+				friend.playerId,
 				",'",
-				current.EyeShadowAlpha,
+				friend.EyeShadowAlpha,
 				"','','eyeShadowAlpha')"
 			}));
-			list.Add(string.Concat(new object[]
+			insertStatements.Add(string.Concat(new object[]
 			{
 				"INSERT INTO PlayerMeta (playerId, intValue, strValue, metaKey) VALUES ( ",
-				current.playerId,
+				friend.playerId,
 				",'",
-				current.PlayerDLCVersion,
+				friend.PlayerDLCVersion,
 				"','','playerDLCVersion')"
 			}));
-			list.Add(string.Concat(new object[]
+			insertStatements.Add(string.Concat(new object[]
 			{
 				"INSERT INTO PlayersToSocials (playerId, socialType, socialId, appearName) VALUES ( ",
-				current.playerId,
+				friend.playerId,
 				",'FACEBOOK','",
-				Friends.EscapeSql(current.facebookElement.socialId),
+				Friends.EscapeSql(friend.facebookElement.socialId),
 				"','",
-				Friends.EscapeSql(current.facebookElement.appearName),
+				Friends.EscapeSql(friend.facebookElement.appearName),
 				"')"
 			}));
-			list.Add(string.Concat(new object[]
+			insertStatements.Add(string.Concat(new object[]
 			{
 				"INSERT INTO PlayersToSocials (playerId, socialType, socialId, appearName) VALUES ( ",
-				current.playerId,
+				friend.playerId,
 				",'GOOGLEPLUS','",
-				Friends.EscapeSql(current.googlePlusElement.socialId),
+				Friends.EscapeSql(friend.googlePlusElement.socialId),
 				"','",
-				Friends.EscapeSql(current.googlePlusElement.appearName),
+				Friends.EscapeSql(friend.googlePlusElement.appearName),
 				"')"
 			}));
-			list.Add(string.Concat(new object[]
+			insertStatements.Add(string.Concat(new object[]
 			{
 				"INSERT INTO PlayersToSocials (playerId, socialType, socialId, appearName, loginName, loginPassword) VALUES ( ",
-				current.playerId,
+				friend.playerId,
 				",'TWITTER','",
-				Friends.EscapeSql(current.twitterElement.socialId),
+				Friends.EscapeSql(friend.twitterElement.socialId),
 				"','",
-				Friends.EscapeSql(current.twitterElement.appearName),
+				Friends.EscapeSql(friend.twitterElement.appearName),
 				"','",
-				Friends.EscapeSql(current.twitterElement.loginName),
+				Friends.EscapeSql(friend.twitterElement.loginName),
 				"','",
-				Friends.EscapeSql(current.twitterElement.loginPassword),
+				Friends.EscapeSql(friend.twitterElement.loginPassword),
 				"')"
 			}));
-			sharedManager.UpdateOrInsert(text, updateStatements, list);
+			DatabaseManager.SharedManager.UpdateOrInsert(selectStatement, updateStatements, insertStatements);
 		}
 	}
 
@@ -221,78 +219,78 @@ public class Friends
 	{
 		Friends.friends.Clear();
 		// Every stored player except the main player is loaded as a friend.
-		SQLiteQuery sQLiteQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM Players WHERE gameId != '" + Friends.EscapeSql(Globals.mainPlayer.GameId) + "'");
-		while (sQLiteQuery.Step())
+		SQLiteQuery query = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM Players WHERE gameId != '" + Friends.EscapeSql(Globals.mainPlayer.GameId) + "'");
+		while (query.Step())
 		{
 			Log.Debug("loading a fd");
-			Player item = new Player(sQLiteQuery.GetInteger("playerId"), sQLiteQuery.GetString("gameId"), sQLiteQuery.GetString("playerName"), sQLiteQuery.GetInteger("boyfriendId"), string.Empty, string.Empty, sQLiteQuery.GetString("profilePicURL"), new Skill(sQLiteQuery.GetString("skills")), sQLiteQuery.GetInteger("titleSkill"));
-			Friends.friends.Add(item);
+			Player friend = new Player(query.GetInteger("playerId"), query.GetString("gameId"), query.GetString("playerName"), query.GetInteger("boyfriendId"), string.Empty, string.Empty, query.GetString("profilePicURL"), new Skill(query.GetString("skills")), query.GetInteger("titleSkill"));
+			Friends.friends.Add(friend);
 		}
-		sQLiteQuery.Release();
+		query.Release();
 		// Items, looks and social links are read in a second pass, one query per friend per table.
-		foreach (Player current in Friends.friends)
+		foreach (Player friend in Friends.friends)
 		{
-			current.owningItems.Clear();
-			current.wearingItems.Clear();
-			sQLiteQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM PlayersToItems WHERE playerId = " + current.playerId);
-			while (sQLiteQuery.Step())
+			friend.owningItems.Clear();
+			friend.wearingItems.Clear();
+			query = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM PlayersToItems WHERE playerId = " + friend.playerId);
+			while (query.Step())
 			{
 				// If several item rows exist, the last one read wins.
-				current.owningItems = Items.stringToItemList(sQLiteQuery.GetString("purchasedItems"));
-				current.wearingItems = Items.stringToItemList(sQLiteQuery.GetString("wearingItems"));
+				friend.owningItems = Items.stringToItemList(query.GetString("purchasedItems"));
+				friend.wearingItems = Items.stringToItemList(query.GetString("wearingItems"));
 			}
-			sQLiteQuery.Release();
-			sQLiteQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM PlayerMeta WHERE playerId = " + current.playerId);
-			while (sQLiteQuery.Step())
+			query.Release();
+			query = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM PlayerMeta WHERE playerId = " + friend.playerId);
+			while (query.Step())
 			{
-				if (sQLiteQuery.GetString("metaKey").Equals("rougeAlpha"))
+				if (query.GetString("metaKey").Equals("rougeAlpha"))
 				{
-					current.RougeAlpha = sQLiteQuery.GetInteger("intValue");
+					friend.RougeAlpha = query.GetInteger("intValue");
 				}
 				// Not chained to the rougeAlpha check, so that branch still falls through to the
 				// key tests below.
-				if (sQLiteQuery.GetString("metaKey").Equals("eyeShadowAlpha"))
+				if (query.GetString("metaKey").Equals("eyeShadowAlpha"))
 				{
-					current.EyeShadowAlpha = sQLiteQuery.GetInteger("intValue");
+					friend.EyeShadowAlpha = query.GetInteger("intValue");
 				}
-				else if (sQLiteQuery.GetString("metaKey").Equals("playerDLCVersion"))
+				else if (query.GetString("metaKey").Equals("playerDLCVersion"))
 				{
-					current.PlayerDLCVersion = sQLiteQuery.GetInteger("intValue");
+					friend.PlayerDLCVersion = query.GetInteger("intValue");
 				}
 			}
-			sQLiteQuery.Release();
-			sQLiteQuery = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM PlayersToSocials WHERE playerId = " + current.playerId);
-			while (sQLiteQuery.Step())
+			query.Release();
+			query = new SQLiteQuery(DatabaseManager.SharedManager.db, "SELECT * FROM PlayersToSocials WHERE playerId = " + friend.playerId);
+			while (query.Step())
 			{
-				if (sQLiteQuery.GetString("socialType").Equals("FACEBOOK"))
+				if (query.GetString("socialType").Equals("FACEBOOK"))
 				{
-					current.facebookElement.socialId = sQLiteQuery.GetString("socialId");
-					current.facebookElement.appearName = sQLiteQuery.GetString("appearName");
+					friend.facebookElement.socialId = query.GetString("socialId");
+					friend.facebookElement.appearName = query.GetString("appearName");
 				}
-				if (sQLiteQuery.GetString("socialType").Equals("GOOGLEPLUS"))
+				if (query.GetString("socialType").Equals("GOOGLEPLUS"))
 				{
-					current.googlePlusElement.socialId = sQLiteQuery.GetString("socialId");
-					current.googlePlusElement.appearName = sQLiteQuery.GetString("appearName");
+					friend.googlePlusElement.socialId = query.GetString("socialId");
+					friend.googlePlusElement.appearName = query.GetString("appearName");
 				}
-				if (sQLiteQuery.GetString("socialType").Equals("TWITTER"))
+				if (query.GetString("socialType").Equals("TWITTER"))
 				{
-					current.twitterElement.socialId = sQLiteQuery.GetString("socialId");
-					current.twitterElement.appearName = sQLiteQuery.GetString("appearName");
-					current.twitterElement.loginName = sQLiteQuery.GetString("loginName");
-					current.twitterElement.loginPassword = sQLiteQuery.GetString("loginPassword");
+					friend.twitterElement.socialId = query.GetString("socialId");
+					friend.twitterElement.appearName = query.GetString("appearName");
+					friend.twitterElement.loginName = query.GetString("loginName");
+					friend.twitterElement.loginPassword = query.GetString("loginPassword");
 				}
 			}
-			sQLiteQuery.Release();
+			query.Release();
 		}
 	}
 
 	public static Player GetFriend(string gId)
 	{
-		foreach (Player current in Friends.friends)
+		foreach (Player friend in Friends.friends)
 		{
-			if (current.GameId.Equals(gId))
+			if (friend.GameId.Equals(gId))
 			{
-				return current;
+				return friend;
 			}
 		}
 		return null;
@@ -309,7 +307,7 @@ public class Friends
 	}
 
 	/// <summary>
-	/// Builds a friend from a server hashtable, filling defaults for missing fields, e.g. name "N"
+	/// Builds a friend from a server playerMeta, filling defaults for missing fields, e.g. name "N"
 	/// plus the gameId and boyfriendId -1.
 	/// </summary>
 	public static void AddFriend(Hashtable fh)
@@ -324,27 +322,27 @@ public class Friends
 		}), (fh["skillTitle"] != null) ? int.Parse(fh["skillTitle"].ToString()) : 0);
 		if (fh.ContainsKey("playerMeta"))
 		{
-			Hashtable hashtable = (Hashtable)fh["playerMeta"];
-			if (hashtable != null)
+			Hashtable playerMeta = (Hashtable)fh["playerMeta"];
+			if (playerMeta != null)
 			{
 				// Nested entries are keyed by their index as a string, "0", "1" and so on.
-				for (int i = 0; i < hashtable.Count; i++)
+				for (int i = 0; i < playerMeta.Count; i++)
 				{
-					Hashtable hashtable2 = (Hashtable)hashtable[string.Empty + i];
-					string text = (string)hashtable2["metaKey"];
-					if (text != null && !text.Equals(string.Empty))
+					Hashtable meta = (Hashtable)playerMeta[string.Empty + i];
+					string metaKey = (string)meta["metaKey"];
+					if (metaKey != null && !metaKey.Equals(string.Empty))
 					{
-						if (text.Equals("rougeAlpha"))
+						if (metaKey.Equals("rougeAlpha"))
 						{
-							player.RougeAlpha = ((hashtable2["intValue"] != null) ? int.Parse((string)hashtable2["intValue"]) : Globals.DEFAULT_rougeAlpha);
+							player.RougeAlpha = ((meta["intValue"] != null) ? int.Parse((string)meta["intValue"]) : Globals.DEFAULT_rougeAlpha);
 						}
-						else if (text.Equals("eyeShadowAlpha"))
+						else if (metaKey.Equals("eyeShadowAlpha"))
 						{
-							player.EyeShadowAlpha = ((hashtable2["intValue"] != null) ? int.Parse((string)hashtable2["intValue"]) : Globals.DEFAULT_eyeShadowAlpha);
+							player.EyeShadowAlpha = ((meta["intValue"] != null) ? int.Parse((string)meta["intValue"]) : Globals.DEFAULT_eyeShadowAlpha);
 						}
-						else if (text.Equals("dlcVersion"))
+						else if (metaKey.Equals("dlcVersion"))
 						{
-							player.PlayerDLCVersion = ((hashtable2["intValue"] != null) ? int.Parse((string)hashtable2["intValue"]) : Globals.DEFAULT_dlcVersion);
+							player.PlayerDLCVersion = ((meta["intValue"] != null) ? int.Parse((string)meta["intValue"]) : Globals.DEFAULT_dlcVersion);
 						}
 					}
 				}
@@ -352,27 +350,27 @@ public class Friends
 		}
 		if (fh.ContainsKey("playerSocial"))
 		{
-			Hashtable hashtable3 = (Hashtable)fh["playerSocial"];
-			if (hashtable3 != null)
+			Hashtable playerSocial = (Hashtable)fh["playerSocial"];
+			if (playerSocial != null)
 			{
-				for (int j = 0; j < hashtable3.Count; j++)
+				for (int j = 0; j < playerSocial.Count; j++)
 				{
-					Hashtable hashtable4 = (Hashtable)hashtable3[string.Empty + j];
-					string value = (string)hashtable4["socialNetworkId"];
-					string socialType = (string)hashtable4["socialNetworkType"];
+					Hashtable social = (Hashtable)playerSocial[string.Empty + j];
+					string socialId = (string)social["socialNetworkId"];
+					string socialType = (string)social["socialNetworkType"];
 					// Server names are lower-case ("facebook", "google", "twitter"); other types
 					// are ignored, and only the social id is taken.
 					if (socialType.Equals("facebook"))
 					{
-						player.facebookElement.socialId = value;
+						player.facebookElement.socialId = socialId;
 					}
 					else if (socialType.Equals("google"))
 					{
-						player.googlePlusElement.socialId = value;
+						player.googlePlusElement.socialId = socialId;
 					}
 					else if (socialType.Equals("twitter"))
 					{
-						player.twitterElement.socialId = value;
+						player.twitterElement.socialId = socialId;
 					}
 				}
 			}

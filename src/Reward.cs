@@ -55,16 +55,16 @@ public class Reward
 			{
 				// Items are read as "{id:x|id:y}" or as the comma-separated ids that rewards hold; only
 				// the part before each colon is used, and an item already owned is not added twice.
-				string[] array = itemIds.TrimStart('{').TrimEnd('}').Split('|', ',');
-				foreach (string text in array)
+				string[] entries = itemIds.TrimStart('{').TrimEnd('}').Split('|', ',');
+				foreach (string entry in entries)
 				{
-					string[] array2 = text.Split(':');
-					int num = int.Parse(array2[0]);
-					if (Items.getItem(num) != null)
+					string[] idAndAmount = entry.Split(':');
+					int itemId = int.Parse(idAndAmount[0]);
+					if (Items.getItem(itemId) != null)
 					{
-						if (!Globals.mainPlayer.owningItems.Contains(Items.getItem(num)))
+						if (!Globals.mainPlayer.owningItems.Contains(Items.getItem(itemId)))
 						{
-							Globals.mainPlayer.owningItems.Add(Items.getItem(num));
+							Globals.mainPlayer.owningItems.Add(Items.getItem(itemId));
 						}
 					}
 					else
@@ -76,15 +76,15 @@ public class Reward
 			Skill skill = Globals.mainPlayer.getSkill();
 			for (int j = 0; j < 5; j++)
 			{
-				int num2 = 0;
+				int gain = 0;
 				// Each skill rises by at most the gap to its next tier, so a large reward stops at
 				// the tier boundary; with no next tier that skill gains nothing.
 				SkillTier nextSkillTier = SkillTable.GetNextSkillTier(j, Globals.mainPlayer.getSkill().skill[j]);
 				if (nextSkillTier != null)
 				{
-					num2 = Mathf.Min(nextSkillTier.skillAmount - Globals.mainPlayer.getSkill().skill[j], skills.skill[j]);
+					gain = Mathf.Min(nextSkillTier.skillAmount - Globals.mainPlayer.getSkill().skill[j], skills.skill[j]);
 				}
-				skill.skill[j] += num2;
+				skill.skill[j] += gain;
 			}
 			Globals.mainPlayer.setSkill(skill);
 		}

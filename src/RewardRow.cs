@@ -42,33 +42,33 @@ public class RewardRow : MonoBehaviour
 		rowSpan = ((!type.Equals(TYPE.ITEM)) ? 1 : 3);
 		// Icon scale after MakePixelPerfect: 2 for coins and gems, 1.5 for experience, 1.6 for
 		// energy.
-		float num = 2f;
+		float iconScale = 2f;
 		if (t != TYPE.ITEM)
 		{
 			itemBlock.SetActive(false);
 			amountGO.GetComponent<UILabel>().text = amount + string.Empty;
-			UISprite component = iconGO.GetComponent<UISprite>();
+			UISprite icon = iconGO.GetComponent<UISprite>();
 			switch (t)
 			{
 			case TYPE.COINS:
-				component.spriteName = "top_menu_coin";
+				icon.spriteName = "top_menu_coin";
 				break;
 			case TYPE.GEMS:
-				component.spriteName = "top_menu_gem";
+				icon.spriteName = "top_menu_gem";
 				break;
 			case TYPE.EXP:
-				component.spriteName = "top_menu_lv";
-				num = 1.5f;
+				icon.spriteName = "top_menu_lv";
+				iconScale = 1.5f;
 				break;
 			case TYPE.ENERGY:
-				component.spriteName = "top_menu_energy";
-				num = 1.6f;
+				icon.spriteName = "top_menu_energy";
+				iconScale = 1.6f;
 				break;
 			case TYPE.ITEM:
 				break;
 			}
-			component.MakePixelPerfect();
-			component.transform.localScale = new Vector3(component.transform.localScale.x * num, component.transform.localScale.y * num, component.transform.localScale.z * num);
+			icon.MakePixelPerfect();
+			icon.transform.localScale = new Vector3(icon.transform.localScale.x * iconScale, icon.transform.localScale.y * iconScale, icon.transform.localScale.z * iconScale);
 		}
 		else
 		{
@@ -77,12 +77,12 @@ public class RewardRow : MonoBehaviour
 			amountGO.SetActive(false);
 			itemBlock.SetActive(true);
 			Item item = Items.getItem(a);
-			UITexture component2 = iconSpriteGO.GetComponent<UITexture>();
+			UITexture iconTexture = iconSpriteGO.GetComponent<UITexture>();
 			Texture2D iconOfItem = Items.GetIconOfItem(item);
 			// Each item row creates its own material so the icon texture is not shared between
 			// rows.
-			component2.material = new Material(Shader.Find("Unlit/Transparent"));
-			component2.material.mainTexture = iconOfItem;
+			iconTexture.material = new Material(Shader.Find("Unlit/Transparent"));
+			iconTexture.material.mainTexture = iconOfItem;
 			iconSpriteGO.transform.localScale = new Vector3(256f, 256f, 1f);
 			// Re-pins the item icon to z = -3 about every 15 ms, overriding any movement from
 			// elsewhere.

@@ -22,7 +22,7 @@ public class RewardRowsPositioner : MonoBehaviour
 		yPosList = CalculateYPos();
 		for (int i = 0; i < rows.Count; i++)
 		{
-			rows[i].transform.parent = base.transform;
+			rows[i].transform.parent = transform;
 			// Rows are parented here, so their position, rotation and half scale are relative to
 			// this object.
 			rows[i].transform.localPosition = new Vector3(0f, yPosList[i], -1f);
@@ -33,41 +33,41 @@ public class RewardRowsPositioner : MonoBehaviour
 
 	public void InitializeRows()
 	{
-		GameObject gameObject;
+		GameObject row;
 		if (reward.coins > 0)
 		{
-			gameObject = (GameObject)Object.Instantiate(Resources.Load("RewardRow") as GameObject);
-			gameObject.GetComponent<RewardRow>().setRow(RewardRow.TYPE.COINS, reward.coins);
-			rows.Add(gameObject);
+			row = (GameObject)Object.Instantiate(Resources.Load("RewardRow"));
+			row.GetComponent<RewardRow>().setRow(RewardRow.TYPE.COINS, reward.coins);
+			rows.Add(row);
 		}
 		if (reward.gems > 0)
 		{
-			gameObject = (GameObject)Object.Instantiate(Resources.Load("RewardRow") as GameObject);
-			gameObject.GetComponent<RewardRow>().setRow(RewardRow.TYPE.GEMS, reward.gems);
-			rows.Add(gameObject);
+			row = (GameObject)Object.Instantiate(Resources.Load("RewardRow"));
+			row.GetComponent<RewardRow>().setRow(RewardRow.TYPE.GEMS, reward.gems);
+			rows.Add(row);
 		}
 		if (reward.exp > 0)
 		{
-			gameObject = (GameObject)Object.Instantiate(Resources.Load("RewardRow") as GameObject);
-			gameObject.GetComponent<RewardRow>().setRow(RewardRow.TYPE.EXP, reward.exp);
-			rows.Add(gameObject);
+			row = (GameObject)Object.Instantiate(Resources.Load("RewardRow"));
+			row.GetComponent<RewardRow>().setRow(RewardRow.TYPE.EXP, reward.exp);
+			rows.Add(row);
 		}
 		if (reward.energy > 0)
 		{
-			gameObject = (GameObject)Object.Instantiate(Resources.Load("RewardRow") as GameObject);
-			gameObject.GetComponent<RewardRow>().setRow(RewardRow.TYPE.ENERGY, reward.energy);
-			rows.Add(gameObject);
+			row = (GameObject)Object.Instantiate(Resources.Load("RewardRow"));
+			row.GetComponent<RewardRow>().setRow(RewardRow.TYPE.ENERGY, reward.energy);
+			rows.Add(row);
 		}
 		if (!reward.itemIds.Equals(string.Empty))
 		{
 			// Item ids are read as claim reads them: "{id:x|id:y}" or comma separated, the id before
 			// each colon.
-			string[] array = reward.itemIds.TrimStart('{').TrimEnd('}').Split('|', ',');
-			foreach (string text in array)
+			string[] entries = reward.itemIds.TrimStart('{').TrimEnd('}').Split('|', ',');
+			foreach (string entry in entries)
 			{
-				gameObject = (GameObject)Object.Instantiate(Resources.Load("RewardRow") as GameObject);
-				gameObject.GetComponent<RewardRow>().setRow(RewardRow.TYPE.ITEM, int.Parse(text.Split(':')[0]));
-				rows.Add(gameObject);
+				row = (GameObject)Object.Instantiate(Resources.Load("RewardRow"));
+				row.GetComponent<RewardRow>().setRow(RewardRow.TYPE.ITEM, int.Parse(entry.Split(':')[0]));
+				rows.Add(row);
 			}
 		}
 	}
@@ -78,19 +78,18 @@ public class RewardRowsPositioner : MonoBehaviour
 	/// </summary>
 	private List<int> CalculateYPos()
 	{
-		List<int> list = new List<int>();
-		int count = rows.Count;
-		int num = 0;
+		List<int> yPositions = new List<int>();
+		int totalHeight = 0;
 		for (int i = 0; i < rows.Count; i++)
 		{
-			num += oneRowHeight * rows[i].GetComponent<RewardRow>().rowSpan;
+			totalHeight += oneRowHeight * rows[i].GetComponent<RewardRow>().rowSpan;
 		}
-		int num2 = num / 2 - oneRowHeight / 2;
+		int y = totalHeight / 2 - oneRowHeight / 2;
 		for (int j = 0; j < rows.Count; j++)
 		{
-			list.Add(num2);
-			num2 -= oneRowHeight * rows[j].GetComponent<RewardRow>().rowSpan;
+			yPositions.Add(y);
+			y -= oneRowHeight * rows[j].GetComponent<RewardRow>().rowSpan;
 		}
-		return list;
+		return yPositions;
 	}
 }

@@ -42,7 +42,7 @@ public class RotationTweener : MonoBehaviour
 		{
 			if (mTrans == null)
 			{
-				mTrans = base.transform;
+				mTrans = transform;
 			}
 			return mTrans;
 		}

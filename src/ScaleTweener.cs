@@ -59,7 +59,7 @@ public class ScaleTweener : MonoBehaviour
 		{
 			if (mTrans == null)
 			{
-				mTrans = base.transform;
+				mTrans = transform;
 			}
 			return mTrans;
 		}

@@ -66,7 +66,7 @@ public class ScaleTweenerFactor : MonoBehaviour
 		{
 			if (mTrans == null)
 			{
-				mTrans = base.transform;
+				mTrans = transform;
 			}
 			return mTrans;
 		}

@@ -22,6 +22,6 @@ public class ShaderInterpolation : MonoBehaviour
 	{
 		// Channels are 0 to 255 and divided down; the existing alpha is kept so only the tint
 		// changes.
-		base.transform.GetComponent<SkinnedMeshRenderer>().material.SetColor("_Color", new Color(Mathf.Lerp(fromRGB[0], toRGB[0], scrollBar.scrollValue) / 255f, Mathf.Lerp(fromRGB[1], toRGB[1], scrollBar.scrollValue) / 255f, Mathf.Lerp(fromRGB[2], toRGB[2], scrollBar.scrollValue) / 255f, base.transform.GetComponent<SkinnedMeshRenderer>().material.GetColor("_Color").a));
+		transform.GetComponent<SkinnedMeshRenderer>().material.SetColor("_Color", new Color(Mathf.Lerp(fromRGB[0], toRGB[0], scrollBar.scrollValue) / 255f, Mathf.Lerp(fromRGB[1], toRGB[1], scrollBar.scrollValue) / 255f, Mathf.Lerp(fromRGB[2], toRGB[2], scrollBar.scrollValue) / 255f, transform.GetComponent<SkinnedMeshRenderer>().material.GetColor("_Color").a));
 	}
 }

@@ -10,13 +10,13 @@ public class ZItemCapture : MonoBehaviour
         {
             if (this.singleCap)
             {
-                base.StartCoroutine(this.SingleCapture());
+                StartCoroutine(this.SingleCapture());
                 return;
             }
             // Only the multi-item capture parents items to the mannequin, so the lookup is skipped
             // for a single shot.
             this.whitedoll = GameObject.Find("whitedoll");
-            base.StartCoroutine(this.Capture());
+            StartCoroutine(this.Capture());
         }
         public IEnumerator SingleCapture()
         {
@@ -66,8 +66,8 @@ public class ZItemCapture : MonoBehaviour
                         // Stops the animation so every icon shows the same pose.
                         this.target.animation.Stop();
                         yield return new WaitForEndOfFrame();
-                        SkinnedMeshRenderer componentInChildren = this.target.GetComponentInChildren<SkinnedMeshRenderer>();
-                        Material[] mList = componentInChildren.sharedMaterials;
+                        SkinnedMeshRenderer smr = this.target.GetComponentInChildren<SkinnedMeshRenderer>();
+                        Material[] mList = smr.sharedMaterials;
                         // Subcategories 1 and 2 get a flat tint instead of a texture.
                         if (this.subcat != 2 && this.subcat != 1)
                         {
@@ -80,7 +80,7 @@ public class ZItemCapture : MonoBehaviour
                         }
                         // Assigns the edited materials back; these are shared, so the change
                         // reaches every renderer using them.
-                        componentInChildren.sharedMaterials = mList;
+                        smr.sharedMaterials = mList;
                         yield return new WaitForEndOfFrame();
                         string fileName = targetItems[i].itemId + "_icon";
                         Log.Debug("filename?" + fileName);
@@ -102,13 +102,13 @@ public class ZItemCapture : MonoBehaviour
             // Ratio of height to width; 1.5 is the reference portrait shape. Example: 640×960
             // gives 1.5, so both Min factors are 1 and sizes are the plain proportions of the
             // screen.
-            float num = (float)Screen.height * 1f / (float)Screen.width;
+            float aspectRatio = Screen.height * 1f / Screen.width;
             // Taller screens (ratio above 1.5) keep full width; wider ones shrink width by
             // ratio/1.5. Example: 768×1024 gives 1.333, so width scales by about 0.889.
-            result.y = (float)Screen.width * proportionX * Mathf.Min(1f, num / 1.5f);
+            result.y = Screen.width * proportionX * Mathf.Min(1f, aspectRatio / 1.5f);
             // Mirror of the width rule: height shrinks only when the ratio exceeds 1.5. Result
             // packs x=top, y=width, z=height, w=left.
-            result.z = (float)Screen.height * proportionY * Mathf.Min(1f, 1.5f / num);
+            result.z = Screen.height * proportionY * Mathf.Min(1f, 1.5f / aspectRatio);
             Log.Debug(string.Concat(new object[]
             {
                 "final dimension: ",
@@ -116,18 +116,18 @@ public class ZItemCapture : MonoBehaviour
                 ",",
                 result.z
             }));
-            result.w = (float)(Screen.width / 2) - result.y / 2f + offsetX * (float)Screen.width;
-            if (num < 1.5f)
+            result.w = Screen.width / 2 - result.y / 2f + offsetX * Screen.width;
+            if (aspectRatio < 1.5f)
             {
                 // On wider screens the horizontal offset is measured against the reduced width,
                 // not the full screen.
-                result.w = (float)(Screen.width / 2) - result.y / 2f + offsetX * ((float)Screen.width * num / 1.5f);
+                result.w = Screen.width / 2 - result.y / 2f + offsetX * (Screen.width * aspectRatio / 1.5f);
             }
-            result.x = (float)(Screen.height / 2) - result.z / 2f + offsetY * (float)Screen.height;
-            if (num > 1.5f)
+            result.x = Screen.height / 2 - result.z / 2f + offsetY * Screen.height;
+            if (aspectRatio > 1.5f)
             {
                 // On taller screens the vertical offset is measured against the reduced height.
-                result.x = (float)(Screen.height / 2) - result.z / 2f + offsetY * ((float)Screen.height * 1.5f / num);
+                result.x = Screen.height / 2 - result.z / 2f + offsetY * (Screen.height * 1.5f / aspectRatio);
             }
             Log.Debug(string.Concat(new object[]
             {
