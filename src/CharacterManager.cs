@@ -191,14 +191,12 @@ public class CharacterManager : MonoBehaviour
 
 			Item i = profile.wearingItemOfSubcategory (subcat);
 			if (i != null && !Items.isNoneItem (i)) {
-				Item it = profile.wearingItemOfSubcategory (subcat);
-
 				// Switching the same item between its normal and alternative mesh changes the key,
 				// so the part is reloaded.
-				bool needToAlt = ItemConflicts.NeedToAlternative (it, profile);
+				bool needToAlt = ItemConflicts.NeedToAlternative (i, profile);
 				if (needToAlt) {
 					if (!previousData.ContainsKey (partName) || !previousData [partName].Equals (i.itemId + "_b")) {
-						yield return StartCoroutine(ChangePart (subcat.subcategoryName, it.meta + "_b", it.texMeta, it.colorMeta));
+						yield return StartCoroutine(ChangePart (subcat.subcategoryName, i.meta + "_b", i.texMeta, i.colorMeta));
 					}
 
 					if (!previousData.ContainsKey (partName)) {
@@ -208,7 +206,7 @@ public class CharacterManager : MonoBehaviour
 					}
 				} else {
 					if (!previousData.ContainsKey (partName) || !previousData [partName].Equals (i.itemId + string.Empty)) {
-						yield return StartCoroutine(ChangePart (subcat.subcategoryName, it.meta, it.texMeta, it.colorMeta));
+						yield return StartCoroutine(ChangePart (subcat.subcategoryName, i.meta, i.texMeta, i.colorMeta));
 					}
 
 					if (!previousData.ContainsKey (partName)) {
@@ -374,9 +372,6 @@ public class CharacterManager : MonoBehaviour
 			|| part.Equals("ROUGE")
 			|| part.Equals("LIPS")
 			|| part.Equals("EYEBROWS")
-			|| part.Equals("ROUGE")
-			|| part.Equals("LIPS")
-			|| part.Equals("EYEBROWS")
 			|| part.Equals("EYESHAPE")
 			|| part.Equals("SKINCOLOR")) {
 			// These parts have no separate mesh. FacialStuff applies them to the head instead.
@@ -466,7 +461,6 @@ public class CharacterManager : MonoBehaviour
 				// "Shaders/CustomMatCap2". If that is not found, the shader is looked up again by
 				// its original name.
 				string shaderName = m.shader.name.Replace(" ", string.Empty).Replace("/", string.Empty).Replace("-", string.Empty);
-				Texture2D shade = ((Texture2D)m.GetTexture("_MatCap"));
 
 				Shader shader = Resources.Load("Shaders/" + shaderName) as Shader;
 				if(shader!=null) {
@@ -512,8 +506,7 @@ public class CharacterManager : MonoBehaviour
 		}
 
 		if (part.Equals ("FRONTHAIR") || part.Equals ("BACKHAIR")) {
-			string colorStr = "1:1:1:1";
-			colorStr = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("HAIRCOLOR")).meta;
+			string colorStr = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("HAIRCOLOR")).meta;
 			string[] rgba = colorStr.Split ('_');
 			// Colour meta has the form "R_G_B_A" in 0–255. For example, "255_128_0_255" gives (1,
 			// 0.502, 0, 1).
@@ -532,8 +525,7 @@ public class CharacterManager : MonoBehaviour
 		Transform Head = transform.Find (boneName);
 		Transform HeadPart = Head.Find ("head");
 
-		string colorStr = "1:1:1:1";
-		colorStr = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("HAIRCOLOR")).meta;
+		string colorStr = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("HAIRCOLOR")).meta;
 		string[] rgba = colorStr.Split ('_');
 		Color c = new Color (float.Parse (rgba [0]) / 255f, float.Parse (rgba [1]) / 255f, float.Parse (rgba [2]) / 255f, float.Parse (rgba [3]) / 255f);
 
@@ -558,28 +550,26 @@ public class CharacterManager : MonoBehaviour
 
 		SkinnedMeshRenderer bodySmr = transform.Find ("body").GetComponent<SkinnedMeshRenderer> ();
 		m = bodySmr.materials [0];
-		colorStr = "1_1_1_1";
 		colorStr = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("SKINCOLOR")).meta;
 		rgba = colorStr.Split ('_');
 		m.SetColor ("_Color", new Color (float.Parse (rgba [0]) / 255f, float.Parse (rgba [1]) / 255f, float.Parse (rgba [2]) / 255f, float.Parse (rgba [3]) / 255f));
 
 		MegaMorph mm = HeadPart.GetComponent<MegaMorph> ();
 
-		string lips = "0_0_0_0";
-		lips = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("LIPS")).meta;
-		rgba = lips.Split ('_');
+		string morphMeta = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("LIPS")).meta;
+		rgba = morphMeta.Split ('_');
 		// Four lip channels, head_lip_01 to head_lip_04. Each meta value is multiplied by 100, so
 		// 0.5 sets the target to 50.
 		for (int i = 1; i <= 4; i++) { mm.GetChannel ("head_lip_" + (i < 10 ? "0" + i : string.Empty + i)).SetTarget (float.Parse (rgba [i - 1], CultureInfo.InvariantCulture) * 100f, 10000f); }
 
-		lips = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("EYEBROWS")).meta;
-		rgba = lips.Split ('_');
+		morphMeta = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("EYEBROWS")).meta;
+		rgba = morphMeta.Split ('_');
 		// Seven brow channels, head_brow01 to head_brow07, filled from the first seven meta
 		// values.
 		for (int i = 1; i <= 7; i++) { mm.GetChannel ("head_brow" + (i < 10 ? "0" + i : string.Empty + i)).SetTarget (float.Parse (rgba [i - 1], CultureInfo.InvariantCulture) * 100f, 10000f); }
 
-		lips = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("EYESHAPE")).meta;
-		rgba = lips.Split ('_');
+		morphMeta = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("EYESHAPE")).meta;
+		rgba = morphMeta.Split ('_');
 		string[] target = new string[]{"head_eye01", "head_eye02", "head_eye03", "head_eye05", "head_eye06", "head_eye07", "head_eye01_0", "head_eye02_0"};
 		// Eight eye-shape values map in order to the target names above. They are scaled by 99.9
 		// rather than 100.
@@ -591,16 +581,14 @@ public class CharacterManager : MonoBehaviour
 		//identify which are the rouge materials, replace it and apply new materials
 		for (int i = 0; i < newMaterial.Length; i++) {
 			if (mr.materials [i].name.Contains ("face_red_mat")) {
-				string rouge = "1_1_1_1";
-				rouge = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("ROUGE")).meta;
+				string rouge = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("ROUGE")).meta;
 				rgba = rouge.Split ('_');
 				// Rouge alpha comes from the profile, not the meta. It is forced to 0 when the
 				// colour is "0_0_0_0", so no rouge shows.
 				mr.materials [i].SetColor ("_Color", new Color (float.Parse (rgba [0]) / 255f, float.Parse (rgba [1]) / 255f, float.Parse (rgba [2]) / 255f, (rouge.Equals ("0_0_0_0") ? 0 : profile.RougeAlpha) / 255f));
 			}
 			else if (mr.materials [i].name.Contains ("lips_mat")) {
-				string lipsmat = "1_1_1_1";
-				lipsmat = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("LIPSCOLOR")).meta;
+				string lipsmat = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("LIPSCOLOR")).meta;
 				rgba = lipsmat.Split ('_');
 				mr.materials [i].SetColor ("_Color", new Color (float.Parse (rgba [0]) / 255f, float.Parse (rgba [1]) / 255f, float.Parse (rgba [2]) / 255f, float.Parse (rgba [3]) / 255f));
 			}
@@ -611,8 +599,7 @@ public class CharacterManager : MonoBehaviour
 				mr.materials [i].mainTexture = Resources.Load ("CharacterAssets/Parts/" + "EYESHAPE" + "/tex/" + eyeshapeTex) as Texture2D;
 
 				// eyeshape color meta
-				string eyeshapemat = "1_1_1_1";
-				eyeshapemat = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("EYESHAPECOLOR")).meta;
+				string eyeshapemat = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("EYESHAPECOLOR")).meta;
 				rgba = eyeshapemat.Split ('_');
 				mr.materials [i].SetColor ("_Color", new Color (float.Parse (rgba [0]) / 255f, float.Parse (rgba [1]) / 255f, float.Parse (rgba [2]) / 255f, profile.EyeShadowAlpha / 255f));
 			}
@@ -624,8 +611,7 @@ public class CharacterManager : MonoBehaviour
 				mr.materials [i].mainTexture = Resources.Load ("CharacterAssets/Parts/" + "EYESHAPE" + "/tex/" + eyelashmat) as Texture2D;
 			}
 			else if (mr.materials [i].name.Contains ("head_uv_col")) {
-				string skincol = "head_uv_col";
-				skincol = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("SKINCOLOR")).texMeta;
+				string skincol = profile.wearingItemOfSubcategory (ItemSubcategories.getSubcategory ("SKINCOLOR")).texMeta;
 				mr.materials [i].SetTexture ("_MainTex", Resources.Load ("CharacterAssets/Parts/" + "SKINCOLOR" + "/tex/" + skincol) as Texture2D);
 			}
 			newMaterial [i] = mr.materials [i];
@@ -673,7 +659,7 @@ public class CharacterManager : MonoBehaviour
 	}
 
 	public void InsertShadow () {
-		GameObject shadowPlane = (GameObject)Instantiate(Resources.Load("shadow_plane") as GameObject);
+		GameObject shadowPlane = (GameObject)Instantiate(Resources.Load("shadow_plane"));
 		shadowPlane.transform.parent = this.transform;
 		shadowPlane.transform.localPosition = Vector3.zero;
 		shadowPlane.transform.localRotation = Quaternion.identity;

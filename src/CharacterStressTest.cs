@@ -21,7 +21,7 @@ public class CharacterStressTest : MonoBehaviour
 		int rand = UnityEngine.Random.Range (4, 5);
 
 		if (rand == 1) {
-			GameObject obj = (GameObject) Instantiate(Resources.Load("CharacterAssets/FEMALE") as GameObject);
+			GameObject obj = (GameObject) Instantiate(Resources.Load("CharacterAssets/FEMALE"));
 			obj.name = "FEMALE";
 			obj.AddComponent<CharacterManager>();
 			obj.GetComponent<CharacterManager>().GenerateCharacter(Globals.mainPlayer);
@@ -30,7 +30,7 @@ public class CharacterStressTest : MonoBehaviour
 			obj.GetComponent<CharacterManager>().SetPRSbyReference(GameObject.Find("CharacterReference"+(loop+1)));
 		}
 		if (rand == 2) {
-			GameObject obj = (GameObject) Instantiate(Resources.Load("CharacterAssets/MALE") as GameObject);
+			GameObject obj = (GameObject) Instantiate(Resources.Load("CharacterAssets/MALE"));
 			obj.name = "MALE";
 			obj.AddComponent<CharacterManager>();
 			obj.GetComponent<CharacterManager>().GenerateCharacter(Globals.mainPlayer);
@@ -38,7 +38,7 @@ public class CharacterStressTest : MonoBehaviour
 		}
 
 		if (rand == 3) {
-			GameObject obj = (GameObject) Instantiate(Resources.Load("CharacterAssets/THIRD") as GameObject);
+			GameObject obj = (GameObject) Instantiate(Resources.Load("CharacterAssets/THIRD"));
 			obj.name = "THIRD";
 			obj.AddComponent<CharacterManager>();
 		}

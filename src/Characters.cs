@@ -7,7 +7,7 @@ public class Characters
 	/// earlier ones; reordering changes layering.
 	/// </summary>
 	public static Character FEMALE = new Character(
-		default(CharacterType),
+		CharacterType.FEMALE,
 		new List<ItemSubcategory>{//in correct order to put on
 			ItemSubcategories.getSubcategory(1), //body
 			ItemSubcategories.getSubcategory(2), //butt

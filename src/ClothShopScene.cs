@@ -10,7 +10,7 @@ public class ClothShopScene : MonoBehaviour
 	{
 		// Start runs as a coroutine so the character is fully generated before it is positioned
 		// against the scene's reference object.
-		newCharacter = (GameObject)Instantiate (Resources.Load ("CharacterAssets/FEMALE") as GameObject);
+		newCharacter = (GameObject)Instantiate (Resources.Load ("CharacterAssets/FEMALE"));
 		newCharacter.name = "FEMALE";
 		newCharacter.AddComponent<CharacterManager>();
 		// Waits for generation to finish; placing the character earlier could act on parts not yet

@@ -49,7 +49,6 @@ public class Shops {
 		}
 
 		foreach (Shop s in shopsList) {
-			DatabaseManager DBManager = DatabaseManager.SharedManager;
 
 			// The same text is run first as a select; UpdateOrInsert is passed both query sets,
 			// and which one it runs rests on that select.
@@ -70,7 +69,7 @@ public class Shops {
 			insertQueries.Add (
 				"INSERT INTO Shops (shopid, shopName,itemId, bgmFilename, iconName, hideSubcats) VALUES (" + s.shopId + " , '" + EscapeSql (s.shopName) + "' , '" + Items.itemListToString (s.items) + "' , '" + EscapeSql (s.bgmFilename) + "' , '" + EscapeSql (s.iconName) + "' , '" + EscapeSql (s.hideSubcats) + "')");
 
-			DBManager.UpdateOrInsert (sqlSelect, updateQueries, insertQueries);
+			DatabaseManager.SharedManager.UpdateOrInsert (sqlSelect, updateQueries, insertQueries);
 		}
 	}
 

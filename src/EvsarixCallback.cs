@@ -100,10 +100,9 @@ public class EvsarixCallback
 		
 		if(reward != null)
 		{
-			int initDBScene = 0;
-			// Scene index 0 has no popup UI, so the reward is claimed straight away instead of
+			// The INITDB scene has no popup UI, so the reward is claimed straight away instead of
 			// being shown.
-			if(Application.loadedLevel == initDBScene)
+			if(Application.loadedLevel == (int)Scenes.INITDB)
 			{
 				Log.Debug("Receive Product Message when initDB");
 				reward.claim ();
@@ -121,7 +120,7 @@ public class EvsarixCallback
 	
 	public void OnProductPurchaseFail (ProductPackage productPackage, VirtualStoreException e)
 	{
-		Log.Debug ("Failed to purchase package: " + e.Message.ToString());
+		Log.Debug ("Failed to purchase package: " + e.Message);
 		PopupManager.HideLoadingFlower();
 		Hashtable h = new Hashtable();
 		h["Package"] = productPackage.PackageId;
@@ -144,7 +143,7 @@ public class EvsarixCallback
 	
 	public void OnProductRestoreFail (VirtualStoreException e)
 	{
-		Log.Debug ("Restore failed " + e.Message.ToString ());
+		Log.Debug ("Restore failed " + e.Message);
 	}
 	
 	// Banner
@@ -262,8 +261,7 @@ public class EvsarixCallback
 		}
 		if(reward != null)
 		{
-			int initDBScene = 0;
-			if(Application.loadedLevel == initDBScene)
+			if(Application.loadedLevel == (int)Scenes.INITDB)
 			{
 				Log.Debug("Receive Product Message when initDB");
 				reward.claim ();

@@ -79,11 +79,10 @@ public class PhotoshotScene : MonoBehaviour, PhotoshotPreviewPopupCallbackInterf
     private System.Collections.IEnumerator Start() {
         // The character object is the one kept in Globals, so it is moved under GirlParent rather
         // than instantiated, and the same object persists after the scene unloads.
-        GameObject femaleObj = Globals.globalCharacter;
         GameObject charRefObj = GameObject.Find("CharacterReference");
 		GameObject girlParentObj = GameObject.Find("GirlParent");
 		
-        this.mainCharacter = femaleObj;
+        this.mainCharacter = Globals.globalCharacter;
 		this.mainCharacter.transform.parent = girlParentObj.transform;
         // The pose from CharacterReference is applied before generation so that the generated
         // character starts at the scene's reference position.

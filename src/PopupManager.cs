@@ -833,8 +833,7 @@ public class PopupManager
 		if (pendingPopupQueue != null) {
 			for (int i = 0; i < pendingPopupQueue.Count; i++) {
 				Popup popup = pendingPopupQueue [i];
-				GameObject go;
-				go = popup.gameObject;
+				GameObject go = popup.gameObject;
 				// Unity's overloaded null check on GameObject treats a destroyed popup as null, so
 				// popups that were destroyed while waiting are skipped.
 				if (go != null) {

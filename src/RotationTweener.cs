@@ -99,7 +99,7 @@ public class RotationTweener : MonoBehaviour
 	private void Move()
 	{
 		// Step is per frame, not per second: at speed 1 a full sweep takes 30 frames.
-		proportion += (float)(isForward ? 1 : (-1)) * speed * (1f / 30f);
+		proportion += (isForward ? 1 : -1) * speed * (1f / 30f);
 		cachedTransform.localEulerAngles = new Vector3(Mathf.Lerp(fromXValue, xAngle, proportion), Mathf.Lerp(fromYValue, yAngle, proportion), Mathf.Lerp(fromZValue, zAngle, proportion));
 		// Loop and constant jump back to the start angles on reaching 1.
 		if (mode.Equals(TWEENMODE.LOOP) || mode.Equals(TWEENMODE.CONSTANT))

@@ -115,7 +115,7 @@ public class ScaleTweener : MonoBehaviour
 	private void Move()
 	{
 		// Step is per frame: at speed 1 a full sweep takes 30 frames whatever the frame rate.
-		proportion += (float)(isForward ? 1 : (-1)) * speed * (1f / 30f);
+		proportion += (isForward ? 1 : -1) * speed * (1f / 30f);
 		sineProportion = proportion;
 		if (curveType == CURVETYPE.DESCEND)
 		{

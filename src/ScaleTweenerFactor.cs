@@ -128,7 +128,7 @@ public class ScaleTweenerFactor : MonoBehaviour
 
 	private void Move()
 	{
-		proportion += (float)(isForward ? 1 : (-1)) * speed * (1f / 30f);
+		proportion += (isForward ? 1 : -1) * speed * (1f / 30f);
 		sineProportion = proportion;
 		if (curveType == CURVETYPE.DESCEND)
 		{
