@@ -18,8 +18,8 @@ namespace Evsarix
 		/// </summary>
 		~BridgedObject(){
 			EvsarixGameObject.CurrentInstance.RunOnMainThread(() => {
-				UnityEngine.AndroidJavaClass ajClass = new UnityEngine.AndroidJavaClass("evsarix.unity.androidbridge.core.ObjectManager");
-				UnityEngine.AndroidJavaObject objManager = (UnityEngine.AndroidJavaObject) ajClass.CallStatic<UnityEngine.AndroidJavaObject>("getInstance");
+				UnityEngine.AndroidJavaClass ajClass = new UnityEngine.AndroidJavaClass(EvsarixConstant.AndroidObjectManagerClassName);
+				UnityEngine.AndroidJavaObject objManager = ajClass.CallStatic<UnityEngine.AndroidJavaObject>("getInstance");
 				objManager.Call ("releaseObject", this.ObjectId);
 			});
 		}

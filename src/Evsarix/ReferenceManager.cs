@@ -21,8 +21,7 @@ namespace Evsarix {
 			// Each class name is wrapped once and kept for the life of the manager; the cache has
 			// no lock.
 			if(!classes.ContainsKey(className)){
-				AndroidJavaClass tempJavaClass = new AndroidJavaClass(className);
-				classes.Add(className, tempJavaClass);
+				classes.Add(className, new AndroidJavaClass(className));
 			}
 			return classes[className];
 		}
@@ -48,8 +47,7 @@ namespace Evsarix {
 			get{
 				// A fresh lookup is made on every read, so the activity is never cached.
 				AndroidJavaClass unityPlayerJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				AndroidJavaObject tempActivity = unityPlayerJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-				return tempActivity;
+				return unityPlayerJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
 			}
 		}
 	}

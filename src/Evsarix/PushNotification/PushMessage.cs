@@ -15,7 +15,7 @@ namespace Evsarix.PushNotification {
 
 		public override string ToString()
 		{
-			return string.Format("[PushMessage] [base]") + base.ToString();
+			return "[PushMessage] [base]" + base.ToString();
 		}
 
 	}
