@@ -267,12 +267,12 @@ public class Boyfriends
 		}
 		if (!st.Equals (string.Empty)) 
 		{
-			string[] temp = st.Split (',');
-			foreach (string ts in temp) 
+			string[] parts = st.Split (',');
+			foreach (string part in parts) 
 			{
 				try
 				{
-					result.Add (int.Parse(ts));
+					result.Add (int.Parse(part));
 				}
 				catch(Exception e)
 				{
@@ -353,11 +353,9 @@ public class Boyfriends
 
 	public static Texture2D GetIconOfBoyfriend(Boyfriend i)
 	{
-		Texture2D itemIcon = null;
 		// Icons are looked up by id, so a resource named bf_<id>_icon must exist for each suitor
 		// or null comes back.
-		itemIcon = (Texture2D)Resources.Load("Boyfriends/itemIcon/bf_" + i.boyfriendId + "_icon");
-		return itemIcon;
+		return (Texture2D)Resources.Load("Boyfriends/itemIcon/bf_" + i.boyfriendId + "_icon");
 	}
 }
 

@@ -714,10 +714,10 @@ public class DLCConfig {
 			Log.Debug ("DLCConfig - Commit: Start Save Shops");
 			foreach ( Shop shop in shops ) {
 				shop.items = new List<Item>();
-				foreach ( int itemIds in shop.itemIds ) {
+				foreach ( int itemId in shop.itemIds ) {
 					// Item lookups resolve against Items.allItems, which already includes this
 					// update's items. An unknown id adds a null.
-					shop.items.Add ( Items.getItem(itemIds) );
+					shop.items.Add ( Items.getItem(itemId) );
 				}
 				Shop oldShop = Shops.GetShopById ( shop.shopId );
 				if ( oldShop != null ) {

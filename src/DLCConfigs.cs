@@ -12,27 +12,27 @@ public class DLCConfigs
 		{
 			return;
 		}
-		foreach (DLCConfig itm in allDlcConfigs) 
+		foreach (DLCConfig dlc in allDlcConfigs) 
 		{
 			// Quotes in content are swapped for a marker string before saving, and Load swaps them
 			// back.
 			DatabaseManager.SharedManager.UpdateOrInsert (
-				"SELECT * FROM Dlcs WHERE dlcId = '"+itm.dlcId+"'",
+				"SELECT * FROM Dlcs WHERE dlcId = '"+dlc.dlcId+"'",
 				new List<string> { 
 				"UPDATE Dlcs SET "+
-				"  dlcVersion = '"+itm.dlcVersion+
+				"  dlcVersion = '"+dlc.dlcVersion+
 				"', "+
-				"  dlcContent = '"+itm.dlcContent.Replace("\'","DaSh0123456789")+
+				"  dlcContent = '"+dlc.dlcContent.Replace("\'","DaSh0123456789")+
 				"', "+
-				"  dlcLevel = "+itm.dlcLevel+
-				" WHERE dlcId = "+itm.dlcId
+				"  dlcLevel = "+dlc.dlcLevel+
+				" WHERE dlcId = "+dlc.dlcId
 				},
 				new List<string> { 
 				"INSERT INTO Dlcs (dlcId, dlcVersion, dlcContent, dlcLevel) VALUES ("+
-					itm.dlcId+
-					" , '" + itm.dlcVersion +
-					"' , '" + itm.dlcContent.Replace ("\'", "DaSh0123456789") +
-					"' , " + itm.dlcLevel +
+					dlc.dlcId+
+					" , '" + dlc.dlcVersion +
+					"' , '" + dlc.dlcContent.Replace ("\'", "DaSh0123456789") +
+					"' , " + dlc.dlcLevel +
 				")"
 				}
 				);
@@ -88,19 +88,19 @@ public class DLCConfigs
 			return x.dlcId.CompareTo (y.dlcId);
 		});
 
-		foreach (DLCConfig itm in allDlcConfigs)
+		foreach (DLCConfig dlc in allDlcConfigs)
 		{
 			// Packs at or below the current version are skipped, so ExecuteDLC only applies
 			// unapplied ones.
-			if(itm.dlcId > Globals.currentDLCVersion)
+			if(dlc.dlcId > Globals.currentDLCVersion)
 			{
-				if(!itm.isAppUpdate)
+				if(!dlc.isAppUpdate)
 				{
-					itm.ConvertToListInside();
-					itm.Commit ();
+					dlc.ConvertToListInside();
+					dlc.Commit ();
 				}else
 				{
-					itm.CommitAppUpdate();
+					dlc.CommitAppUpdate();
 				}
 			}
 		}
@@ -114,17 +114,17 @@ public class DLCConfigs
 	{
 		for (int i = 0; i < allDlcConfigs.Count; i++) 
 		{
-			DLCConfig tItem = allDlcConfigs[i];
-			if(tItem.dlcId == dlcId)
+			DLCConfig dlc = allDlcConfigs[i];
+			if(dlc.dlcId == dlcId)
 			{
 				Log.Debug("DLC Config ExecuteDLC with DLCId: " + dlcId);
-				if(!tItem.isAppUpdate)
+				if(!dlc.isAppUpdate)
 				{
-					tItem.ConvertToListInside();
-					tItem.Commit ();
+					dlc.ConvertToListInside();
+					dlc.Commit ();
 				}else
 				{
-					tItem.CommitAppUpdate();
+					dlc.CommitAppUpdate();
 				}
 			}
 		}

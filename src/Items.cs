@@ -180,15 +180,15 @@ using Ionic.Zlib;
 	public static Item getRandomItemOfSubcategory(int subcatId)
 	{
 		
-		List<Item> itemsBelowGivenLevel= new List<Item>();
+		List<Item> candidates= new List<Item>();
 		foreach(Item item in Items.allItems)
 		{
 			if (item.subCategoryId == subcatId && !isNoneItem(item))
-				itemsBelowGivenLevel.Add(item);
+				candidates.Add(item);
 		}
 
-		if(itemsBelowGivenLevel.Count > 0)
-			return itemsBelowGivenLevel[UnityEngine.Random.Range(0,itemsBelowGivenLevel.Count)];
+		if(candidates.Count > 0)
+			return candidates[UnityEngine.Random.Range(0,candidates.Count)];
 		
 
 		return null;
@@ -313,13 +313,9 @@ using Ionic.Zlib;
 	
 	public static Texture2D GetIconOfItem(Item i)
 	{
-		Texture2D resultValue= null;
-		
 		// Throws if the item's subcategory id is unknown; returns null when no icon resource
 		// exists.
-		resultValue = (Texture2D)Resources.Load("CharacterAssets/Parts/" + ItemSubcategories.getSubcategory(i.subCategoryId).subcategoryName + "/itemIcon/" + i.itemId  + "_icon");
-		
-		return resultValue;
+		return (Texture2D)Resources.Load("CharacterAssets/Parts/" + ItemSubcategories.getSubcategory(i.subCategoryId).subcategoryName + "/itemIcon/" + i.itemId  + "_icon");
 	}
 	/// <summary>
 	/// Throws on a null item or null meta.

@@ -171,25 +171,25 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 				string[] bfTr = ((string) bfHash["transform"]).Split(',');
 				
 				// position
-				gPos = new Vector3(float.Parse(string.Empty + gTr[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[2], CultureInfo.InvariantCulture));
+				gPos = new Vector3(float.Parse(gTr[0], CultureInfo.InvariantCulture), float.Parse(gTr[1], CultureInfo.InvariantCulture), float.Parse(gTr[2], CultureInfo.InvariantCulture));
 				// rotation
-				gRot = new Vector3(float.Parse(string.Empty + gTr[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[5], CultureInfo.InvariantCulture));
+				gRot = new Vector3(float.Parse(gTr[3], CultureInfo.InvariantCulture), float.Parse(gTr[4], CultureInfo.InvariantCulture), float.Parse(gTr[5], CultureInfo.InvariantCulture));
 				// scale
-				gScale = new Vector3(float.Parse(string.Empty + gTr[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + gTr[8], CultureInfo.InvariantCulture));
+				gScale = new Vector3(float.Parse(gTr[6], CultureInfo.InvariantCulture), float.Parse(gTr[7], CultureInfo.InvariantCulture), float.Parse(gTr[8], CultureInfo.InvariantCulture));
 				
 				// position
-				bfPos = new Vector3(float.Parse(string.Empty + bfTr[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[2], CultureInfo.InvariantCulture));
+				bfPos = new Vector3(float.Parse(bfTr[0], CultureInfo.InvariantCulture), float.Parse(bfTr[1], CultureInfo.InvariantCulture), float.Parse(bfTr[2], CultureInfo.InvariantCulture));
 				// rotation
-				bfRot = new Vector3(float.Parse(string.Empty + bfTr[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[5], CultureInfo.InvariantCulture));
+				bfRot = new Vector3(float.Parse(bfTr[3], CultureInfo.InvariantCulture), float.Parse(bfTr[4], CultureInfo.InvariantCulture), float.Parse(bfTr[5], CultureInfo.InvariantCulture));
 				// scale
-				bfScale = new Vector3(float.Parse(string.Empty + bfTr[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + bfTr[8], CultureInfo.InvariantCulture));
+				bfScale = new Vector3(float.Parse(bfTr[6], CultureInfo.InvariantCulture), float.Parse(bfTr[7], CultureInfo.InvariantCulture), float.Parse(bfTr[8], CultureInfo.InvariantCulture));
 				
 				// position
-				BKPos = new Vector3(float.Parse(string.Empty + BKTr[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[2], CultureInfo.InvariantCulture));
+				BKPos = new Vector3(float.Parse(BKTr[0], CultureInfo.InvariantCulture), float.Parse(BKTr[1], CultureInfo.InvariantCulture), float.Parse(BKTr[2], CultureInfo.InvariantCulture));
 				// rotation
-				BKRot = new Vector3(float.Parse(string.Empty + BKTr[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[5], CultureInfo.InvariantCulture));
+				BKRot = new Vector3(float.Parse(BKTr[3], CultureInfo.InvariantCulture), float.Parse(BKTr[4], CultureInfo.InvariantCulture), float.Parse(BKTr[5], CultureInfo.InvariantCulture));
 				// scale
-				BKScale = new Vector3(float.Parse(string.Empty + BKTr[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + BKTr[8], CultureInfo.InvariantCulture));
+				BKScale = new Vector3(float.Parse(BKTr[6], CultureInfo.InvariantCulture), float.Parse(BKTr[7], CultureInfo.InvariantCulture), float.Parse(BKTr[8], CultureInfo.InvariantCulture));
 				// load the boyfriend
 				if (this.boyfriendModel == null) {
 					// The model is built once and reused. If the mesh fails to load,
@@ -227,18 +227,18 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 				string[] onePersonBK = ((string) onePersonHash["BKCamera"]).Split(',');
 				string[] onePersonTr = ((string) onePersonHash["transform"]).Split(',');
 				// position
-				gPos = new Vector3(float.Parse(string.Empty + onePersonTr[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[2], CultureInfo.InvariantCulture));
+				gPos = new Vector3(float.Parse(onePersonTr[0], CultureInfo.InvariantCulture), float.Parse(onePersonTr[1], CultureInfo.InvariantCulture), float.Parse(onePersonTr[2], CultureInfo.InvariantCulture));
 				// rotation
-				gRot = new Vector3(float.Parse(string.Empty + onePersonTr[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[5], CultureInfo.InvariantCulture));
+				gRot = new Vector3(float.Parse(onePersonTr[3], CultureInfo.InvariantCulture), float.Parse(onePersonTr[4], CultureInfo.InvariantCulture), float.Parse(onePersonTr[5], CultureInfo.InvariantCulture));
 				// scale
-				gScale = new Vector3(float.Parse(string.Empty + onePersonTr[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonTr[8], CultureInfo.InvariantCulture));
+				gScale = new Vector3(float.Parse(onePersonTr[6], CultureInfo.InvariantCulture), float.Parse(onePersonTr[7], CultureInfo.InvariantCulture), float.Parse(onePersonTr[8], CultureInfo.InvariantCulture));
 				
 				// position
-				BKPos = new Vector3(float.Parse(string.Empty + onePersonBK[0], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[1], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[2], CultureInfo.InvariantCulture));
+				BKPos = new Vector3(float.Parse(onePersonBK[0], CultureInfo.InvariantCulture), float.Parse(onePersonBK[1], CultureInfo.InvariantCulture), float.Parse(onePersonBK[2], CultureInfo.InvariantCulture));
 				// rotation
-				BKRot = new Vector3(float.Parse(string.Empty + onePersonBK[3], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[4], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[5], CultureInfo.InvariantCulture));
+				BKRot = new Vector3(float.Parse(onePersonBK[3], CultureInfo.InvariantCulture), float.Parse(onePersonBK[4], CultureInfo.InvariantCulture), float.Parse(onePersonBK[5], CultureInfo.InvariantCulture));
 				// scale
-				BKScale = new Vector3(float.Parse(string.Empty + onePersonBK[6], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[7], CultureInfo.InvariantCulture), float.Parse(string.Empty + onePersonBK[8], CultureInfo.InvariantCulture));
+				BKScale = new Vector3(float.Parse(onePersonBK[6], CultureInfo.InvariantCulture), float.Parse(onePersonBK[7], CultureInfo.InvariantCulture), float.Parse(onePersonBK[8], CultureInfo.InvariantCulture));
 			}
 			// put the camer refrence object
 			GameObject bkCamera = GameObject.Find("BKCamera");
@@ -246,10 +246,10 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 			bkCamera.transform.localEulerAngles = BKRot;
 			bkCamera.transform.localScale = BKScale;
 			
-			GameObject mainCharacter = GameObject.Find("GirlParent");
-			mainCharacter.transform.position = gPos;
-			mainCharacter.transform.localEulerAngles = gRot;
-			mainCharacter.transform.localScale = gScale;
+			GameObject girlParent = GameObject.Find("GirlParent");
+			girlParent.transform.position = gPos;
+			girlParent.transform.localEulerAngles = gRot;
+			girlParent.transform.localScale = gScale;
 			
 			// render background
 			this.StartCoroutine(this.RenderBackground(itemObj, item, fileName));
@@ -458,7 +458,7 @@ public class PhotoshotScrollListManager : MonoBehaviour {
     /// <returns>the GameObject of boyfriend model</returns>
     /// <param name="bf">boyfriends to get</param>
     private IEnumerator GetBoyfriendMesh(Boyfriend bf) {
-        GameObject returnMe = null;
+        GameObject boyfriendObj = null;
 
         Object o = Resources.Load("Boyfriends/" + bf.meshName);
 
@@ -471,10 +471,10 @@ public class PhotoshotScrollListManager : MonoBehaviour {
 				if (bundle.error != null) {
 					Log.Debug ("Photoshot Cannot load the boyfriend " + bf.meshName + " from path: " + filePath);
 				} else if (bundle.assetBundle != null) {
-                    returnMe = (GameObject) Instantiate(bundle.assetBundle.mainAsset as GameObject);
+                    boyfriendObj = (GameObject) Instantiate(bundle.assetBundle.mainAsset);
                     bundle.assetBundle.Unload(false);
                     // fix all the materials
-                    SkinnedMeshRenderer[] smrs = returnMe.GetComponentsInChildren<SkinnedMeshRenderer>();
+                    SkinnedMeshRenderer[] smrs = boyfriendObj.GetComponentsInChildren<SkinnedMeshRenderer>();
                     foreach(SkinnedMeshRenderer smr in smrs) {
                         foreach (Material material in smr.materials) {
                             // The Resources shader name is the original name with spaces, slashes
@@ -498,9 +498,9 @@ public class PhotoshotScrollListManager : MonoBehaviour {
                 Log.Warning("PATH FAIL:" + bf.meshName);
             }
         } else {
-            returnMe = (GameObject) Instantiate(o as GameObject);
+            boyfriendObj = (GameObject) Instantiate(o);
         }
         // This is assigned even on failure, so a null here means that loading failed.
-        this.boyfriendModel = returnMe;
+        this.boyfriendModel = boyfriendObj;
 	}
 }

@@ -115,7 +115,7 @@ public class PosterManager : MonoBehaviour {
 	
 	public Poster getOnePosterOfLocation(int loc){
 	
-		List<Poster> temp = new List<Poster>();
+		List<Poster> candidates = new List<Poster>();
 		
 		Log.Debug ("Num of posters: " + Posters.postersList.Count);
 		
@@ -126,20 +126,20 @@ public class PosterManager : MonoBehaviour {
 				
 				if(p.period == null || p.period.Equals(string.Empty)) continue;
 				
-				string[] arr = p.period.Split('|');
+				string[] dates = p.period.Split('|');
 				
-				if(arr.Length != 2) continue;
+				if(dates.Length != 2) continue;
 				
 				Log.Debug("Check period");
 				
 				DateTime currentTime = DateTime.UtcNow;
 				
-				DateTime start = DateTime.Parse(arr[0]);
+				DateTime start = DateTime.Parse(dates[0]);
 				// The start is moved to the beginning of its day and the end to 23:59:59 of its day,
 				// so a poster shows from its start day through its end day, compared against UTC.
 				start = new DateTime(start.Year,start.Month,start.Day,0,0,0);
 				
-				DateTime end = DateTime.Parse(arr[1]);
+				DateTime end = DateTime.Parse(dates[1]);
 				end = new DateTime(end.Year,end.Month,end.Day,23,59,59);
 
 				Log.Debug("Posters location: " + loc);
@@ -153,16 +153,16 @@ public class PosterManager : MonoBehaviour {
 						// is three times as likely as one with probability 1. Zero or negative
 						// probability never shows.
 						for(int i = 0 ; i < p.probability ; i++){
-							temp.Add(p);
+							candidates.Add(p);
 						}
 					}
 				}				
 			}
 		}
 		
-		if(temp.Count > 0){
+		if(candidates.Count > 0){
 			Log.Debug ("Have Posters");
-			return temp[UnityEngine.Random.Range(0,temp.Count)];
+			return candidates[UnityEngine.Random.Range(0,candidates.Count)];
 		}
 		else{
 			Log.Debug ("NO Posters");

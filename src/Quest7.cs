@@ -43,13 +43,13 @@ public class Quest7 : QuestAction
 				Dictionary<int, int> subcatsItemNum = new Dictionary<int, int>();
 				foreach (Item item in tmpShop.items)
 				{
-					bool itemOwping = Globals.mainPlayer.owningItems.Contains(item);
+					bool itemOwned = Globals.mainPlayer.owningItems.Contains(item);
 					bool levelReach = (Globals.mainPlayer.Level >= item.requiredLevel);
 					bool alreadyConsiderSubcat = subcats.Contains(item.subCategoryId);
 					
 					// Only unowned items within the player's level count, and each subcategory is
 					// listed once.
-					if (!itemOwping && levelReach && !alreadyConsiderSubcat)
+					if (!itemOwned && levelReach && !alreadyConsiderSubcat)
 					{
 						if (!subcatsItemNum.ContainsKey(item.subCategoryId))
 						{

@@ -10,20 +10,20 @@ public class UtilsHelper {
 
 	public static string GetWriteableDirectory ()
 	{
-		AndroidJavaClass _AndroidJavaClass = new AndroidJavaClass (UtilsBridgeClass);
-		return _AndroidJavaClass.CallStatic<string>("getExternalStoragePath");
+		AndroidJavaClass utilsBridge = new AndroidJavaClass (UtilsBridgeClass);
+		return utilsBridge.CallStatic<string>("getExternalStoragePath");
 	}
 
 	public static void RefreshDirectoryWithFileName(string fileName)
 	{
-		AndroidJavaClass _AndroidJavaClass = new AndroidJavaClass(UtilsBridgeClass);
-		_AndroidJavaClass.CallStatic("scanImages", fileName);
+		AndroidJavaClass utilsBridge = new AndroidJavaClass(UtilsBridgeClass);
+		utilsBridge.CallStatic("scanImages", fileName);
 	}
 
 	public static void UnzipFile(string zipFile, string location, string callbackObj)
 	{
-		AndroidJavaClass _AndroidJavaClass = new AndroidJavaClass(UtilsBridgeClass);
-		_AndroidJavaClass.CallStatic("UnzipFile", zipFile, location, callbackObj);
+		AndroidJavaClass utilsBridge = new AndroidJavaClass(UtilsBridgeClass);
+		utilsBridge.CallStatic("UnzipFile", zipFile, location, callbackObj);
 	}
 
 	/// <summary>
@@ -32,9 +32,8 @@ public class UtilsHelper {
 	/// </summary>
 	public static LanguageCode GetDeviceLanguage()
 	{
-		string lang=string.Empty;
-		AndroidJavaClass _AndroidJavaClass = new AndroidJavaClass(UtilsBridgeClass);
-		lang = _AndroidJavaClass.CallStatic<string>("getDeviceLanguage");					
+		AndroidJavaClass utilsBridge = new AndroidJavaClass(UtilsBridgeClass);
+		string lang = utilsBridge.CallStatic<string>("getDeviceLanguage");					
 
 		Log.Debug("Device Language is: "+lang);
 		lang = lang.ToLowerInvariant();
